@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.UI.WebControls;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.Caching;
+using System.IO;
+using farhaniPersianDate;
+
+namespace PRIVOMEX
+{
+    public static class Helpers
+    {
+        /// <summary>
+        /// Converts string to html
+        /// </summary>
+        public static string ConvertToHtml(string content)
+        {
+            // Encoding must come first. Done after the replacements, it would turn the inserted
+            // <br/> and &nbsp; into visible text. A null content comes back null from HtmlEncode,
+            // and Replace then throws.
+            content = HttpUtility.HtmlEncode(content);
+            // Only pairs of spaces are replaced: three spaces become "&nbsp;&nbsp; ". A "\r\n"
+            // keeps its "\r" before the <br/>.
+            content = content.Replace("  ", "&nbsp;&nbsp;").Replace("\t", "&nbsp;&nbsp;&nbsp;").Replace("\n", "<br/>");
+
+            return content;
+        }
+
+        public static string ConvertToText(string content)
+        {
+            content = HttpUtility.HtmlDecode(content);
+            // This is not an exact inverse: &nbsp; decodes to U+00A0, not a plain space.
+            content = content.Replace("<br/>", "\n");
+            return content;
+        }
+        
+        public static string GetFarsiDate(object _date, bool shortdate)
+        {
+            if (_date == null)
+                throw new ArgumentNullException("_date");
+            
+            // Parsed from ToString under the current culture; text that does not parse throws
+            // FormatException.
+            DateTime date = DateTime.Parse(_date.ToString());
+            
+            if (date == DateTime.MinValue)
+                return null;
+            
+            if (shortdate)
+            {
+                cDate _shortdate = new cDate();
+                _shortdate.displyFormat = "YY;/;mm;/;dd";
+                
+                return _shortdate.fulDate(_shortdate.getPersianDate(date));
+            }
+            else
+            {
+                cDate _longdate = new cDate();
+                _longdate.displyFormat = "dn;dd;MM;سال;yy";
+                return _longdate.getPersianDate(date);
+            }
+        }
+        
+        /// <summary>
+        /// Gets the Farsi date.
+        /// </summary>
+        /// <param name="date">The date.</param>
+        /// <param name="shortdate">if set to <c>true</c> [shortdate].</param>
+        /// <returns></returns>
+        public static string GetFarsiDate(DateTime date, bool shortdate)
+        {
+            if (date == DateTime.MinValue)
+                return null;
+            
+            if (shortdate)
+            {
+                cDate _shortdate = new cDate();
+                _shortdate.displyFormat = "YY;/;mm;/;dd";
+                
+                return _shortdate.fulDate(_shortdate.getPersianDate(date));
+            }
+            else
+            {
+                cDate _longdate = new cDate();
+                _longdate.displyFormat = "dn;dd;MM;سال;yy";
+                return _longdate.getPersianDate(date);
+            }
+        }
+        
+        public static string[] GetThemes()
+        {
+
+            //Check Cache
+            if (HttpContext.Current.Cache["SiteThemes"] != null)
+            {
+                return (string[])HttpContext.Current.Cache["SiteThemes"];
+            }
+            else
+            {
+                string path = HttpContext.Current.Server.MapPath("~/App_Themes");
+
+                string[] dirsName = Directory.GetDirectories(path);
+                for (int iDir = 0; !(iDir > dirsName.Length - 1); iDir++)
+                    dirsName[iDir] = Path.GetFileName(dirsName[iDir]);
+
+                CacheDependency dependency = new CacheDependency(path);
+                // The directory dependency drops the entry when App_Themes changes, so added or
+                // removed themes show up on the next call.
+                HttpContext.Current.Cache.Insert("SiteThemes", dirsName, dependency);
+
+                return dirsName;
+            }
+        }
+            
+        /// <summary>
+        ///  Converting a string to abstract.
+        /// </summary>
+        public static string Abstract(this string str, int lenght, string continues)
+        {
+            if (str.Length > lenght)
+            {
+                // The cut backs up to the last space so no word is split. For example, "hello
+                // world foo" with 8 and "..." gives "hello...". With no space the cut is hard, and
+                // the result can exceed lenght by the length of continues.
+                string _abstract = str.Substring(0, lenght);
+                int lastSpace = _abstract.LastIndexOf(" ");
+                if (lastSpace >= 0)
+                    _abstract = _abstract.Remove(lastSpace);
+                _abstract += continues;
+                return _abstract;
+            }
+            return str;
+
+        
+        }
+        
+        /// <summary>
+        /// Adds the keywords.
+        /// </summary>
+        /// <param name="header">The header.</param>
+        /// <param name="keyword">The keyword.</param>
+        public static void AddKeywords(HtmlHead header, string keyword)
+        {
+            HtmlMeta meta = new HtmlMeta();
+            meta.Attributes.Add("name", "Keywords");
+            meta.Attributes.Add("content", keyword);
+
+            header.Controls.Add(meta);
+        
+        }
+        
+        /// <summary>
+        /// Initialaizeds the page title.
+        /// </summary>
+        /// <param name="page">The page.</param>
+        /// <param name="controlName">Name of the control.</param>
+        /// <param name="pageTitle">The page title.</param>
+        public static void InitialaizedPageTitle(Page page, string controlName, string pageTitle)
+        {
+            // Needs a master page holding a Literal with this ID; otherwise the cast or the Text
+            // assignment throws.
+            Literal literal = (Literal)(page.Master.FindControl(controlName));
+            literal.Text = pageTitle;
+          
+        }
+    }
+}

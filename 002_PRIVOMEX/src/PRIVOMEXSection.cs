@@ -1,0 +1,45 @@
+namespace PRIVOMEX
+{
+    using System.Configuration;
+    using System.Web.Configuration;
+
+    public class PRIVOMEXSection : ConfigurationSection
+    {
+        /// <summary>
+        /// 600 seconds, that is ten minutes.
+        /// </summary>
+        [ConfigurationProperty("defaultCacheDuration", DefaultValue = 10 * 60)]
+        public int DefaultCacheDuration
+        {
+            get { return (int)this["defaultCacheDuration"]; }
+            set { this["defaultCacheDuration"] = value; }
+        }
+        [ConfigurationProperty("defaultConnectionStringName",
+            DefaultValue = "LocalSqlServer")]
+        public string DefaultConnectionStringName
+        {
+            get { return (string)this["defaultConnectionStringName"]; }
+            set { this["defaultConnectionStringName"] = value; }
+        }
+        [ConfigurationProperty("Notics")]
+        public NoticElement Notics
+        {
+            get { return (NoticElement)this["Notics"]; }
+            set { this["Notics"] = value; }
+        }
+        /// <summary>
+        /// IsRequired, so configuration fails to load when the element is absent.
+        /// </summary>
+        [ConfigurationProperty("Pronunciations", IsRequired = true)]
+        public PronunciationsElement Pronunciations
+        {
+            get { return (PronunciationsElement)this["Pronunciations"]; }
+        }
+        [ConfigurationProperty("Shop")]
+        public ShopElement Shop
+        {
+            get { return (ShopElement)this["Shop"]; }
+            set { this["Shop"] = value; }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace PRIVOMEX.UI.Admin
+{
+    public partial class ManagmentGroups
+    {
+        protected global::System.Web.UI.WebControls.GridView GridView_Groups;
+        protected global::System.Web.UI.WebControls.ObjectDataSource ObjectDataSource_Groups;
+        protected global::System.Web.UI.WebControls.TextBox TextBox_Title;
+        protected global::System.Web.UI.WebControls.Label Label_Message;
+        protected global::System.Web.UI.WebControls.Literal ltr_Id;
+        protected global::System.Web.UI.WebControls.Button Button_Save1;
+        protected global::System.Web.UI.WebControls.Button Button_Update;
+        protected global::System.Web.UI.WebControls.Button Button_Delete;
+    }
+}

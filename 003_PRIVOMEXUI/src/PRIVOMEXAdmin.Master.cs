@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+using System.Web.Configuration; 
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// Admin master page that renders the whole page to a string and compacts the whitespace before
+/// sending it.
+/// </summary>
+public class PRIVOMEXAdmin : System.Web.UI.MasterPage
+{
+    protected HtmlHead Head1;
+    protected ContentPlaceHolder head;
+    protected HtmlForm form1;
+    protected LoginName ln;
+    protected LoginStatus ls;
+    protected HyperLink HyperLink1;
+    protected Literal lbl_PageTitle;
+    protected ContentPlaceHolder cph1;
+
+    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@">\s+<", RegexOptions.Compiled);
+    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"\n\s+", RegexOptions.Compiled);
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        // Binds the head so data-binding expressions in the header are evaluated.
+        this.Page.Header.DataBind();
+    }
+
+
+
+    /// <summary>
+    /// The page is buffered in memory first, so nothing reaches the client until the whole render
+    /// finishes.
+    /// </summary>
+    protected override void Render(HtmlTextWriter writer)
+    {
+        using (HtmlTextWriter htmlwriter = new HtmlTextWriter(new StringWriter()))
+        {
+            base.Render(htmlwriter);
+            string html = htmlwriter.InnerWriter.ToString();
+            // The order matters: whitespace between tags collapses to one space first, then a
+            // newline and its indentation are removed. For example ">\n   <" becomes "> <", and
+            // "text\n    more" becomes "textmore". This also touches pre and textarea content.
+            html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
+            html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
+            writer.Write(html.Trim());
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PRIVOMEX.UI
+{
+    public partial class PollsResult
+    {
+        protected global::EccSoft.Web.UI.PollControl Pollcontrol1;
+    }
+}

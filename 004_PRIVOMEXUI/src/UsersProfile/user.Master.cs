@@ -1,0 +1,46 @@
+namespace PRIVOMEX.UI.UsersProfile
+{
+    /// <summary>
+    /// Master page for member profile pages; it also shrinks the rendered HTML by collapsing
+    /// whitespace.
+    /// </summary>
+    public class user : System.Web.UI.MasterPage
+    {
+        #region " Html Cleaner "
+        private static readonly System.Text.RegularExpressions.Regex REGEX_BETWEEN_TAGS =
+            new System.Text.RegularExpressions.Regex(@">\s+<", System.Text.RegularExpressions.RegexOptions.Compiled);
+        private static readonly System.Text.RegularExpressions.Regex REGEX_LINE_BREAKS =
+            new System.Text.RegularExpressions.Regex(@"\n\s+", System.Text.RegularExpressions.RegexOptions.Compiled);
+        #endregion
+        protected System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected System.Web.UI.WebControls.ContentPlaceHolder head;
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+        protected System.Web.UI.WebControls.LoginName ln;
+        protected System.Web.UI.WebControls.LoginStatus ls;
+        protected System.Web.UI.WebControls.HyperLink HyperLink1;
+        protected System.Web.UI.WebControls.Literal lbl_PageTitle;
+        protected System.Web.UI.WebControls.ContentPlaceHolder cph1;
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+            this.Page.Header.DataBind();
+        }
+
+        protected override void Render(System.Web.UI.HtmlTextWriter writer)
+        {
+            using (System.Web.UI.HtmlTextWriter htmlwriter = new System.Web.UI.HtmlTextWriter(new System.IO.StringWriter()))
+            {
+                // Renders into a buffer so the whole page can be rewritten before anything reaches
+                // the response.
+                base.Render(htmlwriter);
+                string html = htmlwriter.InnerWriter.ToString();
+                // Whitespace between tags becomes one space rather than nothing, so inline
+                // elements keep a visible gap.
+                html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
+                // Removes a newline together with the indentation after it; content inside pre or
+                // textarea blocks is flattened too.
+                html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
+                writer.Write(html.Trim());
+            }
+        }
+    }
+}

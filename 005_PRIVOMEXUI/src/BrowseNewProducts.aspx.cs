@@ -1,0 +1,67 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+using PRIVOMEX.BLL.Shops;
+using PRIVOMEX.BLL.ShopingCart;
+
+
+namespace PRIVOMEX.UI
+{
+    public class BrowseNewProducts : BasePage
+    {
+        protected GridView GridView_Products;
+        protected ObjectDataSource ObjectDataSource_Products;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", "جدیدترین محصولات");
+        }
+        /// <summary>
+        /// For discounted rows, shows the rounded list price and the price after the discount.
+        /// </summary>
+        protected void GridView_Products_RowDataBound(object sender, GridViewRowEventArgs e)
+        {
+            GridViewRow theRow = e.Row;
+
+            if (theRow.RowType == DataControlRowType.DataRow)
+            {
+                Literal ltrDiscount = (Literal)theRow.FindControl("ltrDiscount");
+                if (ltrDiscount.Text != "0")
+                {
+                    Literal ltrPrice = (Literal)theRow.FindControl("ltrPrice");
+                    Literal ltrDiscountPrice = (Literal)theRow.FindControl("ltrDiscountPrice");
+                    decimal price = decimal.Parse(ltrPrice.Text);
+                    byte discount = byte.Parse(ltrDiscount.Text);
+                    ltrPrice.Text = string.Format("قیمت : {0} تومان", System.Math.Round(price));
+                    // A percentage discount, e.g. price 50000 with discount 10 gives 50000 - 5000
+                    // = 45000.
+                    price -= price * discount / 100;
+                    ltrDiscountPrice.Text = string.Format("<br/>قیمت با اعمال تخفیف : {0} تومان", System.Math.Round(price));
+                }
+            }
+        }
+        protected void GridView_Products_RowCommand(object sender, GridViewCommandEventArgs e)
+        {
+            if (e.CommandName == "AddToCart")
+            {
+                // The command argument is the product id, not a row index.
+                int selectedIndex = int.Parse(e.CommandArgument.ToString());
+                Products pro = Products.GetProductById(selectedIndex);
+                // A cart newly created here is never written back to the profile, so the inserted
+                // item lasts only while that object is referenced.
+                MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+                if (cart == null)
+                {
+                    cart = new MelvoLiapingCart();
+                }
+                // The price is cast from decimal to double for the cart, so cart totals are
+                // double.
+                cart.Insert(pro.Id, (double)pro.Price, 1, pro.ProductName, pro.Description, pro.Discount);
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace PRIVOMEX.UI
+{
+    /// <summary>
+    /// FAQ page; only the page title is set.
+    /// </summary>
+    public class FAQ : PRIVOMEX.BasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", "سوالات متداول");
+        }
+    }
+}

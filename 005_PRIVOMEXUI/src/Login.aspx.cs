@@ -1,0 +1,24 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using PRIVOMEX.BLL.UsersProfile;
+using Fatholahi.Compnent.Authenticate;
+
+namespace PRIVOMEX.UI
+{
+    /// <summary>
+    /// Login page hosting the SafaLogin control; only the page title is set here.
+    /// </summary>
+    public class Login : PRIVOMEX.BasePage
+    {
+        protected Literal ltr_Content;
+        protected SafaLogin sl1;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", "ورود به سایت");
+        }
+    }
+}

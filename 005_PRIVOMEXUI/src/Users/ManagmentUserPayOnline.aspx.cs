@@ -1,0 +1,27 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using PRIVOMEX.BLL.Notics;
+using PRIVOMEX.BLL.UsersProfile;
+
+namespace PRIVOMEX.UI.Users
+{
+    /// <summary>
+    /// Admin page listing a user's online payments with order details; only the title is set here.
+    /// </summary>
+    public class ManagmentUserPayOnline : BasePage
+    {
+        protected ObjectDataSource ObjectDataSourceDetails;
+        protected ObjectDataSource ObjectDataSourceOnlineList;
+        protected GridView GridView_OnlineList;
+        protected DetailsView DetailsView1;
+        protected GridView GridView_BuyDetails;
+        protected ObjectDataSource ObjectDataSourceOrderDetails;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", "پرداخت های اینترنتی کاربر");
+        }
+    }
+}
