@@ -1,5 +1,4 @@
 using System;
-using PRIVOMEX.Common;
 
 namespace PRIVOMEX.DAL
 {

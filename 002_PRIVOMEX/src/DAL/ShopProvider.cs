@@ -5,7 +5,6 @@ using System.Web.Caching;
 using System.Data;
 using System.Data.Common;
 using System.Collections.Generic;
-using PRIVOMEX.Common;
 
 namespace PRIVOMEX.DAL
 {

@@ -1,5 +1,4 @@
 using System.Data.Common;
-using PRIVOMEX.Common;
 
 namespace PRIVOMEX.DAL
 {

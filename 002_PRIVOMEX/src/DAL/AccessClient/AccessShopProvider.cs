@@ -7,7 +7,7 @@ namespace PRIVOMEX.DAL.AccessClient
     /// Shop provider over an OleDb data store; it adds no members of its own, so everything comes
     /// from ShopProvider.
     /// </summary>
-    public class AccessShopProvider : ShopProvider
+    public abstract class AccessShopProvider : ShopProvider
     {
     }
 }

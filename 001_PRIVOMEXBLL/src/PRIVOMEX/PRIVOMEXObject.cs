@@ -1,0 +1,46 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Caching;
+
+namespace PRIVOMEX
+{
+    /// <summary>
+    /// Base of every business object: the application's cache and its purge by key prefix.
+    /// </summary>
+    public abstract class PRIVOMEXObject
+    {
+        /// <summary>
+        /// Page size that means "all rows".
+        /// </summary>
+        protected const int MAXROWS = int.MaxValue;
+
+        /// <summary>
+        /// The cache of the running application.
+        /// </summary>
+        protected static Cache Cache
+        {
+            get { return HttpRuntime.Cache; }
+        }
+
+        /// <summary>
+        /// Removes every cached entry whose key starts with the prefix (case-insensitive).
+        /// </summary>
+        protected static void PurgeCacheItems(string prefix)
+        {
+            prefix = prefix.ToLower();
+            List<string> itemsToRemove = new List<string>();
+
+            IDictionaryEnumerator enumerator = Cache.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                if (enumerator.Key.ToString().ToLower().StartsWith(prefix))
+                    itemsToRemove.Add(enumerator.Key.ToString());
+            }
+
+            foreach (string itemToRemove in itemsToRemove)
+                Cache.Remove(itemToRemove);
+        }
+    }
+}
