@@ -35,6 +35,12 @@ namespace PRIVOMEX
         {
             get { return (PronunciationsElement)this["Pronunciations"]; }
         }
+        [ConfigurationProperty("Polls")]
+        public PollsElement Polls
+        {
+            get { return (PollsElement)this["Polls"]; }
+            set { this["Polls"] = value; }
+        }
         [ConfigurationProperty("Shop")]
         public ShopElement Shop
         {

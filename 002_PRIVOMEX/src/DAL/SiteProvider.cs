@@ -14,5 +14,6 @@ namespace PRIVOMEX.DAL
         public static NoticProvider Notics { get { return NoticProvider.Instance; } }
         public static ShopProvider Shop { get { return ShopProvider.Instance; } }
         public static PronunciationsProvider Pronunciations { get { return PronunciationsProvider.Instance; } }
+        public static PollsProvider Polls { get { return PollsProvider.Instance; } }
     }
 }
