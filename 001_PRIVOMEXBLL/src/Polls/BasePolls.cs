@@ -1,0 +1,53 @@
+using System;
+
+namespace PRIVOMEX.BLL.Polls
+{
+    /// <summary>
+    /// Base of Polls, Options and Votes. Their cache keys all start with "Polls", so purging
+    /// "Polls" clears the lot, "Polls_Options" the option lists with their counts, "Polls_Votes"
+    /// the votes.
+    /// </summary>
+    public abstract class BasePolls : PRIVOMEXObject
+    {
+        protected static PollsElement Settings
+        {
+            get
+            {
+                return Globals.Settings.Polls;
+            }
+        }
+        protected static void CacheData(string key, object data)
+        {
+            // Absolute expiry after CacheDuration seconds; null results are never stored.
+            if (Settings.EnableCaching && data != null)
+            {
+                Cache.Insert(key,
+                             data,
+                             null,
+                             System.DateTime.Now.AddSeconds(Settings.CacheDuration),
+                             System.TimeSpan.Zero);
+            }
+        }
+        /// <summary>
+        /// The cached value under key, or what load gives (then cached).
+        /// </summary>
+        protected static T GetCachedData<T>(string key, Func<T> load) where T : class
+        {
+            T data = Settings.EnableCaching ? Cache[key] as T : null;
+            if (data == null)
+            {
+                data = load();
+                CacheData(key, data);
+            }
+            return data;
+        }
+        /// <summary>
+        /// Purges the entries under prefix after a successful write.
+        /// </summary>
+        protected static void PurgeAfter(bool done, string prefix)
+        {
+            if (Settings.EnableCaching && done)
+                PRIVOMEXObject.PurgeCacheItems(prefix);
+        }
+    }
+}
