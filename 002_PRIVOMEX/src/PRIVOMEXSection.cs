@@ -47,5 +47,29 @@ namespace PRIVOMEX
             get { return (ShopElement)this["Shop"]; }
             set { this["Shop"] = value; }
         }
+        [ConfigurationProperty("Pages")]
+        public PagesElement Pages
+        {
+            get { return (PagesElement)this["Pages"]; }
+            set { this["Pages"] = value; }
+        }
+        [ConfigurationProperty("Links")]
+        public LinksElement Links
+        {
+            get { return (LinksElement)this["Links"]; }
+            set { this["Links"] = value; }
+        }
+        [ConfigurationProperty("FAQs")]
+        public FAQsElement FAQs
+        {
+            get { return (FAQsElement)this["FAQs"]; }
+            set { this["FAQs"] = value; }
+        }
+        [ConfigurationProperty("ContactUs")]
+        public ContactUsElement ContactUs
+        {
+            get { return (ContactUsElement)this["ContactUs"]; }
+            set { this["ContactUs"] = value; }
+        }
     }
 }

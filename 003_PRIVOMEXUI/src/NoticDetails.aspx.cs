@@ -24,12 +24,12 @@ namespace PRIVOMEX.UI
             var notic = Notics.GetNoticById(noticId);
             if (notic == null)
                 return;
-            Ltr_Date.Text = Helpers.GetFarsiDate(notic.AddedDate, false);
+            Ltr_Date.Text = Helpers.GetFarsiDate(notic.CreatedDate, false);
             ltr_Title.Text = notic.Title;
             ltr_Content.Text = Server.HtmlDecode(notic.Body);
-            Helpers.AddKeywords(Header, notic.Title + "," + notic.AddedBy);
+            Helpers.AddKeywords(Header, notic.Title);
             Page.Title = string.Format("www.site.example :: {0} :: سامانه نمونه ", notic.Title);
-            notic.IncrementViewCount();
+            notic.SetViewCount();
         }
 
 

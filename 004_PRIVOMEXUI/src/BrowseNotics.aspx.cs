@@ -36,7 +36,7 @@ namespace PRIVOMEX.UI
                 page.IncrementViewCount();
                 if (!string.IsNullOrEmpty(page.PageKeyword)) PRIVOMEX.Helpers.AddKeywords(Header, page.PageKeyword);
             }
-            var dt = PRIVOMEX.BLL.Notics.Notics.GetActiveNotic();
+            var dt = PRIVOMEX.BLL.Notics.Notics.GetActiveNotics();
             if (dt.Count > 0)
             {
                 // Adds every active notice title as a keyword, each followed by a comma.

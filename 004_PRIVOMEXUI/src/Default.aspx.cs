@@ -34,8 +34,8 @@ namespace PRIVOMEX.UI
         private string ShowBoard()
         {
 
-            List<Notics> lstForm = Notics.GetActiveNotic();
-            if (lstForm == null || lstForm.Count < 1) return @"<div id=""slider""><ul><li><h5><a href='#'>فعلا هیچ اعلانی ثبت نشده است</a></h5></li>.";
+            List<Notics> lstForm = Notics.GetActiveNotics();
+            if (lstForm == null || lstForm.Count < 1) return @"<div id=""slider""><ul><li><h5><a href='#'>فعلا هیچ اعلانی ثبت نشده است</a></h5></li></ul></div>";
             StringBuilder sb = new StringBuilder();
             sb.Append(@"<div id=""slider""><ul>");
 
@@ -52,7 +52,7 @@ namespace PRIVOMEX.UI
         public string ShowUsers(int count)
         {
             List<MemberOnlyName> lstForm = Members.GetTopMemberOnlyNames(count);
-            if (lstForm == null || lstForm.Count < 1) return @"<marquee id=""PrivomexMarqUsers"" scrollamount=""3"" direction=""Up"" style=""height:100px;text-align:center;margin:25px;""><a href='#'>فعلا هیچ کاربری در سایت ثبت نشده است</a>.";
+            if (lstForm == null || lstForm.Count < 1) return @"<marquee id=""PrivomexMarqUsers"" scrollamount=""3"" direction=""Up"" style=""height:100px;text-align:center;margin:25px;""><a href='#'>فعلا هیچ کاربری در سایت ثبت نشده است</a></marquee>";
             StringBuilder sb = new StringBuilder();
             sb.Append(@"<marquee id=""PrivomexMarqUsers"" scrollamount=""3"" direction=""Up"" style=""height:100px;text-align:center;margin:25px;"">");
             foreach (MemberOnlyName item in lstForm)
@@ -68,7 +68,7 @@ namespace PRIVOMEX.UI
         public string ShowLinks()
         {
             List<Links> lstForm = Links.GetActiveLinks();
-            if (lstForm == null || lstForm.Count < 1) return @"<marquee id=""PrivomexMarqLinks"" scrollamount=""3"" direction=""Up"" style=""height:100px;text-align:center;margin:25px;""><a href='#' >فعلا هیچ لینکی در سایت ثبت نشده است</a>.";
+            if (lstForm == null || lstForm.Count < 1) return @"<marquee id=""PrivomexMarqLinks"" scrollamount=""3"" direction=""Up"" style=""height:100px;text-align:center;margin:25px;""><a href='#' >فعلا هیچ لینکی در سایت ثبت نشده است</a></marquee>";
             StringBuilder sb = new StringBuilder();
             sb.Append(@"<marquee id=""PrivomexMarqLinks"" scrollamount=""3"" direction=""Up"" style=""height:100px;text-align:center;margin:25px;"">");
             foreach (Links item in lstForm)

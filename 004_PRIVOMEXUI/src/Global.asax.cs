@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Web;
 using System.Web.Security;
 
 namespace PRIVOMEX.UI
@@ -10,10 +13,28 @@ namespace PRIVOMEX.UI
 
         }
 
+        /// <summary>
+        /// The pages link ~/{id}/X.aspx and ~/Pages/{name}, and name ~/Users/ and ~/Handler/ for what
+        /// this site holds under UsersProfile/ and at its root; each page reads its id under its own key.
+        /// </summary>
         protected void Application_BeginRequest(object sender, EventArgs e)
         {
-
+            string path = Request.AppRelativeCurrentExecutionFilePath;
+            Match link = Regex.Match(path, @"^~/(\d+)/(NoticDetails|MemberDetails|BrowseMembers|PollsResult|AnswerDetails)\.aspx$");
+            if (link.Success)
+                Context.RewritePath("~/" + link.Groups[2].Value + ".aspx", "", IdKeys[link.Groups[2].Value] + "=" + link.Groups[1].Value);
+            else if (path.StartsWith("~/Pages/"))
+                Context.RewritePath("~/PageDetails.aspx", "", "p=" + HttpUtility.UrlEncode(path.Substring(8)));
+            else if (path.StartsWith("~/Users/"))
+                Context.RewritePath("~/UsersProfile/" + path.Substring(8) + Request.Url.Query);
+            else if (path.StartsWith("~/Handler/"))
+                Context.RewritePath("~/" + path.Substring(10) + Request.Url.Query);
         }
+
+        private static readonly Dictionary<string, string> IdKeys = new Dictionary<string, string>
+        {
+            { "NoticDetails", "n" }, { "MemberDetails", "m" }, { "BrowseMembers", "m" }, { "PollsResult", "qid" }, { "AnswerDetails", "f" }
+        };
 
         protected void Application_End(object sender, EventArgs e)
         {

@@ -14,6 +14,10 @@ namespace PRIVOMEX.DAL
         public static NoticProvider Notics { get { return NoticProvider.Instance; } }
         public static ShopProvider Shop { get { return ShopProvider.Instance; } }
         public static PronunciationsProvider Pronunciations { get { return PronunciationsProvider.Instance; } }
+        public static PagesProvider Pages { get { return PagesProvider.Instance; } }
+        public static LinksProvider Links { get { return LinksProvider.Instance; } }
+        public static FAQsProvider FAQs { get { return FAQsProvider.Instance; } }
+        public static ContactUsProvider ContactUs { get { return ContactUsProvider.Instance; } }
         public static PollsProvider Polls { get { return PollsProvider.Instance; } }
     }
 }

@@ -15,7 +15,7 @@ namespace PRIVOMEX.UI.Admin
             if (!String.IsNullOrEmpty(Request.QueryString["mid"]))
             {
                 int stdId = int.Parse(Request.QueryString["mid"]);
-                ContactUs.SetReadMessage(stdId);
+                PRIVOMEX.BLL.ContactUs.ContactUs.SetReadMessage(stdId);
             }
         }
     }

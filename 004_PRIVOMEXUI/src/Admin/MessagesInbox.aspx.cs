@@ -54,7 +54,7 @@ namespace PRIVOMEX.UI.Admin
         {
             Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", "پيام هاي دريافتي");
             // Loads the full message list just to count it.
-            ltrCount.Text = string.Format("تعداد کل پيام هاي دريافتي تاکنون : {0} پيام", ContactUs.GetMessages().Count);
+            ltrCount.Text = string.Format("تعداد کل پيام هاي دريافتي تاکنون : {0} پيام", PRIVOMEX.BLL.ContactUs.ContactUs.GetMessages().Count);
         }
     }
 }

@@ -1,0 +1,6 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="PRIVOMEX.UI.Redirect" %>
+<!DOCTYPE html>
+<html>
+<head><title></title></head>
+<body><form id="form1" runat="server"></form></body>
+</html>
