@@ -102,7 +102,7 @@ namespace PRIVOMEX.UI
 
         public string CreateRightMenu()
         {
-            var pages = BLL.Pages.Pages.GetRootPages(PositionInMenu.RightMenu);
+            var pages = BLL.Pages.Pages.GetRootPages(PositionInMenu.Right);
             StringBuilder menu = new StringBuilder();
             if (pages == null) return null;
             if (pages.Count > 0)
@@ -140,7 +140,7 @@ namespace PRIVOMEX.UI
 
         public string CreateTopMenu()
         {
-            var pages = BLL.Pages.Pages.GetRootPages(PositionInMenu.TopMenu);
+            var pages = BLL.Pages.Pages.GetRootPages(PositionInMenu.Top);
             StringBuilder menu = new StringBuilder();
             if(pages == null) return null; 
             if (pages.Count > 0)

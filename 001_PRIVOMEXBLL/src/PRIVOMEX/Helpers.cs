@@ -165,5 +165,32 @@ namespace PRIVOMEX
             literal.Text = pageTitle;
           
         }
+
+        /// <summary>
+        /// Pages whose records hold a title and text but that show an item picked by a query
+        /// value, so no menu or sitemap may link to them bare.
+        /// </summary>
+        public static readonly List<string> RemovePageInMenuList = new List<string>
+        {
+            "AnswerDetails.aspx", "BrowseMembers.aspx", "NoticDetails.aspx", "PollsResult.aspx"
+        };
+
+        /// <summary>
+        /// An absolute http or https address.
+        /// </summary>
+        public static bool IsValidUrlAddress(string url)
+        {
+            Uri uri;
+            return Uri.TryCreate(url, UriKind.Absolute, out uri)
+                && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
+        }
+
+        /// <summary>
+        /// name@domain.suffix, without spaces.
+        /// </summary>
+        public static bool IsValidEmailAddress(string email)
+        {
+            return email != null && System.Text.RegularExpressions.Regex.IsMatch(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace PRIVOMEX.UI.Admin
                 // A non-numeric "mid" throws FormatException here, since int.Parse is used rather
                 // than TryParse.
                 int messageId = int.Parse(Request.QueryString["mid"]);
-                ContactUs.SetReadMessage(messageId);
+                PRIVOMEX.BLL.ContactUs.ContactUs.SetReadMessage(messageId);
             }
         }
     }

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using PRIVOMEX.DAL;
+
+namespace PRIVOMEX.BLL.Links
+{
+    /// <summary>
+    /// Business Logic Layer for the useful links.
+    /// </summary>
+    [System.ComponentModel.DataObject(true)]
+    public class Links : BaseLinks
+    {
+        public Links()
+        { }
+
+        public int Id { get; set; }
+        public string LinkName { get; set; }
+        public string LinkAddress { get; set; }
+        public int Priority { get; set; }
+        public bool IsActive { get; set; }
+
+        public static bool Delete(int id)
+        {
+            bool deleted = SiteProvider.Links.DeleteLink(id);
+
+            if (Settings.EnableCaching && deleted)
+                PRIVOMEXObject.PurgeCacheItems("Links");
+
+            return deleted;
+        }
+
+        /// <summary>
+        /// The active links in Priority order.
+        /// </summary>
+        public static List<Links> GetActiveLinks()
+        {
+            return GetData("Links_GetActiveLinks", () => SiteProvider.Links.GetActiveLinks().ConvertAll<Links>(GetLinkFromLinkDAL));
+        }
+
+        public static Links GetLinkById(int id)
+        {
+            return GetData("Links_GetLinkById_" + id, () => GetLinkFromLinkDAL(SiteProvider.Links.GetLinkById(id)));
+        }
+
+        /// <summary>
+        /// Every link in Priority order.
+        /// </summary>
+        public static List<Links> GetLinks()
+        {
+            return GetData("Links_GetLinks", () => SiteProvider.Links.GetLinks().ConvertAll<Links>(GetLinkFromLinkDAL));
+        }
+
+        /// <summary>
+        /// Returns the new id, or -1 when a link to this LinkAddress exists.
+        /// </summary>
+        public int Insert()
+        {
+            int id = SiteProvider.Links.InsertLink(GetLinkDAL());
+
+            if (Settings.EnableCaching && id > 0)
+                PRIVOMEXObject.PurgeCacheItems("Links");
+
+            return id;
+        }
+
+        public bool Update()
+        {
+            bool updated = SiteProvider.Links.UpdateLink(GetLinkDAL());
+
+            if (Settings.EnableCaching && updated)
+                PRIVOMEXObject.PurgeCacheItems("Links");
+
+            return updated;
+        }
+
+        #region Private Methods
+
+        private LinkDetails GetLinkDAL()
+        {
+            return new LinkDetails
+            {
+                Id = this.Id, LinkName = this.LinkName, LinkAddress = this.LinkAddress,
+                Priority = this.Priority, IsActive = this.IsActive
+            };
+        }
+
+        private static Links GetLinkFromLinkDAL(LinkDetails record)
+        {
+            if (record == null)
+                return null;
+            return new Links
+            {
+                Id = record.Id, LinkName = record.LinkName, LinkAddress = record.LinkAddress,
+                Priority = record.Priority, IsActive = record.IsActive
+            };
+        }
+
+        #endregion
+    }
+}
