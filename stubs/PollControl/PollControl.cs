@@ -60,7 +60,8 @@ namespace EccSoft.Web.UI
         protected override void OnPreRender(EventArgs e)
         {
             EnsureChildControls();
-            AddRow(0, PollQuestion);
+            if (!string.IsNullOrEmpty(PollQuestion))
+                AddRow(0, PollQuestion);
             foreach (object[] answer in _answers)
             {
                 string radio = CanVote
@@ -68,7 +69,7 @@ namespace EccSoft.Web.UI
                     : "";
                 AddRow(_table.Rows.Count - 1, string.Format("{0}{1} ({2})", radio, HttpUtility.HtmlEncode((string)answer[2]), answer[3]));
             }
-            _vote.Visible = CanVote && _answers.Count > 0;
+            _table.Rows[_table.Rows.Count - 1].Visible = CanVote && _answers.Count > 0;
             base.OnPreRender(e);
         }
 
