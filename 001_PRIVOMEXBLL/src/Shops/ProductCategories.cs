@@ -126,7 +126,7 @@ namespace PRIVOMEX.BLL.Shops
         {
             bool result = SiteProvider.Shop.DeleteCategory(categoryId);
             if (Settings.EnableCaching && result)
-                PurgeCacheItems("ProductCategories");
+                PurgeCacheItems("Shop_ProductCategories");
             return result;
         }
 
