@@ -42,7 +42,7 @@ namespace SqlServer
         // binary types; 0xFFFF as maximum length means a PLP value), 4 (LONGLEN: text, ntext, image).
         private static readonly Dictionary<byte, int> LengthSizes = new Dictionary<byte, int>
         {
-            { 0x24, 1 }, { 0x26, 1 }, { 0x68, 1 }, { 0x6D, 1 }, { 0x6E, 1 }, { 0x6F, 1 },
+            { 0x1F, 1 }, { 0x24, 1 }, { 0x26, 1 }, { 0x68, 1 }, { 0x6D, 1 }, { 0x6E, 1 }, { 0x6F, 1 },
             { 0x37, 1 }, { 0x3F, 1 }, { 0x6A, 1 }, { 0x6C, 1 },
             { 0xA5, 2 }, { 0xAD, 2 }, { 0xA7, 2 }, { 0xAF, 2 }, { 0xE7, 2 }, { 0xEF, 2 },
             { 0x22, 4 }, { 0x23, 4 }, { 0x63, 4 },
@@ -87,6 +87,7 @@ namespace SqlServer
         };
 
         private byte _token;
+        private bool _fixed;
         private int _lengthSize;
         private int _maxLength;
         private byte _precision;
@@ -149,9 +150,8 @@ namespace SqlServer
             byte[] fixedForm;
             if (Fixed.TryGetValue(token, out fixedForm))
             {
-                TdsType fixedType = new TdsType(0x26, fixedForm[1]);
-                fixedType._token = fixedForm[0];
-                fixedType._lengthSize = 0;
+                TdsType fixedType = new TdsType(fixedForm[0], fixedForm[1]);
+                fixedType._fixed = true;
                 return fixedType;
             }
             TdsType type = new TdsType(token, 0);
@@ -195,8 +195,10 @@ namespace SqlServer
         /// </summary>
         public object ReadValue(TdsReader reader)
         {
-            int length = _maxLength;
-            if (_lengthSize == 1)
+            int length;
+            if (_fixed)
+                length = _maxLength;  // 0 for NULLTYPE, read as NULL below
+            else if (_lengthSize == 1)
                 length = reader.Byte();
             else if (_lengthSize == 2 && _maxLength == 0xFFFF)
             {
@@ -213,9 +215,9 @@ namespace SqlServer
                 if (length == 0xFFFF)
                     length = -1;
             }
-            else if (_lengthSize == 4)
+            else
                 length = reader.Int();
-            if (length == -1 || (length == 0 && _lengthSize == 1) || _token == 0x1F)
+            if (length == -1 || (length == 0 && _lengthSize == 1))
                 return DBNull.Value;
             return Decode(reader.Bytes(length));
         }

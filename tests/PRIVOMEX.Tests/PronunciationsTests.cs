@@ -35,16 +35,22 @@ namespace PRIVOMEX.Tests
             int id = Pronunciations.Insert("saying " + Guid.NewGuid().ToString("N"), false);
             int other = Pronunciations.Insert("saying " + Guid.NewGuid().ToString("N"), true);
 
-            Assert.True(Pronunciations.EnableOrDisabledPronunciation(false));
-            Assert.Empty(Pronunciations.GetPronunciations(true));
-            Assert.Null(Pronunciations.GetRandomPronunciation());
+            try
+            {
+                Assert.True(Pronunciations.EnableOrDisabledPronunciation(false));
+                Assert.Empty(Pronunciations.GetPronunciations(true));
+                Assert.Null(Pronunciations.GetRandomPronunciation());
 
-            Assert.True(Pronunciations.EnableOrDisabledPronunciation(id, true));
-            Assert.Equal(id, Pronunciations.GetRandomPronunciation().PronunciationId);
-            Assert.Equal(new[] { id }, Pronunciations.GetPronunciations(true).ConvertAll(p => p.PronunciationId));
-            Assert.Contains(Pronunciations.GetPronunciations(false), p => p.PronunciationId == other);
-
-            Assert.True(Pronunciations.EnableOrDisabledPronunciation(true));
+                Assert.True(Pronunciations.EnableOrDisabledPronunciation(id, true));
+                Assert.Equal(id, Pronunciations.GetRandomPronunciation().PronunciationId);
+                Assert.Equal(new[] { id }, Pronunciations.GetPronunciations(true).ConvertAll(p => p.PronunciationId));
+                Assert.Contains(Pronunciations.GetPronunciations(false), p => p.PronunciationId == other);
+            }
+            finally
+            {
+                // The other tests and the sites' marquee keep their sayings.
+                Assert.True(Pronunciations.EnableOrDisabledPronunciation(true));
+            }
             Assert.Contains(Pronunciations.GetPronunciations(true), p => p.PronunciationId == other);
             Pronunciations.Delete(id);
             Pronunciations.Delete(other);
