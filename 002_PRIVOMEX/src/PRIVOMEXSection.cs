@@ -27,6 +27,12 @@ namespace PRIVOMEX
             get { return (NoticElement)this["Notics"]; }
             set { this["Notics"] = value; }
         }
+        [ConfigurationProperty("Members")]
+        public MembersElement Members
+        {
+            get { return (MembersElement)this["Members"]; }
+            set { this["Members"] = value; }
+        }
         /// <summary>
         /// IsRequired, so configuration fails to load when the element is absent.
         /// </summary>

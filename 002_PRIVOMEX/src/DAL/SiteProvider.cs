@@ -18,6 +18,7 @@ namespace PRIVOMEX.DAL
         public static LinksProvider Links { get { return LinksProvider.Instance; } }
         public static FAQsProvider FAQs { get { return FAQsProvider.Instance; } }
         public static ContactUsProvider ContactUs { get { return ContactUsProvider.Instance; } }
+        public static MembersProvider Members { get { return MembersProvider.Instance; } }
         public static PollsProvider Polls { get { return PollsProvider.Instance; } }
     }
 }
