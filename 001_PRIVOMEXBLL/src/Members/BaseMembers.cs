@@ -1,0 +1,53 @@
+using System;
+
+namespace PRIVOMEX.BLL.Members
+{
+    /// <summary>
+    /// Every cache key of this area starts with "Members", and every successful write purges them all.
+    /// </summary>
+    public abstract class BaseMembers : PRIVOMEXObject
+    {
+        protected static MembersElement Settings
+        {
+            get
+            {
+                return Globals.Settings.Members;
+            }
+        }
+        protected static void CacheData(string key, object data)
+        {
+            if (Settings.EnableCaching && data != null)
+            {
+                Cache.Insert(key,
+                             data,
+                             null,
+                             System.DateTime.Now.AddSeconds(Settings.CacheDuration),
+                             System.TimeSpan.Zero);
+            }
+        }
+        /// <summary>
+        /// The cached value under key, or what load gives (cached when it is not null).
+        /// </summary>
+        protected static T GetCached<T>(string key, Func<T> load) where T : class
+        {
+            if (!Settings.EnableCaching)
+                return load();
+            T data = Cache[key] as T;
+            if (data == null)
+            {
+                data = load();
+                CacheData(key, data);
+            }
+            return data;
+        }
+        /// <summary>
+        /// Purges the area's cache when done is true; returns done.
+        /// </summary>
+        protected static bool Purge(bool done)
+        {
+            if (Settings.EnableCaching && done)
+                PRIVOMEXObject.PurgeCacheItems("Members");
+            return done;
+        }
+    }
+}
