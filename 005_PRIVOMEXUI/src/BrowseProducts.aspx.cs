@@ -4,9 +4,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using PRIVOMEX.BLL;
-using PRIVOMEX.BLL.Members;
-using PRIVOMEX.BLL.Topics;
-using PRIVOMEX.BLL.Packages;
 using PRIVOMEX.BLL.Shops;
 using PRIVOMEX.BLL.ShopingCart;
 

@@ -126,7 +126,7 @@ namespace PRIVOMEX.UI
                 // fixed 2000.
                 order.TotalPrice = (decimal)Cart.Total;
                 order.SendPrice = new decimal(2000);
-                order.SendType = SendType.Normal;
+                order.SendType = SendType.PostSefareshi;
                 order.Description = "توضیحات اضافی";
                 // Lines are written only when Insert returns a positive order id; otherwise the
                 // order is skipped but the cart is still cleared below.

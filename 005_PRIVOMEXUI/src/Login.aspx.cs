@@ -3,8 +3,7 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using PRIVOMEX.BLL.UsersProfile;
-using Fatholahi.Compnent.Authenticate;
+using Dravalin.Compnent.Authenticate;
 
 namespace PRIVOMEX.UI
 {

@@ -20,9 +20,9 @@ namespace PRIVOMEX.UI
             {
                 // "Users" is checked first, so a user in both roles goes to the members' page.
                 if (User.IsInRole("Users"))
-                    Response.Redirect("~/Users/ChangePassword.aspx");
+                    Response.Redirect("~/UsersProfile/ChangePassword.aspx");
                 else if (User.IsInRole("Administrators"))
-                    Response.Redirect("~/Admin/ChangePassword.aspx");
+                    Response.Redirect("~/ChangePassword.aspx");
                 else
                     Response.Redirect("~/Login.aspx");
             }

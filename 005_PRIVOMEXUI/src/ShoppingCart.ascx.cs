@@ -69,7 +69,7 @@ public class ShoppingCart : System.Web.UI.UserControl
         }
         else
         {
-            ((PRIVOMEXCartItem)cart.Items[e.RowIndex]).Quantity = quantity;
+            cart.Items[e.RowIndex].Quantity = quantity;
         }
         CartGrid.EditIndex = -1;
         BindGrid();

@@ -4,8 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using PRIVOMEX.BLL;
-using PRIVOMEX.BLL.Members;
-using PRIVOMEX.BLL.Orders;
 
 namespace PRIVOMEX.UI.Admin
 {

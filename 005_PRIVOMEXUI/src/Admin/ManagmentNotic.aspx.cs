@@ -3,9 +3,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using PRIVOMEX.BLL;
-using PRIVOMEX.BLL.Members;
 using PRIVOMEX.BLL.Notics;
-using PRIVOMEX.UI.Security;
 
 namespace PRIVOMEX.UI.Admin
 {

@@ -3,11 +3,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using PRIVOMEX.BLL;
-using PRIVOMEX.BLL.Members;
-using PRIVOMEX.BLL.Topics;
-using PRIVOMEX.BLL.Orders;
-using PRIVOMEX.BLL.Packages;
-using PRIVOMEX.UI.Security;
 
 namespace PRIVOMEX.UI.Admin
 {

@@ -124,7 +124,7 @@ namespace PRIVOMEX.UI.Admin
 
                 // With no new upload the stored normal-size image is read back and written again,
                 // so updating never clears the image.
-                t.ProductImage = FileUploadImage.HasFile ?FileUploadImage.FileBytes : Products.GetImageToByteArray(t.Id, ImageSize.Normal);
+                t.ProductImage = FileUploadImage.HasFile ?FileUploadImage.FileBytes : Products.GetImageToByteArray(t.Id, ImageSize.Large);
 
                 if (t.Update())
                 {

@@ -4,7 +4,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Persia;
 using PRIVOMEX.BLL;
-using PRIVOMEX.BLL.Orders;
 
 namespace PRIVOMEX.UI.Users
 {

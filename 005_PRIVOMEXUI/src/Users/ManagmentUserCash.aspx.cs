@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using PRIVOMEX.BLL.Notics;
-using PRIVOMEX.BLL.UsersProfile;
 
 namespace PRIVOMEX.UI.Users
 {

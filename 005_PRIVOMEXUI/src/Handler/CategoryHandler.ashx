@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="CategoryHandler.ashx.cs" Class="CategoryHandler" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="ProductHandler.ashx.cs" Class="ProductHandler" %>
