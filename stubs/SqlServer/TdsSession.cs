@@ -312,7 +312,8 @@ namespace SqlServer
                     }
                     while (reader.NextResult());
                 }
-                // ROW_COUNT() tells the rows the command (after a CALL, the procedure) affected. A
+                // ROW_COUNT() tells the rows the command affected (after a CALL, the rows that all of the
+                // procedure's statements changed, added up). A
                 // command that returned rows and affected none reports no count, so that, as with
                 // SQL Server, ExecuteNonQuery returns -1 for it.
                 command = new MySqlCommand("SELECT ROW_COUNT()" + outputs, _db);
