@@ -136,9 +136,14 @@ namespace PRIVOMEX.Tests
         }
 
         [Fact]
-        public void Newest_and_best_selling_pages_list_the_product()
+        public void Newest_products_page_lists_the_product()
         {
             Assert.Contains(Product, new Browser().Get("BrowseNewProducts.aspx"));
+        }
+
+        [Fact]
+        public void Best_selling_page_lists_the_product_sold()
+        {
             Assert.Contains(Product, new Browser().Get("BrowseTopProducts.aspx"));
         }
 
@@ -155,20 +160,29 @@ namespace PRIVOMEX.Tests
         }
 
         [Fact]
-        public void Notice_list_links_to_the_notice_which_shows_it()
+        public void Notice_list_links_to_the_notice()
         {
-            Browser browser = new Browser();
-            Assert.Contains(string.Format("href=\"NoticDetails.aspx?n={0}\">{1}</a>", NoticId, Notic), browser.Get("BrowseNotics.aspx"));
-            string page = browser.Get(NoticId + "/NoticDetails.aspx");
+            Assert.Contains(string.Format("href=\"NoticDetails.aspx?n={0}\">{1}</a>", NoticId, Notic), new Browser().Get("BrowseNotics.aspx"));
+        }
+
+        [Fact]
+        public void Notice_page_shows_the_notice_at_its_link()
+        {
+            string page = new Browser().Get(NoticId + "/NoticDetails.aspx");
             Assert.Contains(Notic, page);
             Assert.Contains("متن " + Suffix, page);
         }
 
         [Fact]
-        public void Contact_and_faq_pages_show_their_text()
+        public void Contact_page_shows_the_address()
         {
             Assert.Contains("info@shop.example", new Browser().Get("ContactUs.aspx"));
-            Assert.Contains("سوالات متداول", new Browser().Get("FAQ.aspx"));
+        }
+
+        [Fact]
+        public void Faq_page_shows_the_questions()
+        {
+            Assert.Contains("چگونه خريد کنم؟", new Browser().Get("FAQ.aspx"));
         }
 
         [Fact]
@@ -198,20 +212,27 @@ namespace PRIVOMEX.Tests
         }
 
         [Fact]
-        public void Member_logs_in_is_routed_to_change_password_and_changes_it()
+        public void Login_routes_members_and_administrators_to_their_change_password_pages()
         {
             string user = "login" + Suffix;
             Register(user, "secret#1");
+            Assert.Equal("/UsersProfile/ChangePassword.aspx", LogIn(user, "secret#1").Url.AbsolutePath);
+            Assert.Equal("/Login.aspx", LogIn(user, "wrong#1").Url.AbsolutePath);
+            // The administrator Global creates.
+            Assert.Equal("/ChangePassword.aspx", LogIn("Admin", "<ADMIN_PASSWORD>").Url.AbsolutePath);
+        }
 
+        [Fact]
+        public void Member_changes_the_password()
+        {
+            string user = "password" + Suffix;
+            Register(user, "secret#1");
             Browser browser = LogIn(user, "secret#1");
-            Assert.Equal("/UsersProfile/ChangePassword.aspx", browser.Url.AbsolutePath);
             browser.Post("CurrentPassword", "secret#1", "NewPassword", "secret#2", "ConfirmNewPassword", "secret#2", "ChangePasswordPushButton", null);
             Assert.Contains("Your password has been changed", browser.Page);
 
             Assert.Equal("/UsersProfile/ChangePassword.aspx", LogIn(user, "secret#2").Url.AbsolutePath);
             Assert.Equal("/Login.aspx", LogIn(user, "secret#1").Url.AbsolutePath);
-            // The administrator Global creates goes to the other change-password page.
-            Assert.Equal("/ChangePassword.aspx", LogIn("Admin", "<ADMIN_PASSWORD>").Url.AbsolutePath);
         }
 
         [Fact]
