@@ -14,31 +14,12 @@ namespace PRIVOMEX.BLL.Members
                 return Globals.Settings.Members;
             }
         }
-        protected static void CacheData(string key, object data)
-        {
-            if (Settings.EnableCaching && data != null)
-            {
-                Cache.Insert(key,
-                             data,
-                             null,
-                             System.DateTime.Now.AddSeconds(Settings.CacheDuration),
-                             System.TimeSpan.Zero);
-            }
-        }
         /// <summary>
         /// The cached value under key, or what load gives (cached when it is not null).
         /// </summary>
         protected static T GetCached<T>(string key, Func<T> load) where T : class
         {
-            if (!Settings.EnableCaching)
-                return load();
-            T data = Cache[key] as T;
-            if (data == null)
-            {
-                data = load();
-                CacheData(key, data);
-            }
-            return data;
+            return GetCachedData(Settings, key, load);
         }
         /// <summary>
         /// Purges the area's cache when done is true; returns done.

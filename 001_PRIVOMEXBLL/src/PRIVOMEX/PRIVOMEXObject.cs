@@ -25,6 +25,22 @@ namespace PRIVOMEX
         }
 
         /// <summary>
+        /// The cached value under key, else load()'s; a non-null result is cached for the element's
+        /// CacheDuration seconds (absolute expiry) when its caching is enabled.
+        /// </summary>
+        protected static T GetCachedData<T>(PRIVOMEXElement settings, string key, Func<T> load) where T : class
+        {
+            T data = settings.EnableCaching ? Cache[key] as T : null;
+            if (data == null)
+            {
+                data = load();
+                if (settings.EnableCaching && data != null)
+                    Cache.Insert(key, data, null, DateTime.Now.AddSeconds(settings.CacheDuration), TimeSpan.Zero);
+            }
+            return data;
+        }
+
+        /// <summary>
         /// Removes every cached entry whose key starts with the prefix (case-insensitive).
         /// </summary>
         protected static void PurgeCacheItems(string prefix)

@@ -16,30 +16,12 @@ namespace PRIVOMEX.BLL.Polls
                 return Globals.Settings.Polls;
             }
         }
-        protected static void CacheData(string key, object data)
-        {
-            // Absolute expiry after CacheDuration seconds; null results are never stored.
-            if (Settings.EnableCaching && data != null)
-            {
-                Cache.Insert(key,
-                             data,
-                             null,
-                             System.DateTime.Now.AddSeconds(Settings.CacheDuration),
-                             System.TimeSpan.Zero);
-            }
-        }
         /// <summary>
         /// The cached value under key, or what load gives (then cached).
         /// </summary>
         protected static T GetCachedData<T>(string key, Func<T> load) where T : class
         {
-            T data = Settings.EnableCaching ? Cache[key] as T : null;
-            if (data == null)
-            {
-                data = load();
-                CacheData(key, data);
-            }
-            return data;
+            return GetCachedData(Settings, key, load);
         }
         /// <summary>
         /// Purges the entries under prefix after a successful write.

@@ -21,14 +21,14 @@ namespace PRIVOMEX.DAL.SqlClient
 
         public override PollDetails GetCurrentPoll()
         {
-            return ReadRow(NewCommand("Polls_GetCurrentPoll"), GetPollFromReader);
+            return SqlHelpers.ReadRow(NewCommand("Polls_GetCurrentPoll"), GetPollFromReader);
         }
 
         public override PollDetails GetPollById(int pollId)
         {
             SqlCommand myCommand = NewCommand("Polls_GetPollById");
             myCommand.Parameters.Add("@PollId", SqlDbType.Int).Value = pollId;
-            return ReadRow(myCommand, GetPollFromReader);
+            return SqlHelpers.ReadRow(myCommand, GetPollFromReader);
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace PRIVOMEX.DAL.SqlClient
             myCommand.Parameters.Add("@PageIndex", SqlDbType.Int).Value = pageIndex;
             myCommand.Parameters.Add("@PageSize", SqlDbType.Int).Value = pageSize;
             myCommand.Parameters.Add("@ActiveOnly", SqlDbType.Bit).Value = activeOnly;
-            return ReadRows(myCommand, GetPollFromReader);
+            return SqlHelpers.ReadRows(myCommand, GetPollFromReader);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace PRIVOMEX.DAL.SqlClient
             myCommand.Parameters.Add("@QuestionText", SqlDbType.NVarChar, 500).Value = poll.QuestionText;
             myCommand.Parameters.Add("@IsCurrent", SqlDbType.Bit).Value = poll.IsCurrent;
             myCommand.Parameters.Add("@IsArchived", SqlDbType.Bit).Value = poll.IsArchived;
-            return ExecuteInsert(myCommand, "@PollId");
+            return SqlHelpers.ExecuteInsert(myCommand, "@PollId");
         }
 
         public override bool UpdatePoll(PollDetails poll)
@@ -84,14 +84,14 @@ namespace PRIVOMEX.DAL.SqlClient
         {
             SqlCommand myCommand = NewCommand("Polls_GetOptionById");
             myCommand.Parameters.Add("@OptionId", SqlDbType.Int).Value = optionId;
-            return ReadRow(myCommand, GetOptionFromReader);
+            return SqlHelpers.ReadRow(myCommand, GetOptionFromReader);
         }
 
         public override List<OptionDetails> GetOptions(int pollId)
         {
             SqlCommand myCommand = NewCommand("Polls_GetOptions");
             myCommand.Parameters.Add("@PollId", SqlDbType.Int).Value = pollId;
-            return ReadRows(myCommand, GetOptionFromReader);
+            return SqlHelpers.ReadRows(myCommand, GetOptionFromReader);
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace PRIVOMEX.DAL.SqlClient
             SqlCommand myCommand = NewCommand("Polls_InsertOption");
             myCommand.Parameters.Add("@PollId", SqlDbType.Int).Value = option.PollId;
             myCommand.Parameters.Add("@OptionText", SqlDbType.NVarChar, 255).Value = option.OptionText;
-            return ExecuteInsert(myCommand, "@OptionId");
+            return SqlHelpers.ExecuteInsert(myCommand, "@OptionId");
         }
 
         public override bool UpdateOption(OptionDetails option)
@@ -123,21 +123,21 @@ namespace PRIVOMEX.DAL.SqlClient
             SqlCommand myCommand = NewCommand("Polls_GetVote");
             myCommand.Parameters.Add("@PollId", SqlDbType.Int).Value = pollId;
             myCommand.Parameters.Add("@UserName", SqlDbType.NVarChar, 256).Value = userName;
-            return ReadRow(myCommand, GetVoteFromReader);
+            return SqlHelpers.ReadRow(myCommand, GetVoteFromReader);
         }
 
         public override List<VoteDetails> GetVotes(string userName)
         {
             SqlCommand myCommand = NewCommand("Polls_GetVotesByUserName");
             myCommand.Parameters.Add("@UserName", SqlDbType.NVarChar, 256).Value = userName;
-            return ReadRows(myCommand, GetVoteFromReader);
+            return SqlHelpers.ReadRows(myCommand, GetVoteFromReader);
         }
 
         public override List<VoteDetails> GetVotes(int pollId)
         {
             SqlCommand myCommand = NewCommand("Polls_GetVotesByPollId");
             myCommand.Parameters.Add("@PollId", SqlDbType.Int).Value = pollId;
-            return ReadRows(myCommand, GetVoteFromReader);
+            return SqlHelpers.ReadRows(myCommand, GetVoteFromReader);
         }
 
         /// <summary>
@@ -149,22 +149,16 @@ namespace PRIVOMEX.DAL.SqlClient
             myCommand.Parameters.Add("@PollId", SqlDbType.Int).Value = vote.PollId;
             myCommand.Parameters.Add("@OptionId", SqlDbType.Int).Value = vote.OptionId;
             myCommand.Parameters.Add("@UserName", SqlDbType.NVarChar, 256).Value = vote.UserName;
-            return ExecuteInsert(myCommand, "@VoteId");
+            return SqlHelpers.ExecuteInsert(myCommand, "@VoteId");
         }
 
         #endregion
 
         #region Private Methods
 
-        /// <summary>
-        /// A stored-procedure command on a new connection; the methods below open the connection
-        /// and dispose both.
-        /// </summary>
         private SqlCommand NewCommand(string procedure)
         {
-            SqlCommand myCommand = new SqlCommand(procedure, new SqlConnection(ConnectionString));
-            myCommand.CommandType = CommandType.StoredProcedure;
-            return myCommand;
+            return SqlHelpers.NewCommand(ConnectionString, procedure);
         }
 
         /// <summary>
@@ -178,46 +172,6 @@ namespace PRIVOMEX.DAL.SqlClient
             {
                 myCommand.Connection.Open();
                 return ExecuteNonQuery(myCommand) > 0;
-            }
-        }
-
-        /// <summary>
-        /// The new id comes back through the output parameter idName.
-        /// </summary>
-        private int ExecuteInsert(SqlCommand myCommand, string idName)
-        {
-            myCommand.Parameters.Add(idName, SqlDbType.Int).Direction = ParameterDirection.Output;
-            using (myCommand.Connection)
-            using (myCommand)
-            {
-                myCommand.Connection.Open();
-                ExecuteNonQuery(myCommand);
-                return (int)myCommand.Parameters[idName].Value;
-            }
-        }
-
-        private List<T> ReadRows<T>(SqlCommand myCommand, Func<IDataReader, T> map)
-        {
-            using (myCommand.Connection)
-            using (myCommand)
-            {
-                myCommand.Connection.Open();
-                using (IDataReader reader = ExecuteReader(myCommand))
-                    return GetCollectionFromReader(reader, map);
-            }
-        }
-
-        /// <summary>
-        /// The first row, or null when there is none.
-        /// </summary>
-        private T ReadRow<T>(SqlCommand myCommand, Func<IDataReader, T> map) where T : class
-        {
-            using (myCommand.Connection)
-            using (myCommand)
-            {
-                myCommand.Connection.Open();
-                using (IDataReader reader = ExecuteReader(myCommand, CommandBehavior.SingleRow))
-                    return reader.Read() ? map(reader) : null;
             }
         }
 
