@@ -29,7 +29,17 @@ namespace PRIVOMEX.UI
                 Context.RewritePath("~/UsersProfile/" + path.Substring(8) + Request.Url.Query);
             else if (path.StartsWith("~/Handler/"))
                 Context.RewritePath("~/" + path.Substring(10) + Request.Url.Query);
+            else if (PageFiles.ContainsKey(path))
+                Context.RewritePath(PageFiles[path] + Request.Url.Query);
         }
+
+        /// <summary>
+        /// Two pages read their page record (and so their menu link) under a name that is not their file's.
+        /// </summary>
+        private static readonly Dictionary<string, string> PageFiles = new Dictionary<string, string>
+        {
+            { "~/Polls.aspx", "~/CurrentPoll.aspx" }, { "~/Groups.aspx", "~/MemberGroups.aspx" }
+        };
 
         private static readonly Dictionary<string, string> IdKeys = new Dictionary<string, string>
         {
