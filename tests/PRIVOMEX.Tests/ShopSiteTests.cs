@@ -20,12 +20,12 @@ namespace PRIVOMEX.Tests
     /// </summary>
     public class ShopSiteTests
     {
-        private const string Site = "http://127.0.0.1:8005/";
+        internal const string Site = "http://127.0.0.1:8005/";
         private static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
         // A 1x1 GIF: the product's picture as uploaded.
-        private static readonly byte[] Picture = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
+        internal static readonly byte[] Picture = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
         private static readonly string Category = "گروه " + Suffix, Product = "محصول " + Suffix, Notic = "اعلان " + Suffix;
-        private static readonly int CategoryId, ProductId, NoticId;
+        internal static readonly int CategoryId, ProductId, NoticId;
 
         static ShopSiteTests()
         {
@@ -43,7 +43,7 @@ namespace PRIVOMEX.Tests
         /// <summary>
         /// Points a provider (built from the tests' settings) at the database the shop's web.config names.
         /// </summary>
-        private static T OnShopDatabase<T>(T provider) where T : DataAccess
+        internal static T OnShopDatabase<T>(T provider) where T : DataAccess
         {
             typeof(DataAccess).GetProperty("ConnectionString", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(provider,
                 "Data Source=127.0.0.1,1433;Initial Catalog=PRIVOMEXShop;User ID=privomex;Password=privomex", null);
@@ -55,7 +55,7 @@ namespace PRIVOMEX.Tests
         /// (__VIEWSTATE...) as they came, and each named field (the end of its control name) with a value;
         /// a button is named with null, which sends its own caption.
         /// </summary>
-        private class Browser
+        internal class Browser
         {
             private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })
                 { BaseAddress = new Uri(Site) };
@@ -69,8 +69,25 @@ namespace PRIVOMEX.Tests
 
             public string Post(params string[] fields)
             {
+                return Read(client.PostAsync(Url, new FormUrlEncodedContent(Form(fields))).Result);
+            }
+
+            /// <summary>
+            /// Post as multipart/form-data, with the file in the file field named (at the end) field.
+            /// </summary>
+            public string Upload(string field, byte[] file, params string[] fields)
+            {
+                MultipartFormDataContent content = new MultipartFormDataContent();
+                foreach (KeyValuePair<string, string> pair in Form(fields))
+                    content.Add(new StringContent(pair.Value), "\"" + pair.Key + "\"");
+                content.Add(new ByteArrayContent(file), "\"" + Regex.Match(Page, "name=\"([^\"]*\\$" + field + ")\"").Groups[1].Value + "\"", "\"picture.gif\"");
+                return Read(client.PostAsync(Url, content).Result);
+            }
+
+            private List<KeyValuePair<string, string>> Form(string[] fields)
+            {
                 List<KeyValuePair<string, string>> form = new List<KeyValuePair<string, string>>();
-                foreach (Match input in Regex.Matches(Page, "<input [^>]*>"))
+                foreach (Match input in Regex.Matches(Page, "<(input|select|textarea) [^>]*>"))
                 {
                     string name = Attribute(input.Value, "name");
                     if (Attribute(input.Value, "type") == "hidden")
@@ -79,7 +96,7 @@ namespace PRIVOMEX.Tests
                         if (name != null && name.EndsWith("$" + fields[i]))
                             form.Add(new KeyValuePair<string, string>(name, fields[i + 1] ?? Attribute(input.Value, "value")));
                 }
-                return Read(client.PostAsync(Url, new FormUrlEncodedContent(form)).Result);
+                return form;
             }
 
             private static string Attribute(string tag, string name)
@@ -100,7 +117,7 @@ namespace PRIVOMEX.Tests
         /// <summary>
         /// Registers a new member and returns the browser, signed in as that member.
         /// </summary>
-        private static Browser Register(string userName, string password)
+        internal static Browser Register(string userName, string password)
         {
             Browser browser = new Browser();
             browser.Get("CreateUser.aspx");
@@ -203,7 +220,7 @@ namespace PRIVOMEX.Tests
         /// <summary>
         /// Logs in through the login page and returns the browser where Redirect.aspx sent it.
         /// </summary>
-        private static Browser LogIn(string userName, string password)
+        internal static Browser LogIn(string userName, string password)
         {
             Browser browser = new Browser();
             browser.Get("Login.aspx");
