@@ -115,7 +115,7 @@ CREATE FUNCTION Shop_EnumValue(Value VARCHAR(50)) RETURNS INT DETERMINISTIC
 BEGIN
     RETURN CASE Value
         WHEN 'Cash' THEN 0 WHEN 'Swift' THEN 1 WHEN 'Naghd' THEN 2
-        WHEN 'PostSefareshi' THEN 0
+        WHEN 'PostSefareshi' THEN 0 WHEN 'Normal' THEN 1
         WHEN 'New' THEN 0 WHEN 'Sended' THEN 1 WHEN 'Confirmed' THEN 2 WHEN 'Lost' THEN 3
         ELSE CAST(Value AS SIGNED) END;
 END //

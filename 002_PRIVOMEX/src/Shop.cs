@@ -26,7 +26,8 @@ namespace PRIVOMEX
 
     public enum SendType
     {
-        PostSefareshi = 0
+        PostSefareshi = 0,
+        Normal = 1
     }
 
     public enum PayOnlineStatus

@@ -51,8 +51,7 @@ namespace PRIVOMEX.UI
                 // The command argument is the product id, not a row index.
                 int selectedIndex = int.Parse(e.CommandArgument.ToString());
                 Products pro = Products.GetProductById(selectedIndex);
-                // A cart newly created here is never written back to the profile, so the inserted
-                // item lasts only while that object is referenced.
+                // The cart, new or not, is assigned back to the profile below, so that it is saved.
                 MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
                 if (cart == null)
                 {
@@ -61,6 +60,7 @@ namespace PRIVOMEX.UI
                 // The price is cast from decimal to double for the cart, so cart totals are
                 // double.
                 cart.Insert(pro.Id, (double)pro.Price, 1, pro.ProductName, pro.Description, pro.Discount);
+                HttpContext.Current.Profile["Cart"] = cart;
             }
         }
     }

@@ -56,7 +56,7 @@ namespace PRIVOMEX.UI
                 int prdId = int.Parse(e.CommandArgument.ToString());
                 Products product = Products.GetProductById(prdId);
                 // The profile cart may be null for a new profile, so a fresh cart is created here.
-                // That new cart is not stored back into the profile.
+                // The cart is assigned back to the profile after the insert, so that it is saved.
                 MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
                 if (cart == null)
                 {
@@ -66,6 +66,7 @@ namespace PRIVOMEX.UI
                 // decimal to double for the cart.
                 cart.Insert(product.Id, (double)product.Price, 1, product.ProductName, product.Description,
                     product.Discount);
+                HttpContext.Current.Profile["Cart"] = cart;
             }
         }
 

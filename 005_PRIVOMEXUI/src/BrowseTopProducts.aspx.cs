@@ -60,14 +60,14 @@ namespace PRIVOMEX.UI
                 int selectedIndex = int.Parse(e.CommandArgument.ToString());
                 Products pro = Products.GetProductById(selectedIndex);
 
-                // A new cart created when the profile has none isn't saved back to the profile
-                // here.
+                // The cart, new or not, is assigned back to the profile below, so that it is saved.
                 MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
                 if (cart == null)
                 {
                     cart = new MelvoLiapingCart();
                 }
                 cart.Insert(pro.Id, (double)pro.Price, 1, pro.ProductName, pro.Description, pro.Discount);
+                HttpContext.Current.Profile["Cart"] = cart;
             }
         }
     }

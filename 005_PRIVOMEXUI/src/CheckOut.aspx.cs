@@ -126,7 +126,7 @@ namespace PRIVOMEX.UI
                 // fixed 2000.
                 order.TotalPrice = (decimal)Cart.Total;
                 order.SendPrice = new decimal(2000);
-                order.SendType = SendType.PostSefareshi;
+                order.SendType = SendType.Normal;
                 order.Description = "توضیحات اضافی";
                 // Lines are written only when Insert returns a positive order id; otherwise the
                 // order is skipped but the cart is still cleared below.
@@ -152,8 +152,9 @@ namespace PRIVOMEX.UI
                 throw new Exception("در ارسال سفارش شما خطایی به وجود آمده است.", ex);
             }
             // The cart is cleared only after the order and its lines have been written without an
-            // exception.
+            // exception, and set back so that the profile saves it empty.
             Cart.Items.Clear();
+            Cart = Cart;
             Server.Transfer("~/Default.aspx");
         }
 

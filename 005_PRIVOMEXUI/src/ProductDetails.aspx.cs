@@ -56,9 +56,10 @@ namespace PRIVOMEX.UI
                 {
                     cart = new MelvoLiapingCart();
                 }
-                // Adds one unit of the product, passing its discount along; a cart created here is
-                // not assigned back to the profile.
+                // Adds one unit of the product, passing its discount along; the cart is then
+                // assigned back to the profile, so that it is saved.
                 cart.Insert(products.Id, (double)products.Price, 1, products.ProductName, products.Description, products.Discount);
+                HttpContext.Current.Profile["Cart"] = cart;
             }
         }
     }

@@ -71,6 +71,8 @@ public class ShoppingCart : System.Web.UI.UserControl
         {
             cart.Items[e.RowIndex].Quantity = quantity;
         }
+        // Assigned back, so that the profile saves the changed cart.
+        HttpContext.Current.Profile["Cart"] = cart;
         CartGrid.EditIndex = -1;
         BindGrid();
     }
@@ -85,6 +87,7 @@ public class ShoppingCart : System.Web.UI.UserControl
     {
         MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
         cart.Items.RemoveAt(e.RowIndex);
+        HttpContext.Current.Profile["Cart"] = cart;
         BindGrid();
     }
 }
