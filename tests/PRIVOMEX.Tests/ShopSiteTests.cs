@@ -53,14 +53,23 @@ namespace PRIVOMEX.Tests
         /// <summary>
         /// A visitor with cookies. Post sends the current page's form back: its hidden fields
         /// (__VIEWSTATE...) as they came, and each named field (the end of its control name) with a value;
-        /// a button is named with null, which sends its own caption.
+        /// a button is named with null, which sends its own caption (an image button its click), a radio
+        /// button with the value it sends. The portal's tests use it on their site.
         /// </summary>
         internal class Browser
         {
-            private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })
-                { BaseAddress = new Uri(Site) };
+            private readonly HttpClient client;
             public string Page;
             public Uri Url;
+
+            public Browser() : this(Site)
+            {
+            }
+
+            public Browser(string site)
+            {
+                client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(site) };
+            }
 
             public string Get(string url)
             {
@@ -92,9 +101,11 @@ namespace PRIVOMEX.Tests
                     string name = Attribute(input.Value, "name");
                     if (Attribute(input.Value, "type") == "hidden")
                         form.Add(new KeyValuePair<string, string>(name, Attribute(input.Value, "value")));
+                    string type = Attribute(input.Value, "type");
                     for (int i = 0; i < fields.Length; i += 2)
-                        if (name != null && name.EndsWith("$" + fields[i]))
-                            form.Add(new KeyValuePair<string, string>(name, fields[i + 1] ?? Attribute(input.Value, "value")));
+                        if (name != null && name.EndsWith("$" + fields[i]) && (type != "radio" || Attribute(input.Value, "value") == fields[i + 1]))
+                            foreach (string part in type == "image" ? new[] { ".x", ".y" } : new[] { "" })
+                                form.Add(new KeyValuePair<string, string>(name + part, fields[i + 1] ?? Attribute(input.Value, "value") ?? "0"));
                 }
                 return form;
             }
