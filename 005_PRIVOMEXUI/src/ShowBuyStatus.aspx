@@ -1,7 +1,8 @@
 <%@ Page Language="C#" MasterPageFile="~/site.Master" AutoEventWireup="true" CodeBehind="ShowBuyStatus.aspx.cs" Inherits="PRIVOMEX.UI.ShowBuyStatus" %>
 <asp:Content ContentPlaceHolderID="cp" runat="server">
     <asp:GridView ID="GridView_BuyList" runat="server" DataSourceID="ObjectDataSourceBuyList" DataKeyNames="Id">
-        <Columns><asp:TemplateField><ItemTemplate><asp:Button ID="Select" runat="server" CommandName="Select" Text="انتخاب" /></ItemTemplate></asp:TemplateField></Columns>
+        <Columns><asp:TemplateField><ItemTemplate><asp:Button ID="Select" runat="server" CommandName="Select" Text="انتخاب" /></ItemTemplate></asp:TemplateField>
+            <asp:BoundField DataField="Id" /><asp:BoundField DataField="Status" /></Columns>
     </asp:GridView>
     <asp:ObjectDataSource ID="ObjectDataSourceBuyList" runat="server" TypeName="PRIVOMEX.BLL.Shops.Orders" SelectMethod="GetOrders">
         <SelectParameters><asp:ProfileParameter Name="userName" PropertyName="UserName" Type="String" /></SelectParameters>

@@ -23,11 +23,15 @@ namespace PRIVOMEX.Tests
         static ShopAdminTests()
         {
             SqlShopProvider shop = ShopSiteTests.OnShopDatabase(new SqlShopProvider());
+            // A product of their own, so that these orders do not lift the visitors' tests' products in
+            // the best-selling list.
+            int product = shop.InsertProduct(new ProductDetails(0, "کالا " + Suffix, ShopSiteTests.CategoryId, "", 50000m, 0, null,
+                ShopSiteTests.Picture, DateTime.Now, "", true, 0));
             foreach (string buyer in new[] { Buyer, CashBuyer, SwiftBuyer, OnlineBuyer })
             {
                 int order = shop.InsertOrders(new OrderDetails { OrderDate = DateTime.Now, City = "اصفهان", Address = "کوچه " + buyer,
                     PostalCode = "8100000000", Mobile = "09130000000", Telphone = "03100000000", Description = "", UserName = buyer });
-                shop.InsertOrderLine(new OrderLineDetails(0, order, ShopSiteTests.ProductId, "", 3, 50000m));
+                shop.InsertOrderLine(new OrderLineDetails(0, order, product, "", 3, 50000m));
                 if (buyer == SwiftBuyer)
                     shop.InsertSwift(new PaySwiftDetails(0, DateTime.Now, buyer, "0100", 150000m, "SW" + Suffix, order));
                 if (buyer == OnlineBuyer)

@@ -139,6 +139,7 @@ namespace PRIVOMEX.Tests
             ShopSiteTests.Browser browser = Member("orders");
             Order("orders" + Suffix);
             Assert.Contains("کوچه " + Suffix, browser.Get("ShowBuyStatus.aspx"));
+            Assert.Contains("<td>New</td>", browser.Page);
             browser.Post("GridView_BuyList$ctl02$Select", null);
             Assert.Contains(SecondName, browser.Page);
             Assert.Contains(ThirdName, browser.Page);
