@@ -53,14 +53,14 @@ namespace PRIVOMEX.Tests
         /// <summary>
         /// Points a provider (built from the tests' settings) at the database the portal's web.config names.
         /// </summary>
-        private static T OnPortalDatabase<T>(T provider) where T : DataAccess
+        internal static T OnPortalDatabase<T>(T provider) where T : DataAccess
         {
             typeof(DataAccess).GetProperty("ConnectionString", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(provider,
                 "Data Source=127.0.0.1,1433;Initial Catalog=PRIVOMEXPortal;User ID=privomex;Password=privomex", null);
             return provider;
         }
 
-        private static ShopSiteTests.Browser LogInAsAdmin()
+        internal static ShopSiteTests.Browser LogInAsAdmin()
         {
             ShopSiteTests.Browser browser = new ShopSiteTests.Browser(Site);
             browser.Get("Login.aspx");
