@@ -1,8 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Web;
 using PRIVOMEX.DAL;
 using PRIVOMEX.DAL.SqlClient;
@@ -11,9 +13,8 @@ using Xunit;
 namespace PRIVOMEX.Tests
 {
     /// <summary>
-    /// The portal's visitors' jobs over HTTP, on the site scripts/test starts afresh (scripts/start-portal).
-    /// What the pages show is stored first in the portal's database through the data layer, before the
-    /// tests' first page (the site caches its lists).
+    /// The portal's visitors' jobs over HTTP, on the site scripts/test starts (scripts/start-portal). What
+    /// the pages show is stored first in the portal's database through the data layer.
     /// </summary>
     public class PortalSiteTests
     {
@@ -27,6 +28,9 @@ namespace PRIVOMEX.Tests
 
         static PortalSiteTests()
         {
+            // The site caches its lists: the notices are shown (and so cached) now, the site is started
+            // afresh below, as a change of its web.config does, and it shows them again once it has.
+            new ShopSiteTests.Browser(Site).Get("BrowseNotics.aspx");
             SqlPagesProvider pages = OnPortalDatabase(new SqlPagesProvider());
             Home = pages.GetPageByName("Default.aspx");
             if (Home == null)
@@ -48,6 +52,9 @@ namespace PRIVOMEX.Tests
             PollId = polls.InsertPoll(new PollDetails(0, Poll, true, false));
             polls.InsertOption(new OptionDetails(0, PollId, "الف " + Suffix, 0));
             OptionId = polls.InsertOption(new OptionDetails(0, PollId, Option, 0));
+            File.SetLastWriteTime(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../004_PRIVOMEXUI/src/web.config"), DateTime.Now);
+            for (int i = 0; i < 60 && !new ShopSiteTests.Browser(Site).Get("BrowseNotics.aspx").Contains(Notic); i++)
+                Thread.Sleep(1000);
         }
 
         /// <summary>
