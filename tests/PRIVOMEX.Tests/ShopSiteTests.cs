@@ -78,7 +78,9 @@ namespace PRIVOMEX.Tests
 
             public string Post(params string[] fields)
             {
-                return Read(client.PostAsync(Url, new FormUrlEncodedContent(Form(fields))).Result);
+                // Encoded here: FormUrlEncodedContent refuses a value (a long __VIEWSTATE) of more than 65519 characters.
+                string form = string.Join("&", Form(fields).Select(pair => HttpUtility.UrlEncode(pair.Key) + "=" + HttpUtility.UrlEncode(pair.Value)).ToArray());
+                return Read(client.PostAsync(Url, new StringContent(form, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result);
             }
 
             /// <summary>

@@ -107,6 +107,12 @@ namespace PRIVOMEX.UI.Admin
             }
         }
 
+        protected void GridView_ManagingCouncil_RowCommand(object sender, System.Web.UI.WebControls.GridViewCommandEventArgs e)
+        {
+            // Select picks the row that Update writes the chosen member and position to.
+            if (e.CommandName == "Select") this.ltr_Id.Text = e.CommandArgument.ToString();
+        }
+
         protected void GridView_ManagingCouncil_RowDataBound(object sender, System.Web.UI.WebControls.GridViewRowEventArgs e)
         {
             System.Web.UI.WebControls.GridViewRow row = e.Row;
