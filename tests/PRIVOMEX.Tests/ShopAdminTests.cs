@@ -50,7 +50,7 @@ namespace PRIVOMEX.Tests
         /// The grid row with a cell holding text: the ends of the names of its tick box (group 1) and
         /// select button (3), its record id (2), and the rest of the row after that cell (4).
         /// </summary>
-        private static Match Row(string page, string text)
+        internal static Match Row(string page, string text)
         {
             Match row = Regex.Match(page, "\\$(GridView_\\w+\\$ctl\\d+\\$\\w+)\" />\\s*(\\d+)\\s*<input type=\"submit\" name=\"[^\"]*\\$(GridView_\\w+\\$ctl\\d+\\$ctl\\d+)\"" +
                 "[^<]*(?:<(?!/tr>)[^<]*)*<td>" + Regex.Escape(text) + "</td>([^<]*(?:<(?!/tr>)[^<]*)*)");
