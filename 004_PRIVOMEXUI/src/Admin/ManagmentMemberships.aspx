@@ -2,8 +2,12 @@
 <asp:Content ContentPlaceHolderID="cph1" runat="server">
     <asp:Literal ID="ltr_Id" runat="server" />
     <asp:DropDownList ID="DropDownListUserNames" runat="server" DataSourceID="ObjectDataSourceUserNames" DataTextField="UserName" DataValueField="Email" />
-    <asp:DropDownList ID="DropDownListGroups" runat="server" DataSourceID="ObjectDataSourceGroups" DataTextField="Title" DataValueField="Id" />
-    <asp:DropDownList ID="DropDownListDegrees" runat="server" DataSourceID="ObjectDataSourceDegrees" DataTextField="Title" DataValueField="Id" />
+    <asp:DropDownList ID="DropDownListGroups" runat="server" DataSourceID="ObjectDataSourceGroups" DataTextField="Title" DataValueField="Id" AppendDataBoundItems="true">
+        <asp:ListItem Value="0" Text="" />
+    </asp:DropDownList>
+    <asp:DropDownList ID="DropDownListDegrees" runat="server" DataSourceID="ObjectDataSourceDegrees" DataTextField="Title" DataValueField="Id" AppendDataBoundItems="true">
+        <asp:ListItem Value="0" Text="" />
+    </asp:DropDownList>
     <asp:TextBox ID="TextBoxFirstName" runat="server" />
     <asp:TextBox ID="TextBoxLastName" runat="server" />
     <asp:TextBox ID="TextBoxGrade" runat="server" />
