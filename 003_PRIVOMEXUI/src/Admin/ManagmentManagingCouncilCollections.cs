@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using PRIVOMEX.BLL.Members;
-using AjaxControlToolkit;
 
 namespace PRIVOMEX.UI.Admin
 {

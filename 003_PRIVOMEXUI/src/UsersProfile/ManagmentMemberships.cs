@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Data.SqlClient;
 using System.Web.Security;
 using PRIVOMEX.BLL.Members;
-using AjaxControlToolkit;
 
 namespace PRIVOMEX.UI.UsersProfile
 {
