@@ -14,13 +14,13 @@ namespace PRIVOMEX.UI
         }
 
         /// <summary>
-        /// The pages link ~/{id}/X.aspx and ~/Pages/{name}, and name ~/Users/ and ~/Handler/ for what
+        /// The pages link ~/{id}/X.aspx (nginx maps ~/{id}/NoticDetails.aspx for both sites) and ~/Pages/{name}, and name ~/Users/ and ~/Handler/ for what
         /// this site holds under UsersProfile/ and at its root; each page reads its id under its own key.
         /// </summary>
         protected void Application_BeginRequest(object sender, EventArgs e)
         {
             string path = Request.AppRelativeCurrentExecutionFilePath;
-            Match link = Regex.Match(path, @"^~/(\d+)/(NoticDetails|MemberDetails|BrowseMembers|PollsResult|AnswerDetails)\.aspx$");
+            Match link = Regex.Match(path, @"^~/(\d+)/(MemberDetails|BrowseMembers|PollsResult|AnswerDetails)\.aspx$");
             if (link.Success)
                 Context.RewritePath("~/" + link.Groups[2].Value + ".aspx", "", IdKeys[link.Groups[2].Value] + "=" + link.Groups[1].Value);
             else if (path.StartsWith("~/Pages/"))
@@ -43,7 +43,7 @@ namespace PRIVOMEX.UI
 
         private static readonly Dictionary<string, string> IdKeys = new Dictionary<string, string>
         {
-            { "NoticDetails", "n" }, { "MemberDetails", "m" }, { "BrowseMembers", "m" }, { "PollsResult", "qid" }, { "AnswerDetails", "f" }
+            { "MemberDetails", "m" }, { "BrowseMembers", "m" }, { "PollsResult", "qid" }, { "AnswerDetails", "f" }
         };
 
         protected void Application_End(object sender, EventArgs e)

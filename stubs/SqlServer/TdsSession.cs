@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see Program.cs): one client connection: the login and each request, handed to MariaDB.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see Program.cs): reading and writing TDS packets.
 using System;
 using System.IO;
 using System.Text;

@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see Program.cs): the TDS data types: decoding parameters and encoding columns and values.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

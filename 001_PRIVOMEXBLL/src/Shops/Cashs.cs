@@ -403,9 +403,10 @@ namespace PRIVOMEX.BLL.Shops
 
             int result = SiteProvider.Shop.InsertCash(record);
             if (Settings.EnableCaching && result > 0)
+            {
                 PurgeCacheItems("Shop_Cashs");
-            if (Settings.EnableCaching && result > 0)
                 PurgeCacheItems("Shop_Orders_GetOrdersWithoutCash");
+            }
             return result;
         }
         #endregion

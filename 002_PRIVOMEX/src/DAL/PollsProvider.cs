@@ -28,16 +28,6 @@ namespace PRIVOMEX.DAL
                 return _instance;
             }
         }
-        /// <summary>
-        /// Maps every row left in the reader; no rows give an empty list.
-        /// </summary>
-        protected static List<T> GetCollectionFromReader<T>(IDataReader reader, Func<IDataReader, T> map)
-        {
-            List<T> result = new List<T>();
-            while (reader.Read())
-                result.Add(map(reader));
-            return result;
-        }
         protected virtual PollDetails GetPollFromReader(IDataReader reader)
         {
             return new PollDetails((int)reader["PollId"],

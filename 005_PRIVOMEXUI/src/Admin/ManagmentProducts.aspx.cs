@@ -122,7 +122,7 @@ namespace PRIVOMEX.UI.Admin
                 t.Description = Editor.InnerHtml;
                 t.IsActive = CheckBoxIsActive.Checked;
 
-                // With no new upload the stored normal-size image is read back and written again,
+                // With no new upload the stored large image is read back and written again,
                 // so updating never clears the image.
                 t.ProductImage = FileUploadImage.HasFile ?FileUploadImage.FileBytes : Products.GetImageToByteArray(t.Id, ImageSize.Large);
 

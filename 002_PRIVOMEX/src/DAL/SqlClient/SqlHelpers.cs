@@ -7,7 +7,7 @@ namespace PRIVOMEX.DAL.SqlClient
 {
     /// <summary>
     /// Runs one stored-procedure command on its own connection, opened here and disposed with the
-    /// command: the calls the content providers (pages, links, FAQs, messages) share.
+    /// command: the calls the portal's providers share.
     /// </summary>
     internal static class SqlHelpers
     {
