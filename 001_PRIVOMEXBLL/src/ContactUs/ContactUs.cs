@@ -26,17 +26,12 @@ namespace PRIVOMEX.BLL.ContactUs
 
         public static bool Delete(int id)
         {
-            bool deleted = SiteProvider.ContactUs.DeleteMessage(id);
-
-            if (Settings.EnableCaching && deleted)
-                PRIVOMEXObject.PurgeCacheItems("ContactUs");
-
-            return deleted;
+            return PurgeAfter(SiteProvider.ContactUs.DeleteMessage(id), "ContactUs");
         }
 
         public static ContactUs GetMessageById(int id)
         {
-            return GetData("ContactUs_GetMessageById_" + id, () => GetMessageFromContactUsDAL(SiteProvider.ContactUs.GetMessageById(id)));
+            return GetCachedData("ContactUs_GetMessageById_" + id, () => GetMessageFromContactUsDAL(SiteProvider.ContactUs.GetMessageById(id)));
         }
 
         /// <summary>
@@ -44,7 +39,7 @@ namespace PRIVOMEX.BLL.ContactUs
         /// </summary>
         public static List<ContactUs> GetMessages()
         {
-            return GetData("ContactUs_GetMessages",
+            return GetCachedData("ContactUs_GetMessages",
                 () => SiteProvider.ContactUs.GetMessages().ConvertAll<ContactUs>(GetMessageFromContactUsDAL));
         }
 
@@ -61,21 +56,13 @@ namespace PRIVOMEX.BLL.ContactUs
             };
 
             int id = SiteProvider.ContactUs.InsertMessage(record);
-
-            if (Settings.EnableCaching && id > 0)
-                PRIVOMEXObject.PurgeCacheItems("ContactUs");
-
+            PurgeAfter(id > 0, "ContactUs");
             return id;
         }
 
         public static bool SetReadMessage(int id)
         {
-            bool set = SiteProvider.ContactUs.SetReadMessage(id);
-
-            if (Settings.EnableCaching && set)
-                PRIVOMEXObject.PurgeCacheItems("ContactUs");
-
-            return set;
+            return PurgeAfter(SiteProvider.ContactUs.SetReadMessage(id), "ContactUs");
         }
 
         private static ContactUs GetMessageFromContactUsDAL(ContactUsDetails record)

@@ -20,17 +20,12 @@ namespace PRIVOMEX.BLL.FAQ
 
         public static bool Delete(int id)
         {
-            bool deleted = SiteProvider.FAQs.DeleteFAQ(id);
-
-            if (Settings.EnableCaching && deleted)
-                PRIVOMEXObject.PurgeCacheItems("FAQs");
-
-            return deleted;
+            return PurgeAfter(SiteProvider.FAQs.DeleteFAQ(id), "FAQs");
         }
 
         public static FAQs GetFAQById(int id)
         {
-            return GetData("FAQs_GetFAQById_" + id, () => GetFAQFromFAQDAL(SiteProvider.FAQs.GetFAQById(id)));
+            return GetCachedData("FAQs_GetFAQById_" + id, () => GetFAQFromFAQDAL(SiteProvider.FAQs.GetFAQById(id)));
         }
 
         /// <summary>
@@ -38,7 +33,7 @@ namespace PRIVOMEX.BLL.FAQ
         /// </summary>
         public static List<FAQs> GetFAQs()
         {
-            return GetData("FAQs_GetFAQs", () => SiteProvider.FAQs.GetFAQs().ConvertAll<FAQs>(GetFAQFromFAQDAL));
+            return GetCachedData("FAQs_GetFAQs", () => SiteProvider.FAQs.GetFAQs().ConvertAll<FAQs>(GetFAQFromFAQDAL));
         }
 
         /// <summary>
@@ -46,7 +41,7 @@ namespace PRIVOMEX.BLL.FAQ
         /// </summary>
         public static List<FAQs> GetFAQs(bool noReply)
         {
-            return GetData("FAQs_GetFAQs_" + noReply, () => SiteProvider.FAQs.GetFAQs(noReply).ConvertAll<FAQs>(GetFAQFromFAQDAL));
+            return GetCachedData("FAQs_GetFAQs_" + noReply, () => SiteProvider.FAQs.GetFAQs(noReply).ConvertAll<FAQs>(GetFAQFromFAQDAL));
         }
 
         /// <summary>
@@ -55,10 +50,7 @@ namespace PRIVOMEX.BLL.FAQ
         public int Insert()
         {
             int id = SiteProvider.FAQs.InsertFAQ(GetFAQDAL());
-
-            if (Settings.EnableCaching && id > 0)
-                PRIVOMEXObject.PurgeCacheItems("FAQs");
-
+            PurgeAfter(id > 0, "FAQs");
             return id;
         }
 
@@ -67,12 +59,7 @@ namespace PRIVOMEX.BLL.FAQ
         /// </summary>
         public bool Update()
         {
-            bool updated = SiteProvider.FAQs.UpdateFAQ(GetFAQDAL());
-
-            if (Settings.EnableCaching && updated)
-                PRIVOMEXObject.PurgeCacheItems("FAQs");
-
-            return updated;
+            return PurgeAfter(SiteProvider.FAQs.UpdateFAQ(GetFAQDAL()), "FAQs");
         }
 
         #region Private Methods

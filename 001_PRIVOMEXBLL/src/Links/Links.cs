@@ -21,12 +21,7 @@ namespace PRIVOMEX.BLL.Links
 
         public static bool Delete(int id)
         {
-            bool deleted = SiteProvider.Links.DeleteLink(id);
-
-            if (Settings.EnableCaching && deleted)
-                PRIVOMEXObject.PurgeCacheItems("Links");
-
-            return deleted;
+            return PurgeAfter(SiteProvider.Links.DeleteLink(id), "Links");
         }
 
         /// <summary>
@@ -34,12 +29,12 @@ namespace PRIVOMEX.BLL.Links
         /// </summary>
         public static List<Links> GetActiveLinks()
         {
-            return GetData("Links_GetActiveLinks", () => SiteProvider.Links.GetActiveLinks().ConvertAll<Links>(GetLinkFromLinkDAL));
+            return GetCachedData("Links_GetActiveLinks", () => SiteProvider.Links.GetActiveLinks().ConvertAll<Links>(GetLinkFromLinkDAL));
         }
 
         public static Links GetLinkById(int id)
         {
-            return GetData("Links_GetLinkById_" + id, () => GetLinkFromLinkDAL(SiteProvider.Links.GetLinkById(id)));
+            return GetCachedData("Links_GetLinkById_" + id, () => GetLinkFromLinkDAL(SiteProvider.Links.GetLinkById(id)));
         }
 
         /// <summary>
@@ -47,7 +42,7 @@ namespace PRIVOMEX.BLL.Links
         /// </summary>
         public static List<Links> GetLinks()
         {
-            return GetData("Links_GetLinks", () => SiteProvider.Links.GetLinks().ConvertAll<Links>(GetLinkFromLinkDAL));
+            return GetCachedData("Links_GetLinks", () => SiteProvider.Links.GetLinks().ConvertAll<Links>(GetLinkFromLinkDAL));
         }
 
         /// <summary>
@@ -56,21 +51,13 @@ namespace PRIVOMEX.BLL.Links
         public int Insert()
         {
             int id = SiteProvider.Links.InsertLink(GetLinkDAL());
-
-            if (Settings.EnableCaching && id > 0)
-                PRIVOMEXObject.PurgeCacheItems("Links");
-
+            PurgeAfter(id > 0, "Links");
             return id;
         }
 
         public bool Update()
         {
-            bool updated = SiteProvider.Links.UpdateLink(GetLinkDAL());
-
-            if (Settings.EnableCaching && updated)
-                PRIVOMEXObject.PurgeCacheItems("Links");
-
-            return updated;
+            return PurgeAfter(SiteProvider.Links.UpdateLink(GetLinkDAL()), "Links");
         }
 
         #region Private Methods

@@ -17,17 +17,17 @@ namespace PRIVOMEX.BLL.Members
         /// <summary>
         /// The cached value under key, or what load gives (cached when it is not null).
         /// </summary>
-        protected static T GetCached<T>(string key, Func<T> load) where T : class
+        protected static T GetCachedData<T>(string key, Func<T> load) where T : class
         {
             return GetCachedData(Settings, key, load);
         }
         /// <summary>
-        /// Purges the area's cache when done is true; returns done.
+        /// Purges the entries under prefix (here always "Members") when done is true; returns done.
         /// </summary>
-        protected static bool Purge(bool done)
+        protected static bool PurgeAfter(bool done, string prefix)
         {
             if (Settings.EnableCaching && done)
-                PRIVOMEXObject.PurgeCacheItems("Members");
+                PRIVOMEXObject.PurgeCacheItems(prefix);
             return done;
         }
     }

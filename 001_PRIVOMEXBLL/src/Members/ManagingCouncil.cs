@@ -21,13 +21,13 @@ namespace PRIVOMEX.BLL.Members
         public int Insert()
         {
             int id = SiteProvider.Members.InsertManagingCouncil(ToDetails());
-            Purge(id > 0);
+            PurgeAfter(id > 0, "Members");
             return id;
         }
 
         public bool Update()
         {
-            return Purge(SiteProvider.Members.UpdateManagingCouncil(ToDetails()));
+            return PurgeAfter(SiteProvider.Members.UpdateManagingCouncil(ToDetails()), "Members");
         }
 
         /// <summary>
@@ -35,12 +35,12 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static bool Delete(int id)
         {
-            return Purge(SiteProvider.Members.DeleteManagingCouncil(id));
+            return PurgeAfter(SiteProvider.Members.DeleteManagingCouncil(id), "Members");
         }
 
         public static ManagingCouncil GetManagingCouncilById(int id)
         {
-            return GetCached("Members_GetManagingCouncilById_" + id, () => FromDetails(SiteProvider.Members.GetManagingCouncilById(id)));
+            return GetCachedData("Members_GetManagingCouncilById_" + id, () => FromDetails(SiteProvider.Members.GetManagingCouncilById(id)));
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static List<ManagingCouncil> GetManagingCouncils()
         {
-            return GetCached("Members_GetManagingCouncils", () => SiteProvider.Members.GetManagingCouncils().ConvertAll(FromDetails));
+            return GetCachedData("Members_GetManagingCouncils", () => SiteProvider.Members.GetManagingCouncils().ConvertAll(FromDetails));
         }
 
         private ManagingCouncilDetails ToDetails()

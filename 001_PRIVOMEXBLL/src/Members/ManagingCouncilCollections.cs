@@ -23,18 +23,18 @@ namespace PRIVOMEX.BLL.Members
         public int Insert()
         {
             int id = SiteProvider.Members.InsertManagingCouncilCollection(ToDetails());
-            Purge(id > 0);
+            PurgeAfter(id > 0, "Members");
             return id;
         }
 
         public bool Update()
         {
-            return Purge(SiteProvider.Members.UpdateManagingCouncilCollection(ToDetails()));
+            return PurgeAfter(SiteProvider.Members.UpdateManagingCouncilCollection(ToDetails()), "Members");
         }
 
         public static bool Delete(int id)
         {
-            return Purge(SiteProvider.Members.DeleteManagingCouncilCollection(id));
+            return PurgeAfter(SiteProvider.Members.DeleteManagingCouncilCollection(id), "Members");
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static List<ManagingCouncilCollections> GetManagingCouncilCollections(int managingCouncilId)
         {
-            return GetCached("Members_GetManagingCouncilCollections_" + managingCouncilId,
+            return GetCachedData("Members_GetManagingCouncilCollections_" + managingCouncilId,
                 () => SiteProvider.Members.GetManagingCouncilCollections(managingCouncilId).ConvertAll(record => new ManagingCouncilCollections
                 {
                     Id = record.Id, ManagingCouncilId = record.ManagingCouncilId, MemberId = record.MemberId,

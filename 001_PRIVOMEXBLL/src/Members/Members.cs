@@ -53,7 +53,7 @@ namespace PRIVOMEX.BLL.Members
             if (QuotaUsed > Quota)
                 return -2;
             int id = SiteProvider.Members.InsertMember(ToDetails());
-            Purge(id > 0);
+            PurgeAfter(id > 0, "Members");
             return id;
         }
 
@@ -62,12 +62,12 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public bool Update()
         {
-            return QuotaUsed <= Quota && Purge(SiteProvider.Members.UpdateMember(ToDetails()));
+            return QuotaUsed <= Quota && PurgeAfter(SiteProvider.Members.UpdateMember(ToDetails()), "Members");
         }
 
         public bool IncrementViewCount()
         {
-            return Purge(SiteProvider.Members.SetViewCount(this.Id));
+            return PurgeAfter(SiteProvider.Members.SetViewCount(this.Id), "Members");
         }
 
         /// <summary>
@@ -93,12 +93,12 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static bool Delete(int id)
         {
-            return Purge(SiteProvider.Members.DeleteMember(id));
+            return PurgeAfter(SiteProvider.Members.DeleteMember(id), "Members");
         }
 
         public static Members GetMemberById(int id)
         {
-            return GetCached("Members_GetMemberById_" + id, () => FromDetails(SiteProvider.Members.GetMemberById(id)));
+            return GetCachedData("Members_GetMemberById_" + id, () => FromDetails(SiteProvider.Members.GetMemberById(id)));
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static Members GetMemberById(string userName)
         {
-            return GetCached("Members_GetMemberByName_" + userName, () => FromDetails(SiteProvider.Members.GetMemberByName(userName)));
+            return GetCachedData("Members_GetMemberByName_" + userName, () => FromDetails(SiteProvider.Members.GetMemberByName(userName)));
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static List<Members> GetMembers()
         {
-            return GetCached("Members_GetMembers", () => SiteProvider.Members.GetMembers().ConvertAll(FromDetails));
+            return GetCachedData("Members_GetMembers", () => SiteProvider.Members.GetMembers().ConvertAll(FromDetails));
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static List<Members> GetMembers(int groupId)
         {
-            return GetCached("Members_GetMembers_" + groupId, () => new Members { GroupId = groupId }.FindMembers());
+            return GetCachedData("Members_GetMembers_" + groupId, () => new Members { GroupId = groupId }.FindMembers());
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static List<MemberOnlyName> GetTopMemberOnlyNames(int count)
         {
-            return GetCached("Members_GetTopMemberOnlyNames_" + count, () => SiteProvider.Members.GetMemberOnlyNames(count).ConvertAll(GetMemberOnlyName));
+            return GetCachedData("Members_GetTopMemberOnlyNames_" + count, () => SiteProvider.Members.GetMemberOnlyNames(count).ConvertAll(GetMemberOnlyName));
         }
 
         public static List<MemberOnlyName> GetMemberOnlyNames()
@@ -143,7 +143,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static MemberOnlyName GetMemberOnlyNameById(string userName)
         {
-            return GetCached("Members_GetMemberOnlyNameByName_" + userName, () => GetMemberOnlyName(SiteProvider.Members.GetMemberOnlyNameByName(userName)));
+            return GetCachedData("Members_GetMemberOnlyNameByName_" + userName, () => GetMemberOnlyName(SiteProvider.Members.GetMemberOnlyNameByName(userName)));
         }
 
         public static byte[] GetImageToByteArray(int id)
@@ -153,7 +153,7 @@ namespace PRIVOMEX.BLL.Members
 
         public static bool SetConfirmedMember(int id, bool isConfirmed)
         {
-            return Purge(SiteProvider.Members.SetConfirmedMember(id, isConfirmed));
+            return PurgeAfter(SiteProvider.Members.SetConfirmedMember(id, isConfirmed), "Members");
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static bool IncreamentQuotaUsed(int id)
         {
-            return Purge(SiteProvider.Members.ChangeQuotaUsed(id, 1));
+            return PurgeAfter(SiteProvider.Members.ChangeQuotaUsed(id, 1), "Members");
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static bool DeacreamentQuotaUsed(int id)
         {
-            return Purge(SiteProvider.Members.ChangeQuotaUsed(id, -1));
+            return PurgeAfter(SiteProvider.Members.ChangeQuotaUsed(id, -1), "Members");
         }
 
         #region Private Methods

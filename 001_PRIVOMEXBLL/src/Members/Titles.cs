@@ -17,13 +17,13 @@ namespace PRIVOMEX.BLL.Members
         public int Insert()
         {
             int id = SiteProvider.Members.InsertTitle(Kind, new TitleDetails { Title = this.Title });
-            Purge(id > 0);
+            PurgeAfter(id > 0, "Members");
             return id;
         }
 
         public bool Update()
         {
-            return Purge(SiteProvider.Members.UpdateTitle(Kind, new TitleDetails { Id = this.Id, Title = this.Title }));
+            return PurgeAfter(SiteProvider.Members.UpdateTitle(Kind, new TitleDetails { Id = this.Id, Title = this.Title }), "Members");
         }
 
         /// <summary>
@@ -31,17 +31,17 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static bool Delete(int id)
         {
-            return Purge(SiteProvider.Members.DeleteTitle(Kind, id));
+            return PurgeAfter(SiteProvider.Members.DeleteTitle(Kind, id), "Members");
         }
 
         protected static List<T> GetTitles()
         {
-            return GetCached("Members_" + Kind, () => SiteProvider.Members.GetTitles(Kind).ConvertAll(FromDetails));
+            return GetCachedData("Members_" + Kind, () => SiteProvider.Members.GetTitles(Kind).ConvertAll(FromDetails));
         }
 
         protected static T GetTitleById(int id)
         {
-            return GetCached("Members_" + Kind + "_" + id, () => FromDetails(SiteProvider.Members.GetTitleById(Kind, id)));
+            return GetCachedData("Members_" + Kind + "_" + id, () => FromDetails(SiteProvider.Members.GetTitleById(Kind, id)));
         }
 
         private static T FromDetails(TitleDetails record)

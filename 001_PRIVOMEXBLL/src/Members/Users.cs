@@ -18,7 +18,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         public static List<Users> GetUsers()
         {
-            return GetCached("Members_Users", delegate
+            return GetCachedData("Members_Users", delegate
             {
                 List<Users> users = new List<Users>();
                 foreach (MembershipUser user in Membership.GetAllUsers())

@@ -6,9 +6,16 @@ namespace PRIVOMEX.BLL.Pages
     {
         protected static PagesElement Settings { get { return Globals.Settings.Pages; } }
 
-        protected static T GetData<T>(string key, Func<T> load) where T : class
+        protected static T GetCachedData<T>(string key, Func<T> load) where T : class
         {
             return GetCachedData(Settings, key, load);
+        }
+
+        protected static bool PurgeAfter(bool done, string prefix)
+        {
+            if (Settings.EnableCaching && done)
+                PRIVOMEXObject.PurgeCacheItems(prefix);
+            return done;
         }
     }
 }

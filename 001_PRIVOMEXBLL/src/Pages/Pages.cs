@@ -35,12 +35,7 @@ namespace PRIVOMEX.BLL.Pages
         /// </summary>
         public static bool Delete(int pageId)
         {
-            bool deleted = SiteProvider.Pages.DeletePage(pageId);
-
-            if (Settings.EnableCaching && deleted)
-                PRIVOMEXObject.PurgeCacheItems("Pages");
-
-            return deleted;
+            return PurgeAfter(SiteProvider.Pages.DeletePage(pageId), "Pages");
         }
 
         /// <summary>
@@ -48,7 +43,7 @@ namespace PRIVOMEX.BLL.Pages
         /// </summary>
         public static List<Pages> GetChildPages(int parentId, bool showUnlisted)
         {
-            return GetData("Pages_GetChildPages_" + parentId + "_" + showUnlisted,
+            return GetCachedData("Pages_GetChildPages_" + parentId + "_" + showUnlisted,
                 () => SiteProvider.Pages.GetChildPages(parentId, showUnlisted).ConvertAll<Pages>(GetPageFromPageDAL));
         }
 
@@ -58,13 +53,13 @@ namespace PRIVOMEX.BLL.Pages
         /// </summary>
         public static Pages GetPageById(string pageName)
         {
-            return GetData("Pages_GetPageByName_" + pageName,
+            return GetCachedData("Pages_GetPageByName_" + pageName,
                 () => GetPageFromPageDAL(SiteProvider.Pages.GetPageByName(pageName)));
         }
 
         public static Pages GetPageById(int pageId)
         {
-            return GetData("Pages_GetPageById_" + pageId,
+            return GetCachedData("Pages_GetPageById_" + pageId,
                 () => GetPageFromPageDAL(SiteProvider.Pages.GetPageById(pageId)));
         }
 
@@ -73,7 +68,7 @@ namespace PRIVOMEX.BLL.Pages
         /// </summary>
         public static List<Pages> GetPages(bool showUnlisted)
         {
-            return GetData("Pages_GetPages_" + showUnlisted,
+            return GetCachedData("Pages_GetPages_" + showUnlisted,
                 () => SiteProvider.Pages.GetPages(showUnlisted).ConvertAll<Pages>(GetPageFromPageDAL));
         }
 
@@ -82,7 +77,7 @@ namespace PRIVOMEX.BLL.Pages
         /// </summary>
         public static List<Pages> GetRootPages(PositionInMenu position)
         {
-            return GetData("Pages_GetRootPages_" + (byte)position,
+            return GetCachedData("Pages_GetRootPages_" + (byte)position,
                 () => SiteProvider.Pages.GetRootPages(position).ConvertAll<Pages>(GetPageFromPageDAL));
         }
 
@@ -99,12 +94,7 @@ namespace PRIVOMEX.BLL.Pages
         /// </summary>
         public bool IncrementViewCount()
         {
-            bool set = SiteProvider.Pages.SetViewCount(this.PageId);
-
-            if (Settings.EnableCaching && set)
-                PRIVOMEXObject.PurgeCacheItems("Pages");
-
-            return set;
+            return PurgeAfter(SiteProvider.Pages.SetViewCount(this.PageId), "Pages");
         }
 
         /// <summary>
@@ -113,10 +103,7 @@ namespace PRIVOMEX.BLL.Pages
         public int Insert()
         {
             int id = SiteProvider.Pages.InsertPage(GetPageDAL());
-
-            if (Settings.EnableCaching && id > 0)
-                PRIVOMEXObject.PurgeCacheItems("Pages");
-
+            PurgeAfter(id > 0, "Pages");
             return id;
         }
 
@@ -126,12 +113,7 @@ namespace PRIVOMEX.BLL.Pages
         /// </summary>
         public bool Update(int oldParentId)
         {
-            bool updated = SiteProvider.Pages.UpdatePage(GetPageDAL());
-
-            if (Settings.EnableCaching && updated)
-                PRIVOMEXObject.PurgeCacheItems("Pages");
-
-            return updated;
+            return PurgeAfter(SiteProvider.Pages.UpdatePage(GetPageDAL()), "Pages");
         }
 
         #region Private Methods

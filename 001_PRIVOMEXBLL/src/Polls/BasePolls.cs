@@ -24,12 +24,13 @@ namespace PRIVOMEX.BLL.Polls
             return GetCachedData(Settings, key, load);
         }
         /// <summary>
-        /// Purges the entries under prefix after a successful write.
+        /// Purges the entries under prefix after a successful write; returns done.
         /// </summary>
-        protected static void PurgeAfter(bool done, string prefix)
+        protected static bool PurgeAfter(bool done, string prefix)
         {
             if (Settings.EnableCaching && done)
                 PRIVOMEXObject.PurgeCacheItems(prefix);
+            return done;
         }
     }
 }

@@ -69,9 +69,7 @@ namespace PRIVOMEX.BLL.Polls
         /// </summary>
         public bool Update()
         {
-            bool updated = SiteProvider.Polls.UpdateOption(new OptionDetails(this.Id, this.PollId, this.OptionText, 0));
-            PurgeAfter(updated, "Polls_Options");
-            return updated;
+            return PurgeAfter(SiteProvider.Polls.UpdateOption(new OptionDetails(this.Id, this.PollId, this.OptionText, 0)), "Polls_Options");
         }
 
         private static Options GetOptionFromOptionDAL(OptionDetails record)

@@ -42,9 +42,7 @@ namespace PRIVOMEX.BLL.Polls
         /// </summary>
         public static bool Delete(int id)
         {
-            bool deleted = SiteProvider.Polls.DeletePoll(id);
-            PurgeAfter(deleted, "Polls");
-            return deleted;
+            return PurgeAfter(SiteProvider.Polls.DeletePoll(id), "Polls");
         }
 
         /// <summary>
@@ -92,9 +90,7 @@ namespace PRIVOMEX.BLL.Polls
         /// </summary>
         public bool Update()
         {
-            bool updated = SiteProvider.Polls.UpdatePoll(new PollDetails(this.Id, this.QuestionText, this.IsCurrent, this.IsArchived));
-            PurgeAfter(updated, "Polls");
-            return updated;
+            return PurgeAfter(SiteProvider.Polls.UpdatePoll(new PollDetails(this.Id, this.QuestionText, this.IsCurrent, this.IsArchived)), "Polls");
         }
 
         private static Polls GetPollFromPollDAL(PollDetails record)

@@ -11,10 +11,11 @@ namespace PRIVOMEX.DAL.SqlClient
     /// </summary>
     internal static class SqlHelpers
     {
-        public static SqlCommand NewCommand(string connectionString, string procedure)
+        public static SqlCommand NewCommand(string connectionString, string procedure, params SqlParameter[] parameters)
         {
             SqlCommand myCommand = new SqlCommand(procedure, new SqlConnection(connectionString));
             myCommand.CommandType = CommandType.StoredProcedure;
+            myCommand.Parameters.AddRange(parameters);
             return myCommand;
         }
 
@@ -23,12 +24,16 @@ namespace PRIVOMEX.DAL.SqlClient
         /// </summary>
         public static bool ExecuteOneRow(SqlCommand myCommand)
         {
-            using (myCommand.Connection)
-            using (myCommand)
-            {
-                myCommand.Connection.Open();
-                return myCommand.ExecuteNonQuery() == 1;
-            }
+            return ExecuteNonQuery(myCommand) == 1;
+        }
+
+        /// <summary>
+        /// True when a row was affected. MariaDB counts every row a procedure changes, so making a
+        /// poll current counts the poll that loses the flag too.
+        /// </summary>
+        public static bool ExecuteAffectsRows(SqlCommand myCommand)
+        {
+            return ExecuteNonQuery(myCommand) > 0;
         }
 
         /// <summary>
@@ -37,13 +42,8 @@ namespace PRIVOMEX.DAL.SqlClient
         public static int ExecuteInsert(SqlCommand myCommand, string idName)
         {
             myCommand.Parameters.Add(idName, SqlDbType.Int).Direction = ParameterDirection.Output;
-            using (myCommand.Connection)
-            using (myCommand)
-            {
-                myCommand.Connection.Open();
-                myCommand.ExecuteNonQuery();
-                return (int)myCommand.Parameters[idName].Value;
-            }
+            ExecuteNonQuery(myCommand);
+            return (int)myCommand.Parameters[idName].Value;
         }
 
         /// <summary>
@@ -74,6 +74,16 @@ namespace PRIVOMEX.DAL.SqlClient
                 myCommand.Connection.Open();
                 using (IDataReader reader = myCommand.ExecuteReader(CommandBehavior.SingleRow))
                     return reader.Read() ? map(reader) : null;
+            }
+        }
+
+        private static int ExecuteNonQuery(SqlCommand myCommand)
+        {
+            using (myCommand.Connection)
+            using (myCommand)
+            {
+                myCommand.Connection.Open();
+                return myCommand.ExecuteNonQuery();
             }
         }
     }

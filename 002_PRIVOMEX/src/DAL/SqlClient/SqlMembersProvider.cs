@@ -216,9 +216,7 @@ namespace PRIVOMEX.DAL.SqlClient
 
         private SqlCommand Command(string procedure, params SqlParameter[] parameters)
         {
-            SqlCommand myCommand = SqlHelpers.NewCommand(ConnectionString, procedure);
-            myCommand.Parameters.AddRange(parameters);
-            return myCommand;
+            return SqlHelpers.NewCommand(ConnectionString, procedure, parameters);
         }
         #endregion
     }

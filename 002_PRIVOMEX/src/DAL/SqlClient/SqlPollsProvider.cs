@@ -16,7 +16,7 @@ namespace PRIVOMEX.DAL.SqlClient
         {
             SqlCommand myCommand = NewCommand("Polls_Delete");
             myCommand.Parameters.Add("@PollId", SqlDbType.Int).Value = pollId;
-            return ExecuteAffectsRows(myCommand);
+            return SqlHelpers.ExecuteAffectsRows(myCommand);
         }
 
         public override PollDetails GetCurrentPoll()
@@ -63,7 +63,7 @@ namespace PRIVOMEX.DAL.SqlClient
             myCommand.Parameters.Add("@QuestionText", SqlDbType.NVarChar, 500).Value = poll.QuestionText;
             myCommand.Parameters.Add("@IsCurrent", SqlDbType.Bit).Value = poll.IsCurrent;
             myCommand.Parameters.Add("@IsArchived", SqlDbType.Bit).Value = poll.IsArchived;
-            return ExecuteAffectsRows(myCommand);
+            return SqlHelpers.ExecuteAffectsRows(myCommand);
         }
 
         #endregion
@@ -77,7 +77,7 @@ namespace PRIVOMEX.DAL.SqlClient
         {
             SqlCommand myCommand = NewCommand("Polls_DeleteOption");
             myCommand.Parameters.Add("@OptionId", SqlDbType.Int).Value = optionId;
-            return ExecuteAffectsRows(myCommand);
+            return SqlHelpers.ExecuteAffectsRows(myCommand);
         }
 
         public override OptionDetails GetOptionById(int optionId)
@@ -111,7 +111,7 @@ namespace PRIVOMEX.DAL.SqlClient
             myCommand.Parameters.Add("@OptionId", SqlDbType.Int).Value = option.OptionId;
             myCommand.Parameters.Add("@PollId", SqlDbType.Int).Value = option.PollId;
             myCommand.Parameters.Add("@OptionText", SqlDbType.NVarChar, 255).Value = option.OptionText;
-            return ExecuteAffectsRows(myCommand);
+            return SqlHelpers.ExecuteAffectsRows(myCommand);
         }
 
         #endregion
@@ -159,20 +159,6 @@ namespace PRIVOMEX.DAL.SqlClient
         private SqlCommand NewCommand(string procedure)
         {
             return SqlHelpers.NewCommand(ConnectionString, procedure);
-        }
-
-        /// <summary>
-        /// True when a row was affected. MariaDB counts every row a procedure changes, so making a
-        /// poll current counts the poll that loses the flag too.
-        /// </summary>
-        private bool ExecuteAffectsRows(SqlCommand myCommand)
-        {
-            using (myCommand.Connection)
-            using (myCommand)
-            {
-                myCommand.Connection.Open();
-                return ExecuteNonQuery(myCommand) > 0;
-            }
         }
 
         #endregion
