@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using PRIVOMEX.DAL;
 using PRIVOMEX.DAL.SqlClient;
 using Xunit;
-using Browser = PRIVOMEX.Tests.ShopSiteTests.Browser;
 
 namespace PRIVOMEX.Tests
 {
@@ -12,39 +11,23 @@ namespace PRIVOMEX.Tests
     /// over HTTP on the site scripts/test starts: signed in as the Admin account Global creates, or as
     /// an Engineers account the admin signs up through Admin/ManagmentSignUp.aspx.
     /// </summary>
-    public class PortalContentAdminTests
+    public class PortalContentAdminTests : SiteTests
     {
-        private const string Site = "http://127.0.0.1:8004/";
         private static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static Browser LogIn(string user, string password)
-        {
-            Browser browser = new Browser(Site);
-            browser.Get("Login.aspx");
-            browser.Post("UserName", user, "Password", password, "LoginButton", null);
-            return browser;
-        }
-
-        private static Browser Admin(string page)
-        {
-            Browser admin = PortalSiteTests.LogInAsAdmin();
-            admin.Get("Admin/" + page);
-            return admin;
-        }
 
         /// <summary>
         /// A new Engineers account with the password secret#1, signed in.
         /// </summary>
         private static Browser Engineer(string user)
         {
-            Admin("ManagmentSignUp.aspx").Post("TextBox_UserName", user, "TextBox_Password", "secret#1", "TextBox_Email", user + "@mail.example", "Button_Save1", null);
-            return LogIn(user, "secret#1");
+            Admin(PortalSite, "ManagmentSignUp.aspx").Post("TextBox_UserName", user, "TextBox_Password", "secret#1", "TextBox_Email", user + "@mail.example", "Button_Save1", null);
+            return LogIn(PortalSite, user, "secret#1");
         }
 
         [Fact]
         public void Visitors_who_are_not_administrators_are_sent_to_the_login_page()
         {
-            foreach (Browser visitor in new[] { new Browser(Site), Engineer("visitor" + Suffix) })
+            foreach (Browser visitor in new[] { new Browser(PortalSite), Engineer("visitor" + Suffix) })
             {
                 visitor.Get("Admin/ManagmentPages.aspx");
                 Assert.Equal("/Login.aspx", visitor.Url.AbsolutePath);
@@ -55,39 +38,39 @@ namespace PRIVOMEX.Tests
         public void Content_pages_are_added_to_the_menu_selected_given_a_parent_updated_and_deleted()
         {
             string parent = "صفحه " + Suffix, page = "زير صفحه " + Suffix;
-            Browser admin = Admin("ManagmentPages.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentPages.aspx");
             admin.Post("TextBox_Title", parent, "TextBox_Name", "p" + Suffix, "TextBox_ParentId", "0", "TextBox_Keyword", "کليد " + Suffix,
                 "TextBox_Priority", "1", "CheckBox_isListed", "on", "CheckBoxList_Position$0", null, "Editor", "<b>متن " + Suffix + "</b>", "Button_Save1", null);
             Assert.Contains("صفحه مورد نظر  در نرم افزار ثبت شد.", admin.Page);
-            string parentId = ShopAdminTests.Row(admin.Page, parent).Groups[2].Value;
-            Assert.Contains(string.Format("<li><a href='/Pages/p{0}'><span>{1}</span></a></li>", Suffix, parent), new Browser(Site).Get(""));
-            string shown = new Browser(Site).Get("Pages/p" + Suffix);
+            string parentId = Id(Row(admin.Page, parent));
+            Assert.Contains(string.Format("<li><a href='/Pages/p{0}'><span>{1}</span></a></li>", Suffix, parent), new Browser(PortalSite).Get(""));
+            string shown = new Browser(PortalSite).Get("Pages/p" + Suffix);
             Assert.Contains("<b>متن " + Suffix + "</b>", shown);
             Assert.Contains("content=\"کليد " + Suffix + "\"", shown);
             admin.Post("TextBox_Title", page, "TextBox_Name", "c" + Suffix, "TextBox_ParentId", "0", "TextBox_Priority", "2", "CheckBox_isListed", "on", "Editor", "متن", "Button_Save1", null);
 
-            admin.Post(ShopAdminTests.Row(admin.Page, page).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, page), "ctl00"), null);
             Assert.Contains("value=\"c" + Suffix + "\"", admin.Page);
             admin.Post("TextBox_Title", page, "TextBox_Name", "c" + Suffix, "TextBox_ParentId", parentId, "TextBox_Priority", "2", "CheckBox_isListed", "on", "Editor", "متن", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد.", admin.Page);
-            Assert.Contains(string.Format("<ul><li><a href='/Pages/c{0}'>{1}</a></li></ul>", Suffix, page), new Browser(Site).Get("Pages/p" + Suffix));
+            Assert.Contains(string.Format("<ul><li><a href='/Pages/c{0}'>{1}</a></li></ul>", Suffix, page), new Browser(PortalSite).Get("Pages/p" + Suffix));
 
             // A page with a child is not deleted: the child goes first.
-            admin.Post(ShopAdminTests.Row(admin.Page, parent).Groups[1].Value, "on", "Button_Delete", null);
-            admin.Post(ShopAdminTests.Row(admin.Page, page).Groups[1].Value, "on", "Button_Delete", null);
-            admin.Post(ShopAdminTests.Row(admin.Page, parent).Groups[1].Value, "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, parent), "CheckBox_Delete"), "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, page), "CheckBox_Delete"), "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, parent), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(parent, admin.Page);
-            Assert.DoesNotContain("p" + Suffix, new Browser(Site).Get(""));
+            Assert.DoesNotContain("p" + Suffix, new Browser(PortalSite).Get(""));
         }
 
         [Fact]
         public void Parent_picker_lists_the_other_pages_and_hands_the_chosen_one_back()
         {
-            Browser admin = Admin("ManagmentPages.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentPages.aspx");
             foreach (string name in new[] { "a", "b" })
                 admin.Post("TextBox_Title", name + Suffix, "TextBox_Name", name + Suffix, "TextBox_ParentId", "0", "TextBox_Priority", "1", "Editor", "", "Button_Save1", null);
-            string a = ShopAdminTests.Row(admin.Page, "a" + Suffix).Groups[2].Value, b = ShopAdminTests.Row(admin.Page, "b" + Suffix).Groups[2].Value;
-            Browser picker = Admin("PagesList.aspx?PId=" + b);
+            string a = Id(Row(admin.Page, "a" + Suffix)), b = Id(Row(admin.Page, "b" + Suffix));
+            Browser picker = Admin(PortalSite, "PagesList.aspx?PId=" + b);
             Assert.DoesNotContain(">b" + Suffix + "</a>", picker.Page);
             // What a click on the node does: __doPostBack('TreeView_PageList', its path).
             string node = Regex.Match(picker.Page, @"(sel\|[\d_]+)&#39;\)"">a" + Suffix + "</a>").Groups[1].Value;
@@ -95,26 +78,26 @@ namespace PRIVOMEX.Tests
                 .Replace("id=\"__EVENTARGUMENT\" value=\"\"", "id=\"__EVENTARGUMENT\" value=\"" + node + "\"");
             picker.Post();
             Assert.Contains(string.Format("onclick=\"GetArray(&#39;a{0}&#39;,&#39;{1}&#39;);window.close();\"", Suffix, a), picker.Page);
-            admin.Post(ShopAdminTests.Row(admin.Page, "a" + Suffix).Groups[1].Value, "on", ShopAdminTests.Row(admin.Page, "b" + Suffix).Groups[1].Value, "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, "a" + Suffix), "CheckBox_Delete"), "on", Field(Row(admin.Page, "b" + Suffix), "CheckBox_Delete"), "on", "Button_Delete", null);
         }
 
         [Fact]
         public void Notices_are_added_selected_updated_on_their_page_and_deleted()
         {
             string notic = "اعلان " + Suffix;
-            Browser admin = Admin("ManagmentNotic.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentNotic.aspx");
             admin.Post("TextBox_Title", notic, "Editor", "<b>متن</b>", "Button_Save1", null);
             Assert.Contains("اطلاعيه مورد نظر در نرم افزار ثبت شد.", admin.Page);
-            admin.Post(ShopAdminTests.Row(admin.Page, notic).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, notic), "ctl00"), null);
             Assert.Contains("value=\"" + notic + "\"", admin.Page);
             Assert.Contains("&lt;b&gt;متن&lt;/b&gt;</textarea>", admin.Page);
             admin.Post("TextBox_Title", notic + " ب", "Editor", "<i>متن ب</i>", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            string id = ShopAdminTests.Row(admin.Page, notic + " ب").Groups[2].Value;
-            string shown = new Browser(Site).Get(id + "/NoticDetails.aspx");
+            string id = Id(Row(admin.Page, notic + " ب"));
+            string shown = new Browser(PortalSite).Get(id + "/NoticDetails.aspx");
             Assert.Contains("<h2>" + notic + " ب</h2>", shown);
             Assert.Contains("<i>متن ب</i>", shown);
-            admin.Post(ShopAdminTests.Row(admin.Page, notic + " ب").Groups[1].Value, "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, notic + " ب"), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(notic, admin.Page);
         }
 
@@ -122,17 +105,17 @@ namespace PRIVOMEX.Tests
         public void Links_are_added_with_a_valid_address_only_selected_updated_and_deleted()
         {
             string link = "پيوند " + Suffix;
-            Browser admin = Admin("ManagmentLinks.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentLinks.aspx");
             admin.Post("TextBox_Name", link, "TextBox_Address", "example.org", "TextBox_Priority", "1", "CheckBoxIsActive", "on", "Button_Save1", null);
             Assert.Contains("لطفا يک آدرس معتبر براي وب سايت وارد نماييد.", admin.Page);
             admin.Post("TextBox_Name", link, "TextBox_Address", "http://example.org/" + Suffix, "TextBox_Priority", "1", "CheckBoxIsActive", "on", "Button_Save1", null);
             Assert.Contains("لينک مورد نظر در نرم افزار ثبت شد.", admin.Page);
-            admin.Post(ShopAdminTests.Row(admin.Page, link).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, link), "ctl00"), null);
             Assert.Contains("value=\"http://example.org/" + Suffix + "\"", admin.Page);
             admin.Post("TextBox_Name", link, "TextBox_Address", "https://example.org/" + Suffix, "TextBox_Priority", "2", "CheckBoxIsActive", "on", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            Assert.Contains(string.Format("<a href=\"https://example.org/{0}\" target=\"_blank\">{1}</a>", Suffix, link), new Browser(Site).Get("BrowseLinks.aspx"));
-            admin.Post(ShopAdminTests.Row(admin.Page, link).Groups[1].Value, "on", "Button_Delete", null);
+            Assert.Contains(string.Format("<a href=\"https://example.org/{0}\" target=\"_blank\">{1}</a>", Suffix, link), new Browser(PortalSite).Get("BrowseLinks.aspx"));
+            admin.Post(Field(Row(admin.Page, link), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(link, admin.Page);
         }
 
@@ -140,37 +123,37 @@ namespace PRIVOMEX.Tests
         public void FAQs_are_added_with_their_answer_selected_updated_and_deleted()
         {
             string question = "سوال " + Suffix;
-            Browser admin = Admin("ManagmentFAQs.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentFAQs.aspx");
             admin.Post("TextBox_Question", question, "Editor", "پاسخ " + Suffix, "Button_Save1", null);
             Assert.Contains("گزینه مورد نظر در نرم افزار ثبت شد.", admin.Page);
-            admin.Post(ShopAdminTests.Row(admin.Page, question).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, question), "ctl00"), null);
             Assert.Contains(">پاسخ " + Suffix + "</textarea>", admin.Page);
             admin.Post("TextBox_Question", question + " ب", "Editor", "<i>پاسخ ب</i>", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            string id = ShopAdminTests.Row(admin.Page, question + " ب").Groups[2].Value;
-            Assert.Matches("<h2>" + question + " ب</h2>\\s*<i>پاسخ ب</i>", new Browser(Site).Get(id + "/AnswerDetails.aspx"));
-            admin.Post(ShopAdminTests.Row(admin.Page, question + " ب").Groups[1].Value, "on", "Button_Delete", null);
+            string id = Id(Row(admin.Page, question + " ب"));
+            Assert.Matches("<h2>" + question + " ب</h2>\\s*<i>پاسخ ب</i>", new Browser(PortalSite).Get(id + "/AnswerDetails.aspx"));
+            admin.Post(Field(Row(admin.Page, question + " ب"), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(question, admin.Page);
         }
 
         [Fact]
         public void Unanswered_questions_are_answered_into_the_FAQ_list_or_deleted()
         {
-            Browser visitor = new Browser(Site);
+            Browser visitor = new Browser(PortalSite);
             foreach (string question in new[] { "چرا " + Suffix, "کي " + Suffix })
             {
                 visitor.Get("EnterQuestion.aspx");
                 visitor.Post("TextBox_Question", question, "Button_Save", null);
             }
-            Browser admin = Admin("ManagmentFAQs.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentFAQs.aspx");
             admin.Post("Button_Redirect", null);
             Assert.Equal("/Admin/ManagmentNoReplyFAQs.aspx", admin.Url.AbsolutePath);
-            admin.Post(ShopAdminTests.Row(admin.Page, "چرا " + Suffix).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, "چرا " + Suffix), "ctl00"), null);
             admin.Post("TextBox_Question", "چرا " + Suffix, "Editor", "چون " + Suffix, "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
             Assert.DoesNotContain("چرا " + Suffix, admin.Page);
-            Assert.Contains("چرا " + Suffix, new Browser(Site).Get("FAQ.aspx"));
-            admin.Post(ShopAdminTests.Row(admin.Page, "کي " + Suffix).Groups[1].Value, "on", "Button_Delete", null);
+            Assert.Contains("چرا " + Suffix, new Browser(PortalSite).Get("FAQ.aspx"));
+            admin.Post(Field(Row(admin.Page, "کي " + Suffix), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain("کي " + Suffix, admin.Page);
         }
 
@@ -178,20 +161,20 @@ namespace PRIVOMEX.Tests
         public void Member_edits_the_profile_which_waits_for_confirmation_again()
         {
             string user = "profile" + Suffix;
-            SqlMembersProvider members = PortalSiteTests.OnPortalDatabase(new SqlMembersProvider());
+            SqlMembersProvider members = OnDatabase(new SqlMembersProvider(), PortalDatabase);
             int group = members.InsertTitle("Groups", new TitleDetails { Title = "گروه " + user });
             int id = members.InsertMember(new MemberDetails { MemberName = user, FirstName = "علي", LastName = "رضايي", GroupId = group, IsConfirmed = true, Email = user + "@mail.example" });
-            Assert.Contains(user + "@mail.example", new Browser(Site).Get(id + "/MemberDetails.aspx"));
+            Assert.Contains(user + "@mail.example", new Browser(PortalSite).Get(id + "/MemberDetails.aspx"));
             Browser member = Engineer(user);
             member.Get("Users/ManagmentMemberships.aspx");
             Assert.Contains("value=\"علي\"", member.Page);
-            member.Upload("FileUploadImage", ShopSiteTests.Picture, "TextBoxFirstName", "حسن", "TextBoxLastName", "رضايي", "DropDownListGroups", group.ToString(),
+            member.Upload("FileUploadImage", Picture, "TextBoxFirstName", "حسن", "TextBoxLastName", "رضايي", "DropDownListGroups", group.ToString(),
                 "DropDownListDegrees", "0", "TextBoxEmail", user + "@new.example", "TextBoxGrade", "2", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد<br/>پس از تاييد مديريت اين اطلاعات قابل نمايش مي باشد", member.Page);
             MemberDetails saved = members.GetMemberByName(user);
             Assert.Equal(new object[] { "حسن", user + "@new.example", (byte)2, false }, new object[] { saved.FirstName, saved.Email, saved.Grade, saved.IsConfirmed });
-            Assert.Equal(ShopSiteTests.Picture, members.GetMemberImage(id));
-            Assert.Contains("مشخصات اين عضو هنوز تاييد نشده است", new Browser(Site).Get(id + "/MemberDetails.aspx"));
+            Assert.Equal(Picture, members.GetMemberImage(id));
+            Assert.Contains("مشخصات اين عضو هنوز تاييد نشده است", new Browser(PortalSite).Get(id + "/MemberDetails.aspx"));
         }
 
         [Fact]
@@ -202,15 +185,15 @@ namespace PRIVOMEX.Tests
             Assert.Equal("/Users/ChangePassword.aspx", member.Url.AbsolutePath);
             member.Post("CurrentPassword", "secret#1", "NewPassword", "secret#2", "ConfirmNewPassword", "secret#2", "ChangePasswordPushButton", null);
             Assert.Contains("Your password has been changed", member.Page);
-            Assert.Equal("/Users/ChangePassword.aspx", LogIn(user, "secret#2").Url.AbsolutePath);
-            Assert.Equal("/Login.aspx", LogIn(user, "secret#1").Url.AbsolutePath);
+            Assert.Equal("/Users/ChangePassword.aspx", LogIn(PortalSite, user, "secret#2").Url.AbsolutePath);
+            Assert.Equal("/Login.aspx", LogIn(PortalSite, user, "secret#1").Url.AbsolutePath);
         }
 
         [Fact]
         public void Member_sees_the_own_votes()
         {
             string user = "voter" + Suffix;
-            SqlPollsProvider polls = PortalSiteTests.OnPortalDatabase(new SqlPollsProvider());
+            SqlPollsProvider polls = OnDatabase(new SqlPollsProvider(), PortalDatabase);
             int poll = polls.InsertPoll(new PollDetails(0, "نظرسنجي " + user, false, true));
             polls.InsertVote(new VoteDetails(0, poll, polls.InsertOption(new OptionDetails(0, poll, "الف", 0)), user));
             Browser member = Engineer(user);

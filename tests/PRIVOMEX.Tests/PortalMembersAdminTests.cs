@@ -2,7 +2,6 @@ using System;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
-using Browser = PRIVOMEX.Tests.ShopSiteTests.Browser;
 
 namespace PRIVOMEX.Tests
 {
@@ -11,51 +10,9 @@ namespace PRIVOMEX.Tests
     /// on the site scripts/test starts. What the tests need is made through the pages themselves: their
     /// writes purge the site's cache of the members' lists.
     /// </summary>
-    public class PortalMembersAdminTests
+    public class PortalMembersAdminTests : SiteTests
     {
-        private const string Site = "http://127.0.0.1:8004/";
         private static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static Browser LogIn(string userName, string password)
-        {
-            Browser browser = new Browser(Site);
-            browser.Get("Login.aspx");
-            browser.Post("UserName", userName, "Password", password, "LoginButton", null);
-            return browser;
-        }
-
-        private static Browser Admin(string page)
-        {
-            Browser admin = PortalSiteTests.LogInAsAdmin();
-            admin.Get("Admin/" + page);
-            return admin;
-        }
-
-        /// <summary>
-        /// The grid row (its markup) with a cell that holds text.
-        /// </summary>
-        private static string Row(string page, string text)
-        {
-            Match row = Regex.Match(page, "<tr[^>]*>(?:(?!</?tr[ >]).)*>" + Regex.Escape(text) + "<(?:(?!</tr>).)*", RegexOptions.Singleline);
-            Assert.True(row.Success, text + " is not listed");
-            return row.Value;
-        }
-
-        /// <summary>
-        /// The end of the name of the row's field whose id is id (ctl00: the row's first unnamed button).
-        /// </summary>
-        private static string Field(string row, string id)
-        {
-            return Regex.Match(row, "name=\"[^\"]*\\$(\\w+\\$ctl\\d+\\$" + id + ")\"").Groups[1].Value;
-        }
-
-        /// <summary>
-        /// The record id the row shows after its tick box.
-        /// </summary>
-        private static string Id(string row)
-        {
-            return Regex.Match(row, " />(\\d+)<input").Groups[1].Value;
-        }
 
         /// <summary>
         /// Makes a group, an Engineers account userName and its profile in that group (quota 5, 4 used),
@@ -79,24 +36,24 @@ namespace PRIVOMEX.Tests
         public void Accounts_are_created_as_engineers_refused_a_bad_address_and_deleted_with_their_profile()
         {
             string user = "account" + Suffix;
-            Browser admin = Admin("ManagmentSignUp.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentSignUp.aspx");
             admin.Post("TextBox_UserName", user, "TextBox_Password", "secret#1", "TextBox_Email", "no-address", "Button_Save1", null);
             Assert.Contains("لطفا يک ايميل معتبر وارد کنيد.", admin.Page);
             NewMember(admin, user, "کريمي" + Suffix);
-            Assert.Equal("/Users/ChangePassword.aspx", LogIn(user, "secret#1").Url.AbsolutePath);
+            Assert.Equal("/Users/ChangePassword.aspx", LogIn(PortalSite, user, "secret#1").Url.AbsolutePath);
 
             admin.Get("Admin/ManagmentSignUp.aspx");
             admin.Post(Field(Row(admin.Page, user), "ctl00"), null);
             Assert.DoesNotContain(">" + user + "<", admin.Page);
             Assert.DoesNotContain(">" + user + "<", admin.Get("Admin/ManagmentMemberships.aspx"));
-            Assert.Equal("/Login.aspx", LogIn(user, "secret#1").Url.AbsolutePath);
+            Assert.Equal("/Login.aspx", LogIn(PortalSite, user, "secret#1").Url.AbsolutePath);
         }
 
         [Fact]
         public void Profiles_are_created_for_an_account_selected_updated_with_a_photo_and_deleted()
         {
             string user = "profile" + Suffix, last = "رضايي" + Suffix;
-            Browser admin = Admin("ManagmentMemberships.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentMemberships.aspx");
             string group = NewMember(admin, user, last);
             string id = Id(Row(admin.Page, user));
             Assert.DoesNotContain(">" + user + "<", Regex.Match(admin.Page, "<select[^>]*DropDownListUserNames.*?</select>").Value);
@@ -104,13 +61,13 @@ namespace PRIVOMEX.Tests
             admin.Post(Field(Row(admin.Page, user), "ctl00"), null);
             Assert.Contains("value=\"" + last + "\"", admin.Page);
             Assert.Contains("value=\"" + user + "@mail.example\"", admin.Page);
-            admin.Upload("FileUploadImage", ShopSiteTests.Picture, "DropDownListGroups", group, "TextBoxFirstName", "حسين", "TextBoxLastName", last,
+            admin.Upload("FileUploadImage", Picture, "DropDownListGroups", group, "TextBoxFirstName", "حسين", "TextBoxLastName", last,
                 "TextBoxEmail", user + "@mail.example", "TextBoxQuota", "5", "TextBoxQuotaUsed", "4", "TextBoxTel", "0210000", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
             Assert.Contains("حسين " + last, Row(admin.Page, user));
-            Assert.Contains("0210000", new Browser(Site).Get(id + "/MemberDetails.aspx"));
-            using (HttpClient client = new HttpClient { BaseAddress = new Uri(Site) })
-                Assert.Equal(ShopSiteTests.Picture, client.GetByteArrayAsync("Handler/ImageHandler.ashx?id=" + id).Result);
+            Assert.Contains("0210000", new Browser(PortalSite).Get(id + "/MemberDetails.aspx"));
+            using (HttpClient client = new HttpClient { BaseAddress = new Uri(PortalSite) })
+                Assert.Equal(Picture, client.GetByteArrayAsync("Handler/ImageHandler.ashx?id=" + id).Result);
 
             admin.Post(Field(Row(admin.Page, user), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain("<td>" + user + "</td>", admin.Page);
@@ -121,7 +78,7 @@ namespace PRIVOMEX.Tests
         public void Unconfirmed_profiles_leave_the_public_pages_and_confirmed_ones_come_back()
         {
             string user = "confirm" + Suffix, last = "نوري" + Suffix;
-            Browser admin = Admin("ManagmentMemberships.aspx"), visitor = new Browser(Site);
+            Browser admin = Admin(PortalSite, "ManagmentMemberships.aspx"), visitor = new Browser(PortalSite);
             string group = NewMember(admin, user, last);
             string id = Id(Row(admin.Page, user));
             admin.Post(Field(Row(admin.Page, user), "imgbtn_Active"), null);
@@ -139,7 +96,7 @@ namespace PRIVOMEX.Tests
         public void Used_quota_is_raised_to_the_quota_and_lowered()
         {
             string user = "quota" + Suffix;
-            Browser admin = Admin("ManagmentMemberships.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentMemberships.aspx");
             NewMember(admin, user, "اميني" + Suffix);
             admin.Post(Field(Row(admin.Page, user), "imgbtn_Inc"), null);
             Assert.Contains("font-weight:bold;\">5</span>", Row(admin.Page, user));
@@ -151,7 +108,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Groups_degrees_and_positions_are_added_refused_twice_selected_updated_and_deleted()
         {
-            Browser admin = Admin("ManagmentGroups.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentGroups.aspx");
             foreach (string page in new[] { "ManagmentGroups.aspx", "ManagmentDegrees.aspx", "ManagmentDesignations.aspx" })
             {
                 string title = page.Substring(10, 5) + " " + Suffix;
@@ -188,7 +145,7 @@ namespace PRIVOMEX.Tests
         public void Boards_are_added_selected_updated_and_deleted()
         {
             string start = Convert.ToInt32(Suffix.Substring(0, 6), 16).ToString();
-            Browser admin = Admin("ManagmentManagingCouncil.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentManagingCouncil.aspx");
             NewBoard(admin, start);
             admin.Post(Field(Row(admin.Page, start), "ctl00"), null);
             Assert.Contains("value=\"" + start + "\"", admin.Page);
@@ -208,7 +165,7 @@ namespace PRIVOMEX.Tests
         public void Board_members_are_added_in_a_position_refused_twice_selected_moved_and_deleted()
         {
             string user = "seat" + Suffix, chair = "رئيس " + Suffix, secretary = "دبير " + Suffix;
-            Browser admin = Admin("ManagmentDesignations.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentDesignations.aspx");
             admin.Post("TextBox_Title", chair, "Button_Save1", null);
             admin.Post("TextBox_Title", secretary, "Button_Save1", null);
             string chairId = Id(Row(admin.Page, chair)), secretaryId = Id(Row(admin.Page, secretary));

@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using PRIVOMEX.DAL;
 using PRIVOMEX.DAL.SqlClient;
 using Xunit;
-using Browser = PRIVOMEX.Tests.ShopSiteTests.Browser;
 
 namespace PRIVOMEX.Tests
 {
@@ -11,35 +10,9 @@ namespace PRIVOMEX.Tests
     /// The portal administrator's jobs on polls, sayings, the contact-us inbox and his password, over HTTP,
     /// signed in as the Admin account Global creates, on the site scripts/test starts.
     /// </summary>
-    public class PortalPollsAdminTests
+    public class PortalPollsAdminTests : SiteTests
     {
-        private const string Site = "http://127.0.0.1:8004/", Password = "<ADMIN_PASSWORD>";
         private static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static Browser Admin(string page)
-        {
-            Browser admin = PortalSiteTests.LogInAsAdmin();
-            admin.Get("Admin/" + page);
-            return admin;
-        }
-
-        /// <summary>
-        /// The cells of the grid row that shows text (in a cell or a cell's link).
-        /// </summary>
-        private static string[] Row(string page, string text)
-        {
-            Match row = Regex.Match(page, "<tr[^>]*>((?:(?!</tr>).)*(?:<td>|\">)" + Regex.Escape(text) + "</(?:td|a)>(?:(?!</tr>).)*)</tr>");
-            Assert.True(row.Success, text + " is not listed");
-            return Regex.Split(row.Groups[1].Value, "</td>");
-        }
-
-        /// <summary>
-        /// The end of the name of a row's n-th field (tick box or button), as Browser.Post takes it.
-        /// </summary>
-        private static string Field(string[] row, int n)
-        {
-            return Regex.Matches(string.Join("", row), "name=\"[^\"]*\\$(\\w+\\$\\w+)\"")[n].Groups[1].Value;
-        }
 
         /// <summary>
         /// Gives the flag back to the poll that was current (the visitors' tests vote in it), then deletes
@@ -48,9 +21,9 @@ namespace PRIVOMEX.Tests
         private static void DeletePoll(Browser admin, string poll, PollDetails current)
         {
             if (current != null)
-                PortalSiteTests.OnPortalDatabase(new SqlPollsProvider()).UpdatePoll(current);
+                OnDatabase(new SqlPollsProvider(), PortalDatabase).UpdatePoll(current);
             admin.Get("Admin/ManagmentPolls.aspx");
-            admin.Post(Field(Row(admin.Page, poll), 1), null);
+            admin.Post(Field(Row(admin.Page, poll), "ctl01"), null);
             Assert.DoesNotContain(poll, admin.Page);
         }
 
@@ -59,11 +32,11 @@ namespace PRIVOMEX.Tests
         /// </summary>
         private static Browser Inbox(string subject)
         {
-            Browser visitor = new Browser(Site);
+            Browser visitor = new Browser(PortalSite);
             visitor.Get("ContactUs.aspx");
             visitor.Post("TextBox_Name", "علي", "TextBox_Email", "a@mail.example", "TextBox_Subject", subject, "TextBox_Body", "سلام\nخط دوم", "Button_Submit", null);
             Assert.Contains("پيغام شما با موفقيت ارسال شد", visitor.Page);
-            Browser admin = Admin("MessagesInbox.aspx");
+            Browser admin = Admin(PortalSite, "MessagesInbox.aspx");
             Assert.Matches("<tr style=\"font-weight:bold;\">(?:(?!</tr>).)*>" + subject + "</a>", admin.Page);
             return admin;
         }
@@ -72,23 +45,23 @@ namespace PRIVOMEX.Tests
         public void Polls_are_added_selected_updated_archived_set_current_and_deleted()
         {
             string poll = "نظرسنجي " + Suffix, changed = poll + " ب";
-            PollDetails current = PortalSiteTests.OnPortalDatabase(new SqlPollsProvider()).GetCurrentPoll();
-            Browser admin = Admin("ManagmentPolls.aspx");
+            PollDetails current = OnDatabase(new SqlPollsProvider(), PortalDatabase).GetCurrentPoll();
+            Browser admin = Admin(PortalSite, "ManagmentPolls.aspx");
             admin.Post("TextBox_Question", poll, "Button_Save1", null);
             Assert.Contains("گزينه مورد نظر در نرم افزار ثبت شد.", admin.Page);
-            Assert.DoesNotContain("checked", Row(admin.Page, poll)[2]);
+            Assert.DoesNotContain("checked", Regex.Split(Row(admin.Page, poll), "</td>")[2]);
 
-            admin.Post(Field(Row(admin.Page, poll), 0), null);
+            admin.Post(Field(Row(admin.Page, poll), "ctl00"), null);
             Assert.Contains("value=\"" + poll + "\"", admin.Page);
             admin.Post("TextBox_Question", changed, "CheckBoxIsArchive", "on", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            Assert.Contains("checked", Row(admin.Page, changed)[3]);
-            Assert.DoesNotContain("checked", Row(admin.Page, changed)[2]);
+            Assert.Contains("checked", Regex.Split(Row(admin.Page, changed), "</td>")[3]);
+            Assert.DoesNotContain("checked", Regex.Split(Row(admin.Page, changed), "</td>")[2]);
 
-            admin.Post(Field(Row(admin.Page, changed), 0), null);
+            admin.Post(Field(Row(admin.Page, changed), "ctl00"), null);
             admin.Post("TextBox_Question", changed, "CheckBoxIsCurrent", "on", "Button_Update", null);
-            Assert.Contains("checked", Row(admin.Page, changed)[2]);
-            Assert.DoesNotContain("checked", Row(admin.Page, changed)[3]);
+            Assert.Contains("checked", Regex.Split(Row(admin.Page, changed), "</td>")[2]);
+            Assert.DoesNotContain("checked", Regex.Split(Row(admin.Page, changed), "</td>")[3]);
             DeletePoll(admin, changed, current);
         }
 
@@ -96,24 +69,24 @@ namespace PRIVOMEX.Tests
         public void New_current_poll_gets_its_options_added_selected_updated_and_deleted_and_is_shown_with_them()
         {
             string poll = "پرسش " + Suffix, option = "گزينه " + Suffix;
-            PollDetails current = PortalSiteTests.OnPortalDatabase(new SqlPollsProvider()).GetCurrentPoll();
-            Browser admin = Admin("ManagmentPolls.aspx");
+            PollDetails current = OnDatabase(new SqlPollsProvider(), PortalDatabase).GetCurrentPoll();
+            Browser admin = Admin(PortalSite, "ManagmentPolls.aspx");
             admin.Post("TextBox_Question", poll, "CheckBoxIsCurrent", "on", "Button_Save1", null);
-            string pollId = Regex.Match(Row(admin.Page, poll)[4], "PollId=(\\d+)").Groups[1].Value;
+            string pollId = Regex.Match(Regex.Split(Row(admin.Page, poll), "</td>")[4], "PollId=(\\d+)").Groups[1].Value;
             admin.Get("Admin/ManagmentPollOptions.aspx?PollId=" + pollId);
             Assert.Contains("<h2>" + poll + "</h2>", admin.Page);
             foreach (string text in new[] { option, "الف " + Suffix })
                 admin.Post("TextBox_Option", text, "Button_Save1", null);
             Assert.Contains("گزينه مورد نظر در نرم افزار ثبت شد.", admin.Page);
 
-            admin.Post(Field(Row(admin.Page, option), 0), null);
+            admin.Post(Field(Row(admin.Page, option), "ctl00"), null);
             Assert.Contains("value=\"" + option + "\"", admin.Page);
             admin.Post("TextBox_Option", option + " ب", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            admin.Post(Field(Row(admin.Page, "الف " + Suffix), 1), null);
+            admin.Post(Field(Row(admin.Page, "الف " + Suffix), "ctl01"), null);
             Assert.DoesNotContain("الف " + Suffix, admin.Page);
 
-            string page = new Browser(Site).Get("CurrentPoll.aspx");
+            string page = new Browser(PortalSite).Get("CurrentPoll.aspx");
             Assert.Contains("<b>" + poll + "</b>", page);
             Assert.Contains(option + " ب", page);
             Assert.DoesNotContain("الف " + Suffix, page);
@@ -123,14 +96,14 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Votes_of_a_poll_name_each_voter()
         {
-            SqlPollsProvider polls = PortalSiteTests.OnPortalDatabase(new SqlPollsProvider());
+            SqlPollsProvider polls = OnDatabase(new SqlPollsProvider(), PortalDatabase);
             int poll = polls.InsertPoll(new PollDetails(0, "راي " + Suffix, false, true));
             int option = polls.InsertOption(new OptionDetails(0, poll, "آري", 0));
-            PortalSiteTests.OnPortalDatabase(new SqlMembersProvider()).InsertMember(new MemberDetails { MemberName = "v" + Suffix,
+            OnDatabase(new SqlMembersProvider(), PortalDatabase).InsertMember(new MemberDetails { MemberName = "v" + Suffix,
                 FirstName = "حسن", LastName = "راي" + Suffix, Email = "v" + Suffix + "@mail.example" });
             foreach (string voter in new[] { "v" + Suffix, "w" + Suffix })
                 polls.InsertVote(new VoteDetails(0, poll, option, voter));
-            Browser admin = Admin("BrowseVotes.aspx?PollId=" + poll);
+            Browser admin = Admin(PortalSite, "BrowseVotes.aspx?PollId=" + poll);
             Assert.Contains("<h2>راي " + Suffix + "</h2>", admin.Page);
             Assert.Contains(">حسن راي" + Suffix + "</span>", admin.Page);
             Assert.Contains(">w" + Suffix + "</span>", admin.Page);
@@ -140,24 +113,24 @@ namespace PRIVOMEX.Tests
         public void Sayings_are_added_selected_updated_enabled_disabled_and_deleted()
         {
             string saying = "سخن " + Suffix, changed = saying + " ب";
-            Browser admin = Admin("ManagmentPronunciations.aspx");
+            Browser admin = Admin(PortalSite, "ManagmentPronunciations.aspx");
             admin.Post("TextBox_Name", saying, "CheckBoxIsActive", "on", "Button_Save1", null);
             Assert.Contains("گزينه مورد نظر در نرم افزار ثبت شد.", admin.Page);
-            admin.Post(Field(Row(admin.Page, saying), 1), null);
+            admin.Post(Field(Row(admin.Page, saying), "ctl00"), null);
             Assert.Contains("value=\"" + saying + "\"", admin.Page);
             admin.Post("TextBox_Name", changed, "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            Assert.DoesNotContain("checked", Row(admin.Page, changed)[2]);
+            Assert.DoesNotContain("checked", Regex.Split(Row(admin.Page, changed), "</td>")[2]);
 
             // Each action, whether the row is ticked for it, and whether the saying is active after it;
             // all sayings end active.
             foreach (string[] action in new[] { new[] { "3", "ticked", "active" }, new[] { "2", "ticked", "" }, new[] { "1", "", "active" },
                 new[] { "0", "", "" }, new[] { "1", "", "active" } })
             {
-                admin.Post(action[1] != "" ? Field(Row(admin.Page, changed), 0) : "none", "on", "DropDownListActions", action[0], "Button_Actions", null);
-                Assert.Equal(action[2] != "", Row(admin.Page, changed)[2].Contains("checked"));
+                admin.Post(action[1] != "" ? Field(Row(admin.Page, changed), "CheckBoxState") : "none", "on", "DropDownListActions", action[0], "Button_Actions", null);
+                Assert.Equal(action[2] != "", Regex.Split(Row(admin.Page, changed), "</td>")[2].Contains("checked"));
             }
-            admin.Post(Field(Row(admin.Page, changed), 0), "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, changed), "CheckBoxState"), "on", "Button_Delete", null);
             Assert.DoesNotContain(changed, admin.Page);
         }
 
@@ -166,7 +139,7 @@ namespace PRIVOMEX.Tests
         {
             string subject = "موضوع " + Suffix;
             Browser admin = Inbox(subject);
-            admin.Post(Field(Row(admin.Page, subject), 0), "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, subject), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(subject, admin.Page);
         }
 
@@ -175,7 +148,7 @@ namespace PRIVOMEX.Tests
         {
             string subject = "پيام " + Suffix;
             Browser admin = Inbox(subject);
-            string id = Regex.Match(Row(admin.Page, subject)[1], "mid=(\\d+)").Groups[1].Value;
+            string id = Regex.Match(Regex.Split(Row(admin.Page, subject), "</td>")[1], "mid=(\\d+)").Groups[1].Value;
             admin.Get("Admin/MessageDetails.aspx?mid=" + id);
             Assert.Contains("<h2>" + subject + "</h2>", admin.Page);
             Assert.Contains("سلام<br/>خط دوم", admin.Page);
@@ -187,18 +160,16 @@ namespace PRIVOMEX.Tests
         public void Administrator_changes_the_password_where_Redirect_sends_him()
         {
             // The password changes for a moment only: the other tests sign in with Global's.
-            string changed = Password + "2";
-            Browser admin = PortalSiteTests.LogInAsAdmin();
+            string changed = AdminPassword + "2";
+            Browser admin = LogIn(PortalSite, "Admin", AdminPassword);
             Assert.Equal("/Admin/ChangePassword.aspx", admin.Url.AbsolutePath);
-            admin.Post("CurrentPassword", Password, "NewPassword", changed, "ConfirmNewPassword", changed, "ChangePasswordPushButton", null);
+            admin.Post("CurrentPassword", AdminPassword, "NewPassword", changed, "ConfirmNewPassword", changed, "ChangePasswordPushButton", null);
             Assert.Contains("Your password has been changed", admin.Page);
 
-            admin = new Browser(Site);
-            admin.Get("Login.aspx");
-            admin.Post("UserName", "Admin", "Password", changed, "LoginButton", null);
-            admin.Post("CurrentPassword", changed, "NewPassword", Password, "ConfirmNewPassword", Password, "ChangePasswordPushButton", null);
+            admin = LogIn(PortalSite, "Admin", changed);
+            admin.Post("CurrentPassword", changed, "NewPassword", AdminPassword, "ConfirmNewPassword", AdminPassword, "ChangePasswordPushButton", null);
             Assert.Contains("Your password has been changed", admin.Page);
-            Assert.Equal("/Admin/ChangePassword.aspx", PortalSiteTests.LogInAsAdmin().Url.AbsolutePath);
+            Assert.Equal("/Admin/ChangePassword.aspx", LogIn(PortalSite, "Admin", AdminPassword).Url.AbsolutePath);
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using PRIVOMEX.DAL;
 using PRIVOMEX.DAL.SqlClient;
 using Xunit;
-using Browser = PRIVOMEX.Tests.ShopSiteTests.Browser;
 
 namespace PRIVOMEX.Tests
 {
@@ -13,20 +12,19 @@ namespace PRIVOMEX.Tests
     /// scripts/test starts. The orders and payments the pages list are stored first through the data
     /// layer, before the tests' first page (the site caches its lists; see ShopSiteTests).
     /// </summary>
-    public class ShopAdminTests
+    public class ShopAdminTests : SiteTests
     {
-        private const string Password = "<ADMIN_PASSWORD>";
         private static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
         private static readonly string Buyer = "customer" + Suffix, CashBuyer = "cash" + Suffix,
             SwiftBuyer = "swift" + Suffix, OnlineBuyer = "online" + Suffix;
 
         static ShopAdminTests()
         {
-            SqlShopProvider shop = ShopSiteTests.OnShopDatabase(new SqlShopProvider());
+            SqlShopProvider shop = OnDatabase(new SqlShopProvider(), ShopDatabase);
             // A product of their own, so that these orders do not lift the visitors' tests' products in
             // the best-selling list.
             int product = shop.InsertProduct(new ProductDetails(0, "کالا " + Suffix, ShopSiteTests.CategoryId, "", 50000m, 0, null,
-                ShopSiteTests.Picture, DateTime.Now, "", true, 0));
+                Picture, DateTime.Now, "", true, 0));
             foreach (string buyer in new[] { Buyer, CashBuyer, SwiftBuyer, OnlineBuyer })
             {
                 int order = shop.InsertOrders(new OrderDetails { OrderDate = DateTime.Now, City = "اصفهان", Address = "کوچه " + buyer,
@@ -39,28 +37,9 @@ namespace PRIVOMEX.Tests
             }
         }
 
-        private static Browser Admin(string page)
-        {
-            Browser admin = ShopSiteTests.LogIn("Admin", Password);
-            admin.Get("Admin/" + page);
-            return admin;
-        }
-
-        /// <summary>
-        /// The grid row with a cell holding text: the ends of the names of its tick box (group 1) and
-        /// select button (3), its record id (2), and the rest of the row after that cell (4).
-        /// </summary>
-        internal static Match Row(string page, string text)
-        {
-            Match row = Regex.Match(page, "\\$(GridView_\\w+\\$ctl\\d+\\$\\w+)\" />\\s*(\\d+)\\s*<input type=\"submit\" name=\"[^\"]*\\$(GridView_\\w+\\$ctl\\d+\\$ctl\\d+)\"" +
-                "[^<]*(?:<(?!/tr>)[^<]*)*<td>" + Regex.Escape(text) + "</td>([^<]*(?:<(?!/tr>)[^<]*)*)");
-            Assert.True(row.Success, text + " is not listed");
-            return row;
-        }
-
         private static byte[] Image(string url)
         {
-            using (HttpClient client = new HttpClient { BaseAddress = new Uri(ShopSiteTests.Site) })
+            using (HttpClient client = new HttpClient { BaseAddress = new Uri(ShopSite) })
                 return client.GetByteArrayAsync(url).Result;
         }
 
@@ -78,7 +57,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Landing_page_has_the_menu_of_every_job()
         {
-            Browser admin = Admin("Managment.aspx");
+            Browser admin = Admin(ShopSite, "Managment.aspx");
             Assert.Contains("آمارهای مدیریتی", admin.Page);
             MatchCollection links = Regex.Matches(admin.Page, "<li><a href=\"(\\w+\\.aspx)\">");
             Assert.Equal(10, links.Count);
@@ -90,79 +69,78 @@ namespace PRIVOMEX.Tests
         public void Categories_are_added_with_an_image_selected_updated_keeping_it_and_deleted()
         {
             string name = "گروه " + Suffix;
-            Browser admin = Admin("ManagmentCategories.aspx");
-            admin.Upload("FileUploadImage", ShopSiteTests.Picture, "TextBox_Title", name, "TextBox_Priority", "5", "Button_Save1", null);
+            Browser admin = Admin(ShopSite, "ManagmentCategories.aspx");
+            admin.Upload("FileUploadImage", Picture, "TextBox_Title", name, "TextBox_Priority", "5", "Button_Save1", null);
             Assert.Contains("گزینه مورد نظر در نرم افزار ثبت شد.", admin.Page);
-            string id = Row(admin.Page, name).Groups[2].Value;
+            string id = Id(Row(admin.Page, name));
             Assert.NotEmpty(Image("Handler/CategoryHandler.ashx?catId=" + id));
 
-            admin.Post(Row(admin.Page, name).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, name), "ctl00"), null);
             Assert.Contains("value=\"" + name + "\"", admin.Page);
             Assert.Contains("CategoryHandler.ashx?catId=" + id, admin.Page);
             admin.Post("TextBox_Title", name + " ب", "TextBox_Priority", "6", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            Assert.Equal(id, Row(admin.Page, name + " ب").Groups[2].Value);
+            Assert.Equal(id, Id(Row(admin.Page, name + " ب")));
             Assert.NotEmpty(Image("Handler/CategoryHandler.ashx?catId=" + id));
 
-            admin.Post(Row(admin.Page, name + " ب").Groups[1].Value, "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, name + " ب"), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(name, admin.Page);
         }
 
         [Fact]
         public void Products_are_added_shown_in_their_category_updated_keeping_the_full_image_and_deleted()
         {
-            Browser admin = Admin("ManagmentCategories.aspx");
-            admin.Upload("FileUploadImage", ShopSiteTests.Picture, "TextBox_Title", "قفسه " + Suffix, "TextBox_Priority", "1", "Button_Save1", null);
-            string category = Row(admin.Page, "قفسه " + Suffix).Groups[2].Value, name = "محصول " + Suffix;
+            Browser admin = Admin(ShopSite, "ManagmentCategories.aspx");
+            admin.Upload("FileUploadImage", Picture, "TextBox_Title", "قفسه " + Suffix, "TextBox_Priority", "1", "Button_Save1", null);
+            string category = Id(Row(admin.Page, "قفسه " + Suffix)), name = "محصول " + Suffix;
             admin.Get("Admin/ManagmentProducts.aspx");
-            admin.Upload("FileUploadImage", ShopSiteTests.Picture, "TextBox_Title", name, "DropDownList_Category", category,
+            admin.Upload("FileUploadImage", Picture, "TextBox_Title", name, "DropDownList_Category", category,
                 "TextBoxPrice", "5000", "TextBoxDiscount", "10", "CheckBoxIsActive", "on", "Editor", "شرح", "Button_Save1", null);
             Assert.Contains("گزینه مورد نظر در نرم افزار ثبت شد.", admin.Page);
-            string id = Row(admin.Page, name).Groups[2].Value;
+            string id = Id(Row(admin.Page, name));
             Assert.Contains(name, new Browser().Get("BrowseProducts.aspx?cid=" + category));
 
-            admin.Post(Row(admin.Page, name).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, name), "ctl00"), null);
             Assert.Contains("value=\"" + name + "\"", admin.Page);
             Assert.Contains("<option selected=\"selected\" value=\"" + category + "\">", admin.Page);
             admin.Post("TextBox_Title", name + " ب", "DropDownList_Category", category, "TextBoxPrice", "6000", "TextBoxDiscount", "0",
                 "CheckBoxIsActive", "on", "Editor", "شرح", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            Assert.Contains("<td>6000.0000</td>", Row(admin.Page, name + " ب").Groups[4].Value);
-            Assert.Equal(ShopSiteTests.Picture, Image("Handler/ProductHandler.ashx?Size=L&Id=" + id));
+            Assert.Contains("<td>6000.0000</td>", Row(admin.Page, name + " ب"));
+            Assert.Equal(Picture, Image("Handler/ProductHandler.ashx?Size=L&Id=" + id));
 
-            admin.Post(Row(admin.Page, name + " ب").Groups[1].Value, "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, name + " ب"), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(name, admin.Page);
         }
 
         [Fact]
         public void Orders_are_selected_given_a_new_status_and_deleted()
         {
-            Browser admin = Admin("ManagmentOrders.aspx");
-            admin.Post(Row(admin.Page, Buyer).Groups[3].Value, null);
+            Browser admin = Admin(ShopSite, "ManagmentOrders.aspx");
+            admin.Post(Field(Row(admin.Page, Buyer), "ctl00"), null);
             Assert.Contains(Buyer + "<select", admin.Page);
             admin.Post("DropDownListOrderType0", "1", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
             Assert.DoesNotContain("<td>" + Buyer + "</td>", admin.Page);
             admin.Post("DropDownListOrderType", "1");
-            Match row = Row(admin.Page, Buyer);
-            admin.Post(row.Groups[1].Value, "on", "DropDownListOrderType", "1", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, Buyer), "CheckBox_Delete"), "on", "DropDownListOrderType", "1", "Button_Delete", null);
             Assert.DoesNotContain("<td>" + Buyer + "</td>", admin.Page);
         }
 
         [Fact]
         public void Cash_is_recorded_for_an_unpaid_order_listed_with_the_order_and_deleted()
         {
-            Browser admin = Admin("InsertCash.aspx");
+            Browser admin = Admin(ShopSite, "InsertCash.aspx");
             admin.Post("DropDownListOrders", CashBuyer, "Button_Save1", null);
             Assert.Contains("گزینه مورد نظر در نرم افزار ثبت شد.", admin.Page);
             Assert.Contains("<td>" + CashBuyer + "</td>", admin.Page);
             Assert.DoesNotContain("value=\"" + CashBuyer + "\"", admin.Page);
 
             admin.Get("Admin/ManagmentCash.aspx");
-            admin.Post(Row(admin.Page, CashBuyer).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, CashBuyer), "ctl00"), null);
             Assert.Contains("<td>کوچه " + CashBuyer + "</td>", admin.Page);
             Assert.Contains("<td>50000.0000</td>", admin.Page);
-            admin.Post(Row(admin.Page, CashBuyer).Groups[1].Value, "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, CashBuyer), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain("<td>" + CashBuyer + "</td>", admin.Page);
         }
 
@@ -171,11 +149,11 @@ namespace PRIVOMEX.Tests
         {
             foreach (string[] list in new[] { new[] { "ManagmentSwift.aspx", SwiftBuyer }, new[] { "ManagmentPayOnline.aspx", OnlineBuyer } })
             {
-                Browser admin = Admin(list[0]);
-                admin.Post(Row(admin.Page, list[1]).Groups[3].Value, null);
+                Browser admin = Admin(ShopSite, list[0]);
+                admin.Post(Field(Row(admin.Page, list[1]), "ctl00"), null);
                 Assert.Contains("<td>کوچه " + list[1] + "</td>", admin.Page);
                 Assert.Contains("<td>50000.0000</td>", admin.Page);
-                admin.Post(Row(admin.Page, list[1]).Groups[1].Value, "on", "Button_Delete", null);
+                admin.Post(Field(Row(admin.Page, list[1]), "CheckBox_Delete"), "on", "Button_Delete", null);
                 Assert.DoesNotContain("<td>" + list[1] + "</td>", admin.Page);
             }
         }
@@ -184,19 +162,19 @@ namespace PRIVOMEX.Tests
         public void Notices_are_added_selected_archived_and_deleted()
         {
             string title = "اعلان " + Suffix;
-            Browser admin = Admin("ManagmentNotic.aspx");
+            Browser admin = Admin(ShopSite, "ManagmentNotic.aspx");
             admin.Post("TextBox_Title", title, "Editor", "متن", "Button_Save1", null);
             Assert.Contains("اطلاعيه مورد نظر در نرم افزار ثبت شد.", admin.Page);
-            Assert.DoesNotContain("checked", Row(admin.Page, title).Groups[4].Value);
+            Assert.DoesNotContain("checked", Regex.Split(Row(admin.Page, title), "</td>")[3]);
 
-            admin.Post(Row(admin.Page, title).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, title), "ctl00"), null);
             Assert.Contains("value=\"" + title + "\"", admin.Page);
             Assert.Contains(">متن</textarea>", admin.Page);
             admin.Post("TextBox_Title", title + " ب", "Editor", "متن دوم", "CheckBoxArchived", "on", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            Assert.Contains("checked", Row(admin.Page, title + " ب").Groups[4].Value);
+            Assert.Contains("checked", Regex.Split(Row(admin.Page, title + " ب"), "</td>")[3]);
 
-            admin.Post(Row(admin.Page, title + " ب").Groups[1].Value, "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, title + " ب"), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(title, admin.Page);
         }
 
@@ -204,24 +182,24 @@ namespace PRIVOMEX.Tests
         public void Sayings_are_added_selected_updated_enabled_disabled_and_deleted()
         {
             string saying = "سخن " + Suffix + " ب";
-            Browser admin = Admin("ManagmentPronunciations.aspx");
+            Browser admin = Admin(ShopSite, "ManagmentPronunciations.aspx");
             admin.Post("TextBox_Name", "سخن " + Suffix, "CheckBoxIsActive", "on", "Button_Save1", null);
             Assert.Contains("گزينه مورد نظر در نرم افزار ثبت شد.", admin.Page);
-            admin.Post(Row(admin.Page, "سخن " + Suffix).Groups[3].Value, null);
+            admin.Post(Field(Row(admin.Page, "سخن " + Suffix), "ctl00"), null);
             Assert.Contains("value=\"سخن " + Suffix + "\"", admin.Page);
             admin.Post("TextBox_Name", saying, "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            Assert.DoesNotContain("checked", Row(admin.Page, saying).Groups[4].Value);
+            Assert.DoesNotContain("checked", Regex.Split(Row(admin.Page, saying), "</td>")[2]);
 
             // Each action, whether the row is ticked for it, and whether the saying is active after it.
             foreach (string[] action in new[] { new[] { "3", "ticked", "active" }, new[] { "2", "ticked", "" }, new[] { "1", "", "active" },
                 new[] { "0", "", "" }, new[] { "1", "", "active" } })
             {
-                string tick = action[1] != "" ? Row(admin.Page, saying).Groups[1].Value : "none";
+                string tick = action[1] != "" ? Field(Row(admin.Page, saying), "CheckBoxState") : "none";
                 admin.Post(tick, "on", "DropDownListActions", action[0], "Button_Actions", null);
-                Assert.Equal(action[2] != "", Row(admin.Page, saying).Groups[4].Value.Contains("checked"));
+                Assert.Equal(action[2] != "", Regex.Split(Row(admin.Page, saying), "</td>")[2].Contains("checked"));
             }
-            admin.Post(Row(admin.Page, saying).Groups[1].Value, "on", "DropDownListActions", "4", "Button_Actions", null);
+            admin.Post(Field(Row(admin.Page, saying), "CheckBoxState"), "on", "DropDownListActions", "4", "Button_Actions", null);
             Assert.DoesNotContain(saying, admin.Page);
         }
 
@@ -229,17 +207,17 @@ namespace PRIVOMEX.Tests
         public void Administrator_changes_the_password_through_Redirect()
         {
             // The password changes for a moment only: the other tests sign in with Global's.
-            string changed = Password + "2";
-            Browser admin = Admin("Managment.aspx");
+            string changed = AdminPassword + "2";
+            Browser admin = Admin(ShopSite, "Managment.aspx");
             admin.Get("Redirect.aspx");
             Assert.Equal("/ChangePassword.aspx", admin.Url.AbsolutePath);
-            admin.Post("CurrentPassword", Password, "NewPassword", changed, "ConfirmNewPassword", changed, "ChangePasswordPushButton", null);
+            admin.Post("CurrentPassword", AdminPassword, "NewPassword", changed, "ConfirmNewPassword", changed, "ChangePasswordPushButton", null);
             Assert.Contains("Your password has been changed", admin.Page);
 
-            admin = ShopSiteTests.LogIn("Admin", changed);
-            admin.Post("CurrentPassword", changed, "NewPassword", Password, "ConfirmNewPassword", Password, "ChangePasswordPushButton", null);
+            admin = LogIn(ShopSite, "Admin", changed);
+            admin.Post("CurrentPassword", changed, "NewPassword", AdminPassword, "ConfirmNewPassword", AdminPassword, "ChangePasswordPushButton", null);
             Assert.Contains("Your password has been changed", admin.Page);
-            Assert.Equal("/ChangePassword.aspx", ShopSiteTests.LogIn("Admin", Password).Url.AbsolutePath);
+            Assert.Equal("/ChangePassword.aspx", LogIn(ShopSite, "Admin", AdminPassword).Url.AbsolutePath);
         }
     }
 }

@@ -12,19 +12,19 @@ namespace PRIVOMEX.Tests
     /// The product the lists show is ShopSiteTests' (stored before the site caches its lists); it is never
     /// bought here, so that it stays among the best-selling. Two more products sit in a category of their own.
     /// </summary>
-    public class ShopCartTests
+    public class ShopCartTests : SiteTests
     {
         private static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
-        private static readonly SqlShopProvider Shop = ShopSiteTests.OnShopDatabase(new SqlShopProvider());
+        private static readonly SqlShopProvider Shop = OnDatabase(new SqlShopProvider(), ShopDatabase);
         private static readonly int First = ShopSiteTests.ProductId, CategoryId, Second, Third;
         private static readonly string FirstName, SecondName = "کالا " + Suffix, ThirdName = "جنس " + Suffix;
 
         static ShopCartTests()
         {
             CategoryId = Shop.InsertCategory(new ProductCategoryDetails(0, "دسته " + Suffix, 1, null, 0));
-            Second = Shop.InsertProduct(new ProductDetails(0, SecondName, CategoryId, null, 50000m, 0, null, ShopSiteTests.Picture,
+            Second = Shop.InsertProduct(new ProductDetails(0, SecondName, CategoryId, null, 50000m, 0, null, Picture,
                 DateTime.Now, "شرح", true, 0));
-            Third = Shop.InsertProduct(new ProductDetails(0, ThirdName, CategoryId, null, 30000m, 0, null, ShopSiteTests.Picture,
+            Third = Shop.InsertProduct(new ProductDetails(0, ThirdName, CategoryId, null, 30000m, 0, null, Picture,
                 DateTime.Now, "شرح", true, 0));
             FirstName = Shop.GetProductById(First).ProductName;
         }
@@ -32,9 +32,9 @@ namespace PRIVOMEX.Tests
         /// <summary>
         /// A new member, signed in, whose profile holds the user name (the registration's Continue).
         /// </summary>
-        private static ShopSiteTests.Browser Member(string name)
+        private static Browser Member(string name)
         {
-            ShopSiteTests.Browser browser = ShopSiteTests.Register(name + Suffix, "secret#1");
+            Browser browser = ShopSiteTests.Register(name + Suffix, "secret#1");
             browser.Post("ContinueButtonButton", null);
             return browser;
         }
@@ -42,9 +42,9 @@ namespace PRIVOMEX.Tests
         /// <summary>
         /// A new member with the second and third products in the cart, added from their category's page.
         /// </summary>
-        private static ShopSiteTests.Browser MemberWithCart(string name)
+        private static Browser MemberWithCart(string name)
         {
-            ShopSiteTests.Browser browser = Member(name);
+            Browser browser = Member(name);
             AddToCart(browser, "BrowseProducts.aspx?cid=" + CategoryId, Second);
             AddToCart(browser, "BrowseProducts.aspx?cid=" + CategoryId, Third);
             return browser;
@@ -53,7 +53,7 @@ namespace PRIVOMEX.Tests
         /// <summary>
         /// Opens a page and presses the add-to-cart button of the product's row (the first button after its link).
         /// </summary>
-        private static void AddToCart(ShopSiteTests.Browser browser, string page, int productId)
+        private static void AddToCart(Browser browser, string page, int productId)
         {
             browser.Get(page);
             string button = Regex.Match(browser.Page, "ProductDetails.aspx\\?Id=" + productId + "\".*?name=\"[^\"]*\\$(\\w+\\$\\w+\\$\\w+)\"",
@@ -73,7 +73,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Products_are_added_to_the_cart_from_the_lists_and_the_product_page()
         {
-            ShopSiteTests.Browser browser = Member("adder");
+            Browser browser = Member("adder");
             AddToCart(browser, "BrowseProducts.aspx?cid=" + ShopSiteTests.CategoryId, First);
             AddToCart(browser, "BrowseNewProducts.aspx", First);
             AddToCart(browser, "BrowseTopProducts.aspx", First);
@@ -90,7 +90,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Cart_changes_a_quantity_and_removes_an_item_by_zero_or_delete()
         {
-            ShopSiteTests.Browser browser = MemberWithCart("changer");
+            Browser browser = MemberWithCart("changer");
             browser.Get("MelvoLiaItem.aspx");
             browser.Post("CartGrid$ctl02$Edit", null);
             browser.Post("TextBox_Quantity", "3", "CartGrid$ctl02$Update", null);
@@ -108,7 +108,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Checkout_saves_the_order_with_a_line_per_item_and_empties_the_cart()
         {
-            ShopSiteTests.Browser browser = MemberWithCart("checkout");
+            Browser browser = MemberWithCart("checkout");
             browser.Get("CheckOut.aspx");
             browser.Post("TextBox_FirstName", "علی", "TextBox_LastName", "رضایی", "TextBox_Address", "کوچه " + Suffix, "TextBox_City", "یزد",
                 "TextBox_Mobile", "09120000000", "TextBox_PostCode", "1234567890", "TextBox_Tel", "03500000000", "StepNextButton", null);
@@ -126,7 +126,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Checkout_by_an_anonymous_visitor_stays_on_the_login_step()
         {
-            ShopSiteTests.Browser browser = new ShopSiteTests.Browser();
+            Browser browser = new Browser();
             browser.Get("CheckOut.aspx");
             browser.Post("StartNextButton", null);
             Assert.Contains("Login1$UserName", browser.Page);
@@ -136,7 +136,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Member_sees_the_orders_and_the_lines_of_the_one_selected()
         {
-            ShopSiteTests.Browser browser = Member("orders");
+            Browser browser = Member("orders");
             Order("orders" + Suffix);
             Assert.Contains("کوچه " + Suffix, browser.Get("ShowBuyStatus.aspx"));
             Assert.Contains("<td>New</td>", browser.Page);
@@ -148,7 +148,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Member_records_a_bank_transfer_for_an_order_and_sees_it_listed()
         {
-            ShopSiteTests.Browser browser = Member("payer");
+            Browser browser = Member("payer");
             int orderId = Order("payer" + Suffix);
             browser.Get("Users/InsertSwift.aspx");
             browser.Post("DropDownListOrders", orderId.ToString(), "TextBoxAccountId", "ACC-" + Suffix, "TextBoxPrice", "290000",
@@ -161,7 +161,7 @@ namespace PRIVOMEX.Tests
         public void Member_sees_the_transfers_cash_and_online_payments_each_with_its_order()
         {
             string user = "payments" + Suffix;
-            ShopSiteTests.Browser browser = Member("payments");
+            Browser browser = Member("payments");
             int orderId = Order(user);
             Shop.InsertSwift(new PaySwiftDetails(0, DateTime.Now, user, "ACC-" + Suffix, 290000m, "SWP-" + Suffix, orderId));
             Shop.InsertCash(new CashDetails(0, orderId, user, DateTime.Now));

@@ -1,9 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Web;
 using PRIVOMEX.DAL;
@@ -18,113 +14,23 @@ namespace PRIVOMEX.Tests
     /// caches its lists, so this happens before the tests' first page (scripts/test starts the shop
     /// afresh).
     /// </summary>
-    public class ShopSiteTests
+    public class ShopSiteTests : SiteTests
     {
-        internal const string Site = "http://127.0.0.1:8005/";
         private static readonly string Suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
-        // A 1x1 GIF: the product's picture as uploaded.
-        internal static readonly byte[] Picture = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
         private static readonly string Category = "گروه " + Suffix, Product = "محصول " + Suffix, Notic = "اعلان " + Suffix;
         internal static readonly int CategoryId, ProductId, NoticId;
 
         static ShopSiteTests()
         {
-            SqlShopProvider shop = OnShopDatabase(new SqlShopProvider());
+            SqlShopProvider shop = OnDatabase(new SqlShopProvider(), ShopDatabase);
             CategoryId = shop.InsertCategory(new ProductCategoryDetails(0, Category, 1, null, 0));
             ProductId = shop.InsertProduct(new ProductDetails(0, Product, CategoryId, Category, 120000m, 25, null, Picture,
                 DateTime.Now, "شرح " + Suffix, true, 0));
             OrderDetails order = new OrderDetails { OrderDate = DateTime.Now, City = "تهران", Address = "خیابان یکم",
                 PostalCode = "1234567890", Mobile = "09120000000", Telphone = "02100000000", Description = "", UserName = "buyer" + Suffix };
             shop.InsertOrderLine(new OrderLineDetails(0, shop.InsertOrders(order), ProductId, Product, 1000000, 120000m));
-            NoticId = OnShopDatabase(new SqlNoticProvider()).InsertNotics(new NoticDetails(0, Notic, "متن " + Suffix, DateTime.Now, false, 0));
-            OnShopDatabase(new SqlPronunciationsProvider()).InsertPronunciation(new PronunciationDetails(0, "سخن " + Suffix, true));
-        }
-
-        /// <summary>
-        /// Points a provider (built from the tests' settings) at the database the shop's web.config names.
-        /// </summary>
-        internal static T OnShopDatabase<T>(T provider) where T : DataAccess
-        {
-            typeof(DataAccess).GetProperty("ConnectionString", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(provider,
-                "Data Source=127.0.0.1,1433;Initial Catalog=PRIVOMEXShop;User ID=privomex;Password=privomex", null);
-            return provider;
-        }
-
-        /// <summary>
-        /// A visitor with cookies. Post sends the current page's form back: its hidden fields
-        /// (__VIEWSTATE...) as they came, and each named field (the end of its control name) with a value;
-        /// a button is named with null, which sends its own caption (an image button its click), a radio
-        /// button with the value it sends. The portal's tests use it on their site.
-        /// </summary>
-        internal class Browser
-        {
-            private readonly HttpClient client;
-            public string Page;
-            public Uri Url;
-
-            public Browser() : this(Site)
-            {
-            }
-
-            public Browser(string site)
-            {
-                client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(site) };
-            }
-
-            public string Get(string url)
-            {
-                return Read(client.GetAsync(url).Result);
-            }
-
-            public string Post(params string[] fields)
-            {
-                // Encoded here: FormUrlEncodedContent refuses a value (a long __VIEWSTATE) of more than 65519 characters.
-                string form = string.Join("&", Form(fields).Select(pair => HttpUtility.UrlEncode(pair.Key) + "=" + HttpUtility.UrlEncode(pair.Value)).ToArray());
-                return Read(client.PostAsync(Url, new StringContent(form, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result);
-            }
-
-            /// <summary>
-            /// Post as multipart/form-data, with the file in the file field named (at the end) field.
-            /// </summary>
-            public string Upload(string field, byte[] file, params string[] fields)
-            {
-                MultipartFormDataContent content = new MultipartFormDataContent();
-                foreach (KeyValuePair<string, string> pair in Form(fields))
-                    content.Add(new StringContent(pair.Value), "\"" + pair.Key + "\"");
-                content.Add(new ByteArrayContent(file), "\"" + Regex.Match(Page, "name=\"([^\"]*\\$" + field + ")\"").Groups[1].Value + "\"", "\"picture.gif\"");
-                return Read(client.PostAsync(Url, content).Result);
-            }
-
-            private List<KeyValuePair<string, string>> Form(string[] fields)
-            {
-                List<KeyValuePair<string, string>> form = new List<KeyValuePair<string, string>>();
-                foreach (Match input in Regex.Matches(Page, "<(input|select|textarea) [^>]*>"))
-                {
-                    string name = Attribute(input.Value, "name");
-                    if (Attribute(input.Value, "type") == "hidden")
-                        form.Add(new KeyValuePair<string, string>(name, Attribute(input.Value, "value")));
-                    string type = Attribute(input.Value, "type");
-                    for (int i = 0; i < fields.Length; i += 2)
-                        if (name != null && name.EndsWith("$" + fields[i]) && (type != "radio" || Attribute(input.Value, "value") == fields[i + 1]))
-                            foreach (string part in type == "image" ? new[] { ".x", ".y" } : new[] { "" })
-                                form.Add(new KeyValuePair<string, string>(name + part, fields[i + 1] ?? Attribute(input.Value, "value") ?? "0"));
-                }
-                return form;
-            }
-
-            private static string Attribute(string tag, string name)
-            {
-                Match m = Regex.Match(tag, " " + name + "=\"([^\"]*)\"");
-                return m.Success ? HttpUtility.HtmlDecode(m.Groups[1].Value) : null;
-            }
-
-            private string Read(HttpResponseMessage response)
-            {
-                Url = response.RequestMessage.RequestUri;
-                Page = response.Content.ReadAsStringAsync().Result;
-                Assert.True(response.IsSuccessStatusCode, Url + " answered " + (int)response.StatusCode + ": " + Page);
-                return Page;
-            }
+            NoticId = OnDatabase(new SqlNoticProvider(), ShopDatabase).InsertNotics(new NoticDetails(0, Notic, "متن " + Suffix, DateTime.Now, false, 0));
+            OnDatabase(new SqlPronunciationsProvider(), ShopDatabase).InsertPronunciation(new PronunciationDetails(0, "سخن " + Suffix, true));
         }
 
         /// <summary>
@@ -185,7 +91,7 @@ namespace PRIVOMEX.Tests
             Assert.Contains(Product, page);
             Assert.Contains("شرح " + Suffix, page);
             string image = HttpUtility.HtmlDecode(Regex.Match(page, "src=\"([^\"]*ProductHandler[^\"]*)\"").Groups[1].Value);
-            using (HttpClient client = new HttpClient { BaseAddress = new Uri(Site) })
+            using (HttpClient client = new HttpClient { BaseAddress = new Uri(ShopSite) })
                 Assert.Equal(Picture, client.GetByteArrayAsync(image).Result);
         }
 
@@ -230,26 +136,15 @@ namespace PRIVOMEX.Tests
             Assert.DoesNotContain("Your account has been successfully created", empty.Page);
         }
 
-        /// <summary>
-        /// Logs in through the login page and returns the browser where Redirect.aspx sent it.
-        /// </summary>
-        internal static Browser LogIn(string userName, string password)
-        {
-            Browser browser = new Browser();
-            browser.Get("Login.aspx");
-            browser.Post("sl1$UserName", userName, "sl1$Password", password, "LoginButton", null);
-            return browser;
-        }
-
         [Fact]
         public void Login_routes_members_and_administrators_to_their_change_password_pages()
         {
             string user = "login" + Suffix;
             Register(user, "secret#1");
-            Assert.Equal("/UsersProfile/ChangePassword.aspx", LogIn(user, "secret#1").Url.AbsolutePath);
-            Assert.Equal("/Login.aspx", LogIn(user, "wrong#1").Url.AbsolutePath);
+            Assert.Equal("/UsersProfile/ChangePassword.aspx", LogIn(ShopSite, user, "secret#1").Url.AbsolutePath);
+            Assert.Equal("/Login.aspx", LogIn(ShopSite, user, "wrong#1").Url.AbsolutePath);
             // The administrator Global creates.
-            Assert.Equal("/ChangePassword.aspx", LogIn("Admin", "<ADMIN_PASSWORD>").Url.AbsolutePath);
+            Assert.Equal("/ChangePassword.aspx", LogIn(ShopSite, "Admin", AdminPassword).Url.AbsolutePath);
         }
 
         [Fact]
@@ -257,12 +152,12 @@ namespace PRIVOMEX.Tests
         {
             string user = "password" + Suffix;
             Register(user, "secret#1");
-            Browser browser = LogIn(user, "secret#1");
+            Browser browser = LogIn(ShopSite, user, "secret#1");
             browser.Post("CurrentPassword", "secret#1", "NewPassword", "secret#2", "ConfirmNewPassword", "secret#2", "ChangePasswordPushButton", null);
             Assert.Contains("Your password has been changed", browser.Page);
 
-            Assert.Equal("/UsersProfile/ChangePassword.aspx", LogIn(user, "secret#2").Url.AbsolutePath);
-            Assert.Equal("/Login.aspx", LogIn(user, "secret#1").Url.AbsolutePath);
+            Assert.Equal("/UsersProfile/ChangePassword.aspx", LogIn(ShopSite, user, "secret#2").Url.AbsolutePath);
+            Assert.Equal("/Login.aspx", LogIn(ShopSite, user, "secret#1").Url.AbsolutePath);
         }
 
         [Fact]
