@@ -2,12 +2,20 @@
 -- 'Designations'), boards (ManagingCouncil) and their seats. Called by PRIVOMEX.DAL.SqlClient.SqlMembersProvider.
 -- GroupId and DegreeId are stored as NULL for "none" and read back as 0.
 
-CREATE TABLE IF NOT EXISTS Members_Titles (
+-- One table a list, each with its own ids: the board-seat page reads designation ids as bytes.
+CREATE TABLE IF NOT EXISTS Members_Groups (
     Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    Kind VARCHAR(20) NOT NULL,
-    Title VARCHAR(255) NOT NULL,
-    UNIQUE KEY UX_Members_Titles (Kind, Title)
+    Title VARCHAR(255) NOT NULL UNIQUE
 ) ENGINE=InnoDB;
+CREATE TABLE IF NOT EXISTS Members_Degrees LIKE Members_Groups;
+CREATE TABLE IF NOT EXISTS Members_Designations LIKE Members_Groups;
+
+-- The view's Kind literals take the database's collation, as the procedures' parameters do.
+SET collation_connection = @@collation_database;
+CREATE OR REPLACE VIEW Members_Titles AS
+    SELECT 'Groups' AS Kind, g.Id, g.Title FROM Members_Groups g
+    UNION ALL SELECT 'Degrees', d.Id, d.Title FROM Members_Degrees d
+    UNION ALL SELECT 'Designations', p.Id, p.Title FROM Members_Designations p;
 
 CREATE TABLE IF NOT EXISTS Members (
     Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -31,8 +39,8 @@ CREATE TABLE IF NOT EXISTS Members (
     ViewCount INT NOT NULL DEFAULT 0,
     PersonalImage LONGBLOB NULL,
     UNIQUE KEY UX_Members_MemberName (MemberName),
-    FOREIGN KEY (GroupId) REFERENCES Members_Titles (Id) ON DELETE SET NULL,
-    FOREIGN KEY (DegreeId) REFERENCES Members_Titles (Id) ON DELETE SET NULL
+    FOREIGN KEY (GroupId) REFERENCES Members_Groups (Id) ON DELETE SET NULL,
+    FOREIGN KEY (DegreeId) REFERENCES Members_Degrees (Id) ON DELETE SET NULL
 ) ENGINE=InnoDB;
 
 CREATE TABLE IF NOT EXISTS Members_ManagingCouncil (
@@ -52,7 +60,7 @@ CREATE TABLE IF NOT EXISTS Members_ManagingCouncilCollections (
     UNIQUE KEY UX_Members_ManagingCouncilCollections (ManagingCouncilId, MemberId),
     FOREIGN KEY (ManagingCouncilId) REFERENCES Members_ManagingCouncil (Id) ON DELETE CASCADE,
     FOREIGN KEY (MemberId) REFERENCES Members (Id) ON DELETE CASCADE,
-    FOREIGN KEY (DesignationId) REFERENCES Members_Titles (Id) ON DELETE CASCADE
+    FOREIGN KEY (DesignationId) REFERENCES Members_Designations (Id) ON DELETE CASCADE
 ) ENGINE=InnoDB;
 
 -- The columns every member reader maps (the photo is read apart).
@@ -60,7 +68,7 @@ CREATE OR REPLACE VIEW Members_List AS
     SELECT m.Id, m.MemberName, m.FirstName, m.LastName, IFNULL(m.GroupId, 0) AS GroupId, g.Title AS GroupName,
            IFNULL(m.DegreeId, 0) AS DegreeId, m.OrderId, m.LicenceId, m.Grade, m.Quota, m.QuotaUsed, m.Address,
            m.Tel, m.WebSite, m.Email, m.Description, m.StudyingPlace, m.IsConfirmed, m.ViewCount
-    FROM Members m LEFT JOIN Members_Titles g ON g.Id = m.GroupId;
+    FROM Members m LEFT JOIN Members_Groups g ON g.Id = m.GroupId;
 
 DELIMITER //
 
@@ -202,7 +210,11 @@ BEGIN
     IF EXISTS (SELECT 1 FROM Members_Titles t WHERE t.Kind = Kind AND t.Title = Title) THEN
         SET Id = -1;
     ELSE
-        INSERT INTO Members_Titles (Kind, Title) VALUES (Kind, Title);
+        CASE Kind
+            WHEN 'Groups' THEN INSERT INTO Members_Groups (Title) VALUES (Title);
+            WHEN 'Degrees' THEN INSERT INTO Members_Degrees (Title) VALUES (Title);
+            ELSE INSERT INTO Members_Designations (Title) VALUES (Title);
+        END CASE;
         SET Id = LAST_INSERT_ID();
     END IF;
 END //
@@ -211,16 +223,24 @@ END //
 DROP PROCEDURE IF EXISTS Members_Titles_Update //
 CREATE PROCEDURE Members_Titles_Update(IN Kind VARCHAR(20), IN Id INT, IN Title VARCHAR(255))
 BEGIN
-    UPDATE Members_Titles t SET t.Title = Title
-    WHERE t.Id = Id AND t.Kind = Kind
-      AND NOT EXISTS (SELECT 1 FROM Members_Titles o WHERE o.Kind = Kind AND o.Title = Title AND o.Id <> Id);
+    IF NOT EXISTS (SELECT 1 FROM Members_Titles o WHERE o.Kind = Kind AND o.Title = Title AND o.Id <> Id) THEN
+        CASE Kind
+            WHEN 'Groups' THEN UPDATE Members_Groups t SET t.Title = Title WHERE t.Id = Id;
+            WHEN 'Degrees' THEN UPDATE Members_Degrees t SET t.Title = Title WHERE t.Id = Id;
+            ELSE UPDATE Members_Designations t SET t.Title = Title WHERE t.Id = Id;
+        END CASE;
+    END IF;
 END //
 
 -- Members lose a deleted group or degree (back to none); seats with a deleted designation go.
 DROP PROCEDURE IF EXISTS Members_Titles_Delete //
 CREATE PROCEDURE Members_Titles_Delete(IN Kind VARCHAR(20), IN Id INT)
 BEGIN
-    DELETE FROM Members_Titles WHERE Members_Titles.Id = Id AND Members_Titles.Kind = Kind;
+    CASE Kind
+        WHEN 'Groups' THEN DELETE FROM Members_Groups WHERE Members_Groups.Id = Id;
+        WHEN 'Degrees' THEN DELETE FROM Members_Degrees WHERE Members_Degrees.Id = Id;
+        ELSE DELETE FROM Members_Designations WHERE Members_Designations.Id = Id;
+    END CASE;
 END //
 
 DROP PROCEDURE IF EXISTS Members_Titles_GetById //
@@ -319,7 +339,7 @@ BEGIN
     SELECT s.Id, s.ManagingCouncilId, s.MemberId, s.DesignationId, m.FirstName, m.LastName, d.Title AS DesignationTitle
     FROM Members_ManagingCouncilCollections s
          JOIN Members m ON m.Id = s.MemberId
-         JOIN Members_Titles d ON d.Id = s.DesignationId
+         JOIN Members_Designations d ON d.Id = s.DesignationId
     WHERE s.ManagingCouncilId = ManagingCouncilId
     ORDER BY s.DesignationId, s.Id;
 END //

@@ -94,7 +94,6 @@ namespace PRIVOMEX.Tests
             Assert.True(degree.Id > 0);
             Assert.Equal(-1, new Degrees { Title = title }.Insert());
             Assert.True(new Groups { Title = title }.Insert() > 0); // another list may hold it
-            Assert.Null(Groups.GetGroupById(degree.Id));
 
             int other = new Degrees { Title = Unique("msc") }.Insert();
             degree.Title = Unique("doctorate");

@@ -51,8 +51,10 @@ namespace PRIVOMEX.Tests
             polls.InsertOption(new OptionDetails(0, PollId, "الف " + Suffix, 0));
             OptionId = polls.InsertOption(new OptionDetails(0, PollId, Option, 0));
             File.SetLastWriteTime(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../004_PRIVOMEXUI/src/web.config"), DateTime.Now);
-            for (int i = 0; i < 60 && !new Browser(PortalSite).Get("BrowseNotics.aspx").Contains(Notic); i++)
-                Thread.Sleep(1000);
+            // A request that meets the restart may fail (a 502 or a timeout): it is asked again.
+            for (int i = 0; i < 60; i++, Thread.Sleep(1000))
+                try { if (new Browser(PortalSite).Get("BrowseNotics.aspx").Contains(Notic)) break; }
+                catch (Exception) { }
         }
 
         /// <summary>
