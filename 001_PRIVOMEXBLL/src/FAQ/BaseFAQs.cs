@@ -13,9 +13,7 @@ namespace PRIVOMEX.BLL.FAQ
 
         protected static bool PurgeAfter(bool done, string prefix)
         {
-            if (Settings.EnableCaching && done)
-                PRIVOMEXObject.PurgeCacheItems(prefix);
-            return done;
+            return PurgeAfter(Settings, done, prefix);
         }
     }
 }

@@ -26,9 +26,7 @@ namespace PRIVOMEX.BLL.Members
         /// </summary>
         protected static bool PurgeAfter(bool done, string prefix)
         {
-            if (Settings.EnableCaching && done)
-                PRIVOMEXObject.PurgeCacheItems(prefix);
-            return done;
+            return PurgeAfter(Settings, done, prefix);
         }
     }
 }

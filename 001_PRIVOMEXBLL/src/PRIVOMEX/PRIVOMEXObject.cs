@@ -41,6 +41,17 @@ namespace PRIVOMEX
         }
 
         /// <summary>
+        /// Purges the entries under prefix when done is true and the element's caching is enabled;
+        /// returns done.
+        /// </summary>
+        protected static bool PurgeAfter(PRIVOMEXElement settings, bool done, string prefix)
+        {
+            if (settings.EnableCaching && done)
+                PurgeCacheItems(prefix);
+            return done;
+        }
+
+        /// <summary>
         /// Removes every cached entry whose key starts with the prefix (case-insensitive).
         /// </summary>
         protected static void PurgeCacheItems(string prefix)

@@ -28,9 +28,7 @@ namespace PRIVOMEX.BLL.Polls
         /// </summary>
         protected static bool PurgeAfter(bool done, string prefix)
         {
-            if (Settings.EnableCaching && done)
-                PRIVOMEXObject.PurgeCacheItems(prefix);
-            return done;
+            return PurgeAfter(Settings, done, prefix);
         }
     }
 }
