@@ -18,9 +18,10 @@ public class PRIVOMEXAdmin : MasterPage
     private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@">\s+<", RegexOptions.Compiled);
     /// <summary>
     /// A line break plus the indentation after it is removed entirely, including inside text,
-    /// script and pre blocks.
+    /// script and pre blocks, but for the one after a script's //<![CDATA[, whose comment would
+    /// otherwise swallow the script's code.
     /// </summary>
-    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"\n\s+", RegexOptions.Compiled);
+    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(?<!//<!\[CDATA\[)\n\s+", RegexOptions.Compiled);
 
     protected HtmlHead Head1;
     protected ContentPlaceHolder head;

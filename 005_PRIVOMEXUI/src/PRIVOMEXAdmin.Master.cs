@@ -9,7 +9,7 @@ using System.IO;
 public class PRIVOMEXAdmin : System.Web.UI.MasterPage
 {
     private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@">\s+<", RegexOptions.Compiled);
-    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"\n\s+", RegexOptions.Compiled);
+    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(?<!//<!\[CDATA\[)\n\s+", RegexOptions.Compiled);
 
     protected HtmlHead Head1;
     protected ContentPlaceHolder head;
@@ -38,7 +38,8 @@ public class PRIVOMEXAdmin : System.Web.UI.MasterPage
             // inline elements stay visible.
             html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
             // A line break followed by indentation is removed, so text inside pre or textarea
-            // elements loses its leading whitespace too.
+            // elements loses its leading whitespace too; the one after a script's //<![CDATA[ stays,
+            // or that comment would swallow the script's code.
             html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
             writer.Write(html.Trim());
         }

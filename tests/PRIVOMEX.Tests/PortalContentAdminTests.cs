@@ -177,6 +177,23 @@ namespace PRIVOMEX.Tests
             Assert.Contains("مشخصات اين عضو هنوز تاييد نشده است", new Browser(PortalSite).Get(id + "/MemberDetails.aspx"));
         }
 
+        /// <summary>
+        /// The admin and member masters of both sites shrink the pages' whitespace: each page's postback
+        /// script (Logout, the lists that post back) must stay outside its //<![CDATA[ comment.
+        /// </summary>
+        [Fact]
+        public void Admin_and_member_pages_keep_their_postback_script_out_of_its_comment()
+        {
+            string user = "script" + Suffix;
+            Browser customer = ShopSiteTests.Register(user, "secret#1");
+            customer.Get("Users/ManagmentUserCash.aspx");
+            foreach (Browser browser in new[] { Admin(ShopSite, "ManagmentOrders.aspx"), customer, Admin(PortalSite, "ManagmentManagingCouncilCollections.aspx"), Engineer(user) })
+            {
+                Assert.Contains("__doPostBack = function", browser.Page);
+                Assert.DoesNotMatch("//<!\\[CDATA\\[[^\\n]", browser.Page);
+            }
+        }
+
         [Fact]
         public void Member_changes_the_password()
         {

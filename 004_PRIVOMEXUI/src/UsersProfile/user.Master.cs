@@ -10,7 +10,7 @@ namespace PRIVOMEX.UI.UsersProfile
         private static readonly System.Text.RegularExpressions.Regex REGEX_BETWEEN_TAGS =
             new System.Text.RegularExpressions.Regex(@">\s+<", System.Text.RegularExpressions.RegexOptions.Compiled);
         private static readonly System.Text.RegularExpressions.Regex REGEX_LINE_BREAKS =
-            new System.Text.RegularExpressions.Regex(@"\n\s+", System.Text.RegularExpressions.RegexOptions.Compiled);
+            new System.Text.RegularExpressions.Regex(@"(?<!//<!\[CDATA\[)\n\s+", System.Text.RegularExpressions.RegexOptions.Compiled);
         #endregion
         protected System.Web.UI.HtmlControls.HtmlHead Head1;
         protected System.Web.UI.WebControls.ContentPlaceHolder head;
@@ -37,7 +37,8 @@ namespace PRIVOMEX.UI.UsersProfile
                 // elements keep a visible gap.
                 html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
                 // Removes a newline together with the indentation after it; content inside pre or
-                // textarea blocks is flattened too.
+                // textarea blocks is flattened too. The newline after a script's //<![CDATA[ stays, or
+                // that comment would swallow the script's code.
                 html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
                 writer.Write(html.Trim());
             }

@@ -18,9 +18,10 @@ namespace PRIVOMEX.UI.UsersProfile
         static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@">\s+<", RegexOptions.Compiled);
         /// <summary>
         /// The first pattern shrinks whitespace between tags to one space; the second drops a
-        /// newline together with the indentation after it.
+        /// newline together with the indentation after it, but for the newline after a script's
+        /// //<![CDATA[, which would otherwise turn the script's code into that comment.
         /// </summary>
-        static readonly Regex REGEX_LINE_BREAKS = new Regex(@"\n\s+", RegexOptions.Compiled);
+        static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(?<!//<!\[CDATA\[)\n\s+", RegexOptions.Compiled);
 
         #endregion
 
