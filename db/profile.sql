@@ -1,6 +1,6 @@
 -- The shop's profile: the tables and procedures System.Web's SqlProfileProvider calls (through the SQL
--- Server stand-in): aspnet_CheckSchemaVersion before its first call, then aspnet_Profile_GetProperties
--- and aspnet_Profile_SetProperties. One row per user (or anonymous visitor) of an application; the
+-- Server stand-in): aspnet_CheckSchemaVersion before its first call, then aspnet_Profile_GetProperties,
+-- aspnet_Profile_SetProperties and aspnet_Profile_DeleteProfiles. One row per user (or anonymous visitor) of an application; the
 -- provider reads PropertyNames and PropertyValuesString as strings and PropertyValuesBinary as bytes,
 -- so none of them is NULL. Inside the procedures a parameter hides the column of the same name.
 CREATE TABLE IF NOT EXISTS aspnet_SchemaVersions (
@@ -57,6 +57,13 @@ BEGIN
     ON DUPLICATE KEY UPDATE IsAnonymous = VALUES(IsAnonymous), PropertyNames = VALUES(PropertyNames),
         PropertyValuesString = VALUES(PropertyValuesString), PropertyValuesBinary = VALUES(PropertyValuesBinary),
         LastUpdatedDate = VALUES(LastUpdatedDate);
+END //
+
+-- Deletes the named users' profiles (UserNames: their names joined by commas).
+DROP PROCEDURE IF EXISTS aspnet_Profile_DeleteProfiles //
+CREATE PROCEDURE aspnet_Profile_DeleteProfiles(ApplicationName VARCHAR(256), UserNames MEDIUMTEXT)
+BEGIN
+    DELETE FROM aspnet_Profile WHERE aspnet_Profile.ApplicationName = ApplicationName AND FIND_IN_SET(aspnet_Profile.UserName, UserNames);
 END //
 
 DELIMITER ;

@@ -61,6 +61,18 @@ namespace PRIVOMEX.Tests
             browser.Post(button, null);
         }
 
+        /// <summary>
+        /// Goes through the checkout from its address step: the address, the cart, the payment, finish.
+        /// </summary>
+        private static void CheckOut(Browser browser)
+        {
+            browser.Post("TextBox_FirstName", "علی", "TextBox_LastName", "رضایی", "TextBox_Address", "کوچه " + Suffix, "TextBox_City", "یزد",
+                "TextBox_Mobile", "09120000000", "TextBox_PostCode", "1234567890", "TextBox_Tel", "03500000000", "StepNextButton", null);
+            browser.Post("StepNextButton", null);
+            browser.Post("StepNextButton", null);
+            browser.Post("FinishButton", null);
+        }
+
         private static int Order(string userName)
         {
             int orderId = Shop.InsertOrders(new OrderDetails { OrderDate = DateTime.Now, City = "یزد", Address = "کوچه " + Suffix,
@@ -110,11 +122,7 @@ namespace PRIVOMEX.Tests
         {
             Browser browser = MemberWithCart("checkout");
             browser.Get("CheckOut.aspx");
-            browser.Post("TextBox_FirstName", "علی", "TextBox_LastName", "رضایی", "TextBox_Address", "کوچه " + Suffix, "TextBox_City", "یزد",
-                "TextBox_Mobile", "09120000000", "TextBox_PostCode", "1234567890", "TextBox_Tel", "03500000000", "StepNextButton", null);
-            browser.Post("StepNextButton", null);
-            browser.Post("StepNextButton", null);
-            browser.Post("FinishButton", null);
+            CheckOut(browser);
 
             OrderDetails order = Shop.GetOrderByUserName("checkout" + Suffix).Single();
             Assert.Equal(new object[] { "کوچه " + Suffix, "یزد", 80000m, (byte)SendType.Normal },
@@ -131,6 +139,22 @@ namespace PRIVOMEX.Tests
             browser.Post("StartNextButton", null);
             Assert.Contains("Login1$UserName", browser.Page);
             Assert.DoesNotContain("TextBox_Address", browser.Page);
+        }
+
+        [Fact]
+        public void Visitor_who_logs_in_at_checkout_orders_the_cart_filled_before()
+        {
+            Member("visitor");
+            Browser browser = new Browser();
+            AddToCart(browser, "BrowseProducts.aspx?cid=" + CategoryId, Second);
+            browser.Get("ProductDetails.aspx?Id=" + Third);
+            browser.Post("FormViewProduct$ctl02", null);
+            browser.Get("CheckOut.aspx");
+            browser.Post("UserName", "visitor" + Suffix, "Password", "secret#1", "LoginButton", null);
+            CheckOut(browser);
+
+            OrderDetails order = Shop.GetOrderByUserName("visitor" + Suffix).Single();
+            Assert.Equal(new[] { Second, Third }, Shop.GetOrderLinsByOrderId(order.OrderId).Select(l => l.ProductId).OrderBy(id => id));
         }
 
         [Fact]
