@@ -73,6 +73,16 @@ namespace PRIVOMEX.Tests
             browser.Post("FinishButton", null);
         }
 
+        /// <summary>
+        /// Follows the members' menu link of that title on the page Redirect.aspx sends the member to.
+        /// </summary>
+        private static string Open(Browser browser, string title)
+        {
+            Match link = Regex.Match(browser.Get("Redirect.aspx"), "<a href=\"([^\"]*)\">" + title + "</a>");
+            Assert.True(link.Success, title + " is not linked");
+            return browser.Get(new Uri(browser.Url, link.Groups[1].Value).ToString());
+        }
+
         private static int Order(string userName)
         {
             int orderId = Shop.InsertOrders(new OrderDetails { OrderDate = DateTime.Now, City = "یزد", Address = "کوچه " + Suffix,
@@ -162,7 +172,7 @@ namespace PRIVOMEX.Tests
         {
             Browser browser = Member("orders");
             Order("orders" + Suffix);
-            Assert.Contains("کوچه " + Suffix, browser.Get("ShowBuyStatus.aspx"));
+            Assert.Contains("کوچه " + Suffix, Open(browser, "وضعیت سفارشهای کاربر"));
             Assert.Contains("<td>New</td>", browser.Page);
             browser.Post("GridView_BuyList$ctl02$Select", null);
             Assert.Contains(SecondName, browser.Page);
@@ -174,7 +184,7 @@ namespace PRIVOMEX.Tests
         {
             Browser browser = Member("payer");
             int orderId = Order("payer" + Suffix);
-            browser.Get("Users/InsertSwift.aspx");
+            Open(browser, "ثبت حواله های کاربر");
             browser.Post("DropDownListOrders", orderId.ToString(), "TextBoxAccountId", "ACC-" + Suffix, "TextBoxPrice", "290000",
                 "TextBoxSwiftNumber", "SW-" + Suffix, "Button_Save1", null);
             Assert.Contains("گزینه مورد نظر در نرم افزار ثبت شد.", browser.Page);
@@ -190,10 +200,10 @@ namespace PRIVOMEX.Tests
             Shop.InsertSwift(new PaySwiftDetails(0, DateTime.Now, user, "ACC-" + Suffix, 290000m, "SWP-" + Suffix, orderId));
             Shop.InsertCash(new CashDetails(0, orderId, user, DateTime.Now));
             Shop.InsertPayOnline(new PayOnlineDetails(0, orderId, DateTime.Now, 1, "Gateway-" + Suffix, user));
-            foreach (string[] page in new[] { new[] { "ManagmentUserSwifts", "GridView_SwiftList", "SWP-" + Suffix },
-                new[] { "ManagmentUserCash", "GridView_CashList", "<td>" + orderId + "</td>" }, new[] { "ManagmentUserPayOnline", "GridView_OnlineList", "Gateway-" + Suffix } })
+            foreach (string[] page in new[] { new[] { "حواله های واریزی کاربر", "GridView_SwiftList", "SWP-" + Suffix },
+                new[] { "پرداخت های نقدی کاربر", "GridView_CashList", "<td>" + orderId + "</td>" }, new[] { "پرداخت های اینترنتی کاربر", "GridView_OnlineList", "Gateway-" + Suffix } })
             {
-                Assert.Contains(page[2], browser.Get("Users/" + page[0] + ".aspx"));
+                Assert.Contains(page[2], Open(browser, page[0]));
                 browser.Post(page[1] + "$ctl02$Select", null);
                 Assert.Contains("کوچه " + Suffix, browser.Page);
                 Assert.Contains(SecondName, browser.Page);
