@@ -186,8 +186,9 @@ namespace PRIVOMEX.Tests
         {
             string user = "script" + Suffix;
             Browser customer = ShopSiteTests.Register(user, "secret#1");
-            customer.Get("Users/ManagmentUserCash.aspx");
-            foreach (Browser browser in new[] { Admin(ShopSite, "ManagmentOrders.aspx"), customer, Admin(PortalSite, "ManagmentManagingCouncilCollections.aspx"), Engineer(user) })
+            customer.Get("UsersProfile/ChangePassword.aspx");
+            // Pages that list nothing the sites cache, which other tests store first.
+            foreach (Browser browser in new[] { Admin(ShopSite, "Managment.aspx"), customer, Admin(PortalSite, "ChangePassword.aspx"), Engineer(user) })
             {
                 Assert.Contains("__doPostBack = function", browser.Page);
                 Assert.DoesNotMatch("//<!\\[CDATA\\[[^\\n]", browser.Page);
