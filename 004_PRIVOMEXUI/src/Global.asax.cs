@@ -14,7 +14,7 @@ namespace PRIVOMEX.UI
         }
 
         /// <summary>
-        /// The pages link ~/{id}/X.aspx (nginx maps ~/{id}/NoticDetails.aspx for both sites) and ~/Pages/{name}, and name ~/Users/ and ~/Handler/ for what
+        /// The pages link ~/{id}/X.aspx (nginx redirects ~/{id}/NoticDetails.aspx to ~/NoticDetails.aspx?n={id} for both sites) and ~/Pages/{name}, and name ~/Users/ and ~/Handler/ for what
         /// this site holds under UsersProfile/ and at its root; each page reads its id under its own key.
         /// </summary>
         protected void Application_BeginRequest(object sender, EventArgs e)

@@ -103,7 +103,7 @@ namespace PRIVOMEX.Tests
             Browser browser = new Browser(PortalSite);
             browser.Get("BrowseNotics.aspx");
             string page = browser.Get(Href(browser, Notic));
-            Assert.Equal(PortalSite + NoticId + "/NoticDetails.aspx", browser.Url.AbsoluteUri);
+            Assert.Equal(PortalSite + "NoticDetails.aspx?n=" + NoticId, browser.Url.AbsoluteUri);
             Assert.Contains("<h2>" + Notic + "</h2>", page);
             Assert.Contains("متن اعلان " + Suffix, page);
         }

@@ -102,11 +102,14 @@ namespace PRIVOMEX.Tests
         }
 
         [Fact]
-        public void Notice_page_shows_the_notice_at_its_link()
+        public void Notice_page_shows_the_notice_at_its_link_and_its_menu_leads_on()
         {
-            string page = new Browser().Get(NoticId + "/NoticDetails.aspx");
+            Browser browser = new Browser();
+            string page = browser.Get(NoticId + "/NoticDetails.aspx");
             Assert.Contains(Notic, page);
             Assert.Contains("متن " + Suffix, page);
+            string notices = Regex.Match(page, "<a href='([^']*)' ><span>اعلانات</span>").Groups[1].Value;
+            Assert.Contains(Notic, browser.Get(new Uri(browser.Url, notices).ToString()));
         }
 
         [Fact]
