@@ -1,9 +1,10 @@
 -- The tables of Mono's SQLite membership and role providers (System.Web.Security.SqliteMembershipProvider,
 -- SqliteRoleProvider), to which Mono maps the sites' SqlMembershipProvider/SqlRoleProvider entries.
--- Loaded by scripts/start-site into <web root>/App_Data/aspnetdb.sqlite when that file is new.
+-- Loaded by scripts/start-site into <web root>/App_Data/aspnetdb.sqlite when that file is new. As in
+-- ASP.NET's SQL membership, user and role names compare without case, and a deleted user's roles go with it.
 CREATE TABLE Users (
     pId GUID NOT NULL PRIMARY KEY,
-    Username VARCHAR(255) NOT NULL,
+    Username VARCHAR(255) NOT NULL COLLATE NOCASE,
     ApplicationName VARCHAR(255) NOT NULL,
     Email VARCHAR(128),
     Comment VARCHAR(128),
@@ -25,13 +26,16 @@ CREATE TABLE Users (
     UNIQUE (Username, ApplicationName)
 );
 CREATE TABLE Roles (
-    Rolename VARCHAR(255) NOT NULL,
+    Rolename VARCHAR(255) NOT NULL COLLATE NOCASE,
     ApplicationName VARCHAR(255) NOT NULL,
     PRIMARY KEY (Rolename, ApplicationName)
 );
 CREATE TABLE UsersInRoles (
-    Username VARCHAR(255) NOT NULL,
-    Rolename VARCHAR(255) NOT NULL,
+    Username VARCHAR(255) NOT NULL COLLATE NOCASE,
+    Rolename VARCHAR(255) NOT NULL COLLATE NOCASE,
     ApplicationName VARCHAR(255) NOT NULL,
     PRIMARY KEY (Username, Rolename, ApplicationName)
 );
+CREATE TRIGGER Users_Deleted AFTER DELETE ON Users BEGIN
+    DELETE FROM UsersInRoles WHERE Username = OLD.Username AND ApplicationName = OLD.ApplicationName;
+END;

@@ -50,6 +50,21 @@ namespace PRIVOMEX.Tests
         }
 
         [Fact]
+        public void Accounts_log_in_by_the_name_as_typed_and_are_made_again_once_deleted()
+        {
+            // The sign-up page stores the name lower-cased.
+            string user = "Mixed_" + Suffix;
+            Browser admin = Admin(PortalSite, "ManagmentSignUp.aspx");
+            for (int i = 0; i < 2; i++)
+            {
+                admin.Post("TextBox_UserName", user, "TextBox_Password", "secret#1", "TextBox_Email", user + "@mail.example", "Button_Save1", null);
+                Assert.Equal("/Users/ChangePassword.aspx", LogIn(PortalSite, user, "secret#1").Url.AbsolutePath);
+                admin.Get("Admin/ManagmentSignUp.aspx");
+                admin.Post(Field(Row(admin.Page, user.ToLower()), "ctl00"), null);
+            }
+        }
+
+        [Fact]
         public void Profiles_are_created_for_an_account_selected_updated_with_a_photo_and_deleted()
         {
             string user = "profile" + Suffix, last = "رضايي" + Suffix;
