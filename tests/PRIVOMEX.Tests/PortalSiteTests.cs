@@ -57,16 +57,6 @@ namespace PRIVOMEX.Tests
                 catch (Exception) { }
         }
 
-        /// <summary>
-        /// Where the current page's link with this text leads, as a browser resolves it.
-        /// </summary>
-        private static string Href(Browser browser, string text)
-        {
-            Match link = Regex.Match(browser.Page, "<a [^>]*href=[\"']([^\"']*)[\"'][^>]*>" + Regex.Escape(text) + "</a>");
-            Assert.True(link.Success, "No link " + text + " on " + browser.Url);
-            return new Uri(browser.Url, HttpUtility.HtmlDecode(link.Groups[1].Value)).AbsoluteUri;
-        }
-
         [Fact]
         public void Site_chrome_has_the_menus_of_the_content_pages_and_a_saying()
         {

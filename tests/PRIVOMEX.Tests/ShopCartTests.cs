@@ -78,9 +78,8 @@ namespace PRIVOMEX.Tests
         /// </summary>
         private static string Open(Browser browser, string title)
         {
-            Match link = Regex.Match(browser.Get("Redirect.aspx"), "<a href=\"([^\"]*)\">" + title + "</a>");
-            Assert.True(link.Success, title + " is not linked");
-            return browser.Get(new Uri(browser.Url, link.Groups[1].Value).ToString());
+            browser.Get("Redirect.aspx");
+            return browser.Get(Href(browser, title));
         }
 
         private static int Order(string userName)

@@ -108,8 +108,7 @@ namespace PRIVOMEX.Tests
             string page = browser.Get(NoticId + "/NoticDetails.aspx");
             Assert.Contains(Notic, page);
             Assert.Contains("متن " + Suffix, page);
-            string notices = Regex.Match(page, "<a href='([^']*)' ><span>اعلانات</span>").Groups[1].Value;
-            Assert.Contains(Notic, browser.Get(new Uri(browser.Url, notices).ToString()));
+            Assert.Contains(Notic, browser.Get(Href(browser, "<span>اعلانات</span>")));
         }
 
         [Fact]

@@ -125,6 +125,16 @@ namespace PRIVOMEX.Tests
         }
 
         /// <summary>
+        /// Where the current page's link with this text leads, as a browser resolves it.
+        /// </summary>
+        internal static string Href(Browser browser, string text)
+        {
+            Match link = Regex.Match(browser.Page, "<a [^>]*href=[\"']([^\"']*)[\"'][^>]*>" + Regex.Escape(text) + "</a>");
+            Assert.True(link.Success, "No link " + text + " on " + browser.Url);
+            return new Uri(browser.Url, HttpUtility.HtmlDecode(link.Groups[1].Value)).AbsoluteUri;
+        }
+
+        /// <summary>
         /// Points a provider (built from the tests' settings) at a site's database (catalog).
         /// </summary>
         internal static T OnDatabase<T>(T provider, string catalog) where T : DataAccess
