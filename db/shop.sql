@@ -4,10 +4,9 @@
 -- Deleting an order takes its lines and payments with it through the foreign keys, so each delete
 -- procedure's own row count stays that of the rows it deletes. A product still named by an order line,
 -- or a category still holding products, is not deleted (the procedure reports no row).
--- Parameters declared NVarChar by the C# code but holding an enum (PayType, SendType, Status) arrive as
--- the enum member's name; those procedures take the name or the number. Counts go through an INT
--- variable: the callers unbox an int, and COUNT(*) is a bigint. Parameters hide the columns of the same
--- name: columns are qualified.
+-- Enums (PayType, SendType, Status) arrive as their numbers. Counts go through an INT variable: the
+-- callers unbox an int, and COUNT(*) is a bigint. Parameters hide the columns of the same name: columns
+-- are qualified.
 
 CREATE TABLE IF NOT EXISTS Shop_Category (
     CategoryId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -108,17 +107,6 @@ CREATE OR REPLACE VIEW Shop_OrderList AS
     FROM Shop_Orders o;
 
 DELIMITER //
-
--- An enum parameter sent as text: its member name, or its number as text.
-DROP FUNCTION IF EXISTS Shop_EnumValue //
-CREATE FUNCTION Shop_EnumValue(Value VARCHAR(50)) RETURNS INT DETERMINISTIC
-BEGIN
-    RETURN CASE Value
-        WHEN 'Cash' THEN 0 WHEN 'Swift' THEN 1 WHEN 'Naghd' THEN 2
-        WHEN 'PostSefareshi' THEN 0 WHEN 'Normal' THEN 1
-        WHEN 'New' THEN 0 WHEN 'Sended' THEN 1 WHEN 'Confirmed' THEN 2 WHEN 'Lost' THEN 3
-        ELSE CAST(Value AS SIGNED) END;
-END //
 
 -- ---------------------------------------------------------------------------------------------- Cash
 
@@ -353,16 +341,16 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS Shop_Orders_GetOrderByPayType //
-CREATE PROCEDURE Shop_Orders_GetOrderByPayType(PayType VARCHAR(50))
+CREATE PROCEDURE Shop_Orders_GetOrderByPayType(PayType TINYINT UNSIGNED)
 BEGIN
-    SELECT * FROM Shop_OrderList o WHERE o.PayType = Shop_EnumValue(PayType)
+    SELECT * FROM Shop_OrderList o WHERE o.PayType = PayType
     ORDER BY o.OrderDate DESC, o.OrderId DESC;
 END //
 
 DROP PROCEDURE IF EXISTS Shop_Orders_GetOrderBySendType //
-CREATE PROCEDURE Shop_Orders_GetOrderBySendType(SendType VARCHAR(50))
+CREATE PROCEDURE Shop_Orders_GetOrderBySendType(SendType TINYINT UNSIGNED)
 BEGIN
-    SELECT * FROM Shop_OrderList o WHERE o.SendType = Shop_EnumValue(SendType)
+    SELECT * FROM Shop_OrderList o WHERE o.SendType = SendType
     ORDER BY o.OrderDate DESC, o.OrderId DESC;
 END //
 
@@ -390,26 +378,26 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS Shop_Orders_GetOrdersCountByPayType //
-CREATE PROCEDURE Shop_Orders_GetOrdersCountByPayType(PayType VARCHAR(50))
+CREATE PROCEDURE Shop_Orders_GetOrdersCountByPayType(PayType TINYINT UNSIGNED)
 BEGIN
     DECLARE Total INT;
-    SELECT COUNT(*) INTO Total FROM Shop_Orders o WHERE o.PayType = Shop_EnumValue(PayType);
+    SELECT COUNT(*) INTO Total FROM Shop_Orders o WHERE o.PayType = PayType;
     SELECT Total;
 END //
 
 DROP PROCEDURE IF EXISTS Shop_Orders_GetOrdersCountBySendType //
-CREATE PROCEDURE Shop_Orders_GetOrdersCountBySendType(SendType VARCHAR(50))
+CREATE PROCEDURE Shop_Orders_GetOrdersCountBySendType(SendType TINYINT UNSIGNED)
 BEGIN
     DECLARE Total INT;
-    SELECT COUNT(*) INTO Total FROM Shop_Orders o WHERE o.SendType = Shop_EnumValue(SendType);
+    SELECT COUNT(*) INTO Total FROM Shop_Orders o WHERE o.SendType = SendType;
     SELECT Total;
 END //
 
 DROP PROCEDURE IF EXISTS Shop_Orders_GetOrdersCountByState //
-CREATE PROCEDURE Shop_Orders_GetOrdersCountByState(Status VARCHAR(50))
+CREATE PROCEDURE Shop_Orders_GetOrdersCountByState(Status TINYINT UNSIGNED)
 BEGIN
     DECLARE Total INT;
-    SELECT COUNT(*) INTO Total FROM Shop_Orders o WHERE o.Status = Shop_EnumValue(Status);
+    SELECT COUNT(*) INTO Total FROM Shop_Orders o WHERE o.Status = Status;
     SELECT Total;
 END //
 
@@ -469,9 +457,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS Shop_Orders_UpdateStatus //
-CREATE PROCEDURE Shop_Orders_UpdateStatus(OrderId INT, Status VARCHAR(50))
+CREATE PROCEDURE Shop_Orders_UpdateStatus(OrderId INT, Status TINYINT UNSIGNED)
 BEGIN
-    UPDATE Shop_Orders o SET o.Status = Shop_EnumValue(Status) WHERE o.OrderId = OrderId;
+    UPDATE Shop_Orders o SET o.Status = Status WHERE o.OrderId = OrderId;
 END //
 
 -- ------------------------------------------------------------------------------------------ OrderLine

@@ -150,6 +150,9 @@ namespace PRIVOMEX.Tests
             Assert.Equal(DateTime.MinValue, order.SendDate);
             Assert.Equal(new[] { "red pen " + Suffix, "blue pen " + Suffix }, OrderLines.GetOrderLines(orderId).Select(l => l.ProductName));
             Assert.Equal(new[] { orderId }, Orders.GetOrders(user).Select(o => o.Id));
+            Assert.Contains(Orders.GetOrders(PayType.Cash), o => o.Id == orderId);
+            Assert.Contains(Orders.GetOrders(SendType.PostSefareshi), o => o.Id == orderId);
+            Assert.True(Orders.Count(PayType.Cash) > 0 && Orders.Count(SendType.PostSefareshi) > 0 && Orders.Count(OrderStatus.New) > 0);
 
             Assert.Contains(Orders.GetOrders(OrderStatus.New), o => o.Id == orderId);
             Assert.True(Orders.Update(orderId, OrderStatus.Confirmed));

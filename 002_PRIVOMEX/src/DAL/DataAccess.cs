@@ -107,9 +107,7 @@ namespace PRIVOMEX.DAL
 						g.DrawImage(original, new System.Drawing.Rectangle(new System.Drawing.Point(0, 0), newSize));
 						System.IO.MemoryStream imageStream = new System.IO.MemoryStream();
 						imageOut.Save(imageStream, System.Drawing.Imaging.ImageFormat.Jpeg);
-						// GetBuffer returns the stream's whole internal array, which can be longer
-						// than the written JPEG and end in unused zero bytes.
-						return imageStream.GetBuffer();
+						return imageStream.ToArray();
 					}
 				}
 			}

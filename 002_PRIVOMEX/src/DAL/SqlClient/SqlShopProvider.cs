@@ -54,10 +54,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 connection.Open();
                 int rowsAffected = ExecuteNonQuery(command);
 
-                // This returns true only when exactly one row was affected. With two payment rows
-                // for the order it reports false even though both were deleted, and with none it
-                // also reports false.
-                return (rowsAffected == 1);
+                // True when the order had payment rows to delete, however many.
+                return (rowsAffected > 0);
 
             }
         }
@@ -77,9 +75,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 connection.Open();
                 int rowsAffected = ExecuteNonQuery(command);
 
-                // This returns true only for exactly one affected row. A user with several cash
-                // rows gets false although all matching rows may be gone.
-                return (rowsAffected == 1);
+                // True when the user had cash rows to delete, however many.
+                return (rowsAffected > 0);
 
             }
         }
@@ -481,9 +478,9 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.Parameters.Add("@CategoryId", SqlDbType.Int).Direction = ParameterDirection.Output;
                 command.Parameters.Add("@CategoryName", SqlDbType.NVarChar).Value = category.CategoryName;
                 command.Parameters.Add("@Priority", SqlDbType.Int).Value = category.Priority;
-                // A null image is sent as a null parameter value. Otherwise the image passes
+                // A null image is sent as a database null. Otherwise the image passes
                 // through ResizeImageFile with the argument 100 before it is stored.
-                command.Parameters.Add("@CategoryImage", SqlDbType.Image).Value = (category.CategoryImage == null ? null : ResizeImageFile(category.CategoryImage, 100));
+                command.Parameters.Add("@CategoryImage", SqlDbType.Image).Value = (category.CategoryImage == null ? (object)DBNull.Value : ResizeImageFile(category.CategoryImage, 100));
 
                 connection.Open();
                 ExecuteNonQuery(command);
@@ -506,9 +503,9 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.Parameters.Add("@CategoryId", SqlDbType.Int).Value = category.CategoryId;
                 command.Parameters.Add("@CategoryName", SqlDbType.NVarChar).Value = category.CategoryName;
                 command.Parameters.Add("@Priority", SqlDbType.Int).Value = category.Priority;
-                // The same image rule as on insert applies. A null image is sent as null, and the
-                // procedure decides whether that clears the stored image.
-                command.Parameters.Add("@CategoryImage", SqlDbType.Image).Value = (category.CategoryImage == null ? null : ResizeImageFile(category.CategoryImage, 100));
+                // The same image rule as on insert applies. A null image is sent as a database null,
+                // and the procedure decides whether that clears the stored image.
+                command.Parameters.Add("@CategoryImage", SqlDbType.Image).Value = (category.CategoryImage == null ? (object)DBNull.Value : ResizeImageFile(category.CategoryImage, 100));
                 connection.Open();
                 int rowsAffected = ExecuteNonQuery(command);
                 return (rowsAffected == 1);
@@ -552,9 +549,8 @@ namespace PRIVOMEX.DAL.SqlClient
 
                 connection.Open();
                 int rowsAffected = ExecuteNonQuery(command);
-                // This returns true only for exactly one affected row. Deleting three orders with
-                // this status reports false.
-                return (rowsAffected == 1);
+                // True when orders with this status were deleted, however many.
+                return (rowsAffected > 0);
 
             }
         }
@@ -574,9 +570,8 @@ namespace PRIVOMEX.DAL.SqlClient
 
                 connection.Open();
                 int rowsAffected = ExecuteNonQuery(command);
-                // This returns true only for exactly one affected row, so a user with many orders
-                // gets false.
-                return (rowsAffected == 1);
+                // True when the user had orders to delete, however many.
+                return (rowsAffected > 0);
 
             }
         }
@@ -690,10 +685,8 @@ namespace PRIVOMEX.DAL.SqlClient
             using (SqlCommand command = new SqlCommand("Shop_Orders_GetOrderByPayType", connection))
             {
                 command.CommandType = CommandType.StoredProcedure;
-                // The PayType enum is sent typed as NVarChar here, but InsertOrders stores the
-                // same enum typed as TinyInt. The procedure must match what ADO.NET sends for
-                // each.
-                command.Parameters.Add("@PayType", SqlDbType.NVarChar).Value = payType;
+                // The PayType enum is sent typed as TinyInt, as InsertOrders stores it.
+                command.Parameters.Add("@PayType", SqlDbType.TinyInt).Value = payType;
 
                 connection.Open();
                 return GetOrdersCollectionFromDataReader(ExecuteReader(command));
@@ -710,9 +703,8 @@ namespace PRIVOMEX.DAL.SqlClient
             using (SqlCommand command = new SqlCommand("Shop_Orders_GetOrderBySendType", connection))
             {
                 command.CommandType = CommandType.StoredProcedure;
-                // The SendType enum is sent typed as NVarChar, while InsertOrders writes it typed
-                // as TinyInt.
-                command.Parameters.Add("@SendType", SqlDbType.NVarChar).Value = sendType;
+                // The SendType enum is sent typed as TinyInt, as InsertOrders writes it.
+                command.Parameters.Add("@SendType", SqlDbType.TinyInt).Value = sendType;
 
                 connection.Open();
                 return GetOrdersCollectionFromDataReader(ExecuteReader(command));
@@ -785,7 +777,7 @@ namespace PRIVOMEX.DAL.SqlClient
                 // The connection is opened before the parameter is added. That order has no
                 // effect, because parameters only need to be in place before ExecuteScalar runs.
                 connection.Open();
-                command.Parameters.Add("@PayType", SqlDbType.NVarChar).Value = payType;
+                command.Parameters.Add("@PayType", SqlDbType.TinyInt).Value = payType;
 
                 object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
@@ -807,7 +799,7 @@ namespace PRIVOMEX.DAL.SqlClient
                 // Opening the connection first is harmless, since the parameter is still added
                 // before the command executes.
                 connection.Open();
-                command.Parameters.Add("@SendType", SqlDbType.NVarChar).Value = sendType;
+                command.Parameters.Add("@SendType", SqlDbType.TinyInt).Value = sendType;
                 object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
                 return (int)result;
@@ -825,10 +817,8 @@ namespace PRIVOMEX.DAL.SqlClient
             {
                 command.CommandType = CommandType.StoredProcedure;
                 connection.Open();
-                // The status enum is sent typed as NVarChar here, while GetOrdersByStatus sends
-                // the same enum typed as TinyInt. The procedure receives whatever ADO.NET converts
-                // the enum to for each declared type.
-                command.Parameters.Add("@Status", SqlDbType.NVarChar).Value = status;
+                // The status enum is sent typed as TinyInt, as GetOrdersByStatus sends it.
+                command.Parameters.Add("@Status", SqlDbType.TinyInt).Value = status;
 
                 object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
@@ -998,9 +988,8 @@ namespace PRIVOMEX.DAL.SqlClient
             {
                 command.CommandType = CommandType.StoredProcedure;
                 command.Parameters.Add("@OrderId", SqlDbType.Int).Value = order.OrderId;
-                // Status is sent typed as NVarChar of up to 50 characters here. Elsewhere it is
-                // written typed as TinyInt.
-                command.Parameters.Add("@Status", SqlDbType.NVarChar, 50).Value = order.Status;
+                // Status is sent typed as TinyInt, as it is written elsewhere.
+                command.Parameters.Add("@Status", SqlDbType.TinyInt).Value = order.Status;
 
                 connection.Open();
                 int rowsAffected = ExecuteNonQuery(command);
@@ -1485,9 +1474,8 @@ namespace PRIVOMEX.DAL.SqlClient
 
                 connection.Open();
                 int rowsAffected = ExecuteNonQuery(command);
-                // This returns true only for exactly one affected row. Several transfers on the
-                // order report false.
-                return (rowsAffected == 1);
+                // True when the order had transfers to delete, however many.
+                return (rowsAffected > 0);
 
             }
         }
@@ -1506,8 +1494,8 @@ namespace PRIVOMEX.DAL.SqlClient
 
                 connection.Open();
                 int rowsAffected = ExecuteNonQuery(command);
-                // This returns true only for exactly one affected row.
-                return (rowsAffected == 1);
+                // True when the user had transfers to delete, however many.
+                return (rowsAffected > 0);
 
             }
         }
