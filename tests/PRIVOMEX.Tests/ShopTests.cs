@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using PRIVOMEX.BLL.ShopingCart;
 using PRIVOMEX.BLL.Shops;
 using Xunit;
 
@@ -108,6 +109,16 @@ namespace PRIVOMEX.Tests
         }
 
         [Fact]
+        public void A_cart_keeps_one_row_a_product_and_adds_the_quantity_put_in()
+        {
+            MelvoLiapingCart cart = new MelvoLiapingCart();
+            cart.Insert(7, 1000, 2, "pen", "red", 10);
+            cart.Insert(7, 1000, 3, "pen", "red", 10);
+            Assert.Equal(5, cart.Items.Single().Quantity);
+            Assert.Equal(4500, cart.Total);
+        }
+
+        [Fact]
         public void Products_are_listed_by_category_newest_first_and_by_sales()
         {
             int categoryId = NewCategory("toys");
@@ -193,6 +204,9 @@ namespace PRIVOMEX.Tests
             Assert.True(swiftId > 0);
             Assert.Equal(-1, Swifts.Insert(orderId, user, "0101-" + Suffix, 2516m, "SW" + Suffix, date));
 
+            // A user named as the order's number has transfers of his own only.
+            Assert.Equal(swiftId, Swifts.GetSwifts(orderId).Single().Id);
+            Assert.Empty(Swifts.GetSwifts(orderId.ToString()));
             Swifts swift = Swifts.GetSwifts(user).Single();
             Assert.Equal(swiftId, swift.Id);
             Assert.Equal(orderId, swift.OrderId);

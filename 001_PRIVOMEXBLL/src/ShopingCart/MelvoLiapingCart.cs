@@ -83,9 +83,9 @@ namespace PRIVOMEX.BLL.ShopingCart
             }
             else // update quantity
             {
-                // For an existing row only the quantity changes; its price, name, description and
-                // discount stay as first inserted.
-                Items[itemIndex].Quantity += 1;
+                // For an existing row only the quantity changes, by the quantity given; its price,
+                // name, description and discount stay as first inserted.
+                Items[itemIndex].Quantity += quantity;
             }
 
             LastUpdate = DateTime.UtcNow.AddHours(3.5);

@@ -117,10 +117,8 @@ namespace PRIVOMEX.BLL.Shops
         public static int Count(DateTime start, DateTime end)
         {
             int count;
-            // The key uses only the short date text of each bound. Two ranges that differ only in
-            // time of day share one cached count. The text depends on the current culture's short
-            // date format.
-            string key = "Shop_Cashs_Count_" + start.ToShortDateString() + "_" + end.ToShortDateString();
+            // The whole bounds, time of day included, go into the key.
+            string key = "Shop_Cashs_Count_" + start.Ticks + "_" + end.Ticks;
             if (Settings.EnableCaching)
             {
                 count = Cache[key] as int? ?? -1;
@@ -332,8 +330,9 @@ namespace PRIVOMEX.BLL.Shops
         public static List<Cashs> GetCashes(string userName)
         {
             List<Cashs> Cashs;
-            // Keyed by user name. The value is looked up with GetCashByUserName.
-            string Key = "Shop_Cashs_GetCashByOrderId_" + userName;
+            // Keyed by user name, apart from the lists of orders. The value is looked up with
+            // GetCashByUserName.
+            string Key = "Shop_Cashs_GetCashByUserName_" + userName;
             if (Settings.EnableCaching)
             {
                 Cashs = Cache[Key] as List<Cashs>;
@@ -361,9 +360,8 @@ namespace PRIVOMEX.BLL.Shops
         public static List<Cashs> GetCashes(DateTime start, DateTime end)
         {
             List<Cashs> Cashs;
-            // Only the short dates go into the key, as in Count(start, end). The provider still
-            // receives the full DateTime values.
-            string Key = "Shop_Cashs_GetCashBetweenDate_" + start.ToShortDateString() + "_" + end.ToShortDateString();
+            // The whole bounds go into the key, as in Count(start, end), as they go to the provider.
+            string Key = "Shop_Cashs_GetCashBetweenDate_" + start.Ticks + "_" + end.Ticks;
             if (Settings.EnableCaching)
             {
                 Cashs = Cache[Key] as List<Cashs>;

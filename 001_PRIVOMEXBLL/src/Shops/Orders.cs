@@ -273,12 +273,13 @@ namespace PRIVOMEX.BLL.Shops
 		}
 
 		/// <summary>
-		/// The user name becomes part of the key, so each user's count is cached separately.
+		/// The user name becomes part of the key, so each user's count is cached separately, apart
+		/// from the counts by enum and by date.
 		/// </summary>
 		public static int Count(string userName)
 		{
 			int? count;
-			string key = "Shop_Orders_Count_" + userName;
+			string key = "Shop_Orders_CountByUserName_" + userName;
 
 			if (Settings.EnableCaching)
 			{
@@ -301,10 +302,8 @@ namespace PRIVOMEX.BLL.Shops
 		public static int Count(DateTime start, DateTime end)
 		{
 			int? count;
-			// ToShortDateString drops the time of day and follows the current culture's format.
-			// Two ranges on the same days but at different times share one cache entry and return
-			// the same cached count.
-			string key = "Shop_Orders_Count_" + start.ToShortDateString() + "_" + end.ToShortDateString();
+			// The whole bounds, time of day included, go into the key.
+			string key = "Shop_Orders_Count_" + start.Ticks + "_" + end.Ticks;
 
 			if (Settings.EnableCaching)
 			{
@@ -456,7 +455,7 @@ namespace PRIVOMEX.BLL.Shops
 		public static List<Orders> GetOrders(string userName)
 		{
 			List<Orders> orders;
-			string key = "Shop_Orders_GetOrders_" + userName;
+			string key = "Shop_Orders_GetOrdersByUserName_" + userName;
 
 			if (Settings.EnableCaching)
 			{
@@ -556,9 +555,8 @@ namespace PRIVOMEX.BLL.Shops
 		public static List<Orders> GetOrders(DateTime start, DateTime end)
 		{
 			List<Orders> orders;
-			// Uses the same date-only key rule as the date-range Count: ranges on the same days
-			// with different times share a cached list.
-			string key = "Shop_Orders_GetOrders_" + start.ToShortDateString() + "_" + end.ToShortDateString();
+			// Uses the same key rule as the date-range Count: the whole bounds.
+			string key = "Shop_Orders_GetOrders_" + start.Ticks + "_" + end.Ticks;
 
 			if (Settings.EnableCaching)
 			{

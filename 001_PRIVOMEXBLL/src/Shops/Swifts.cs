@@ -140,9 +140,8 @@ namespace PRIVOMEX.BLL.Shops
         public static int Count(DateTime start, DateTime end)
         {
             int count;
-            // Only the short date text goes into the key, so ranges on the same days share one
-            // cached count.
-            string key = "Shop_Swift_Count_" + start.ToShortDateString() + "_" + end.ToShortDateString();
+            // The whole bounds, time of day included, go into the key.
+            string key = "Shop_Swift_Count_" + start.Ticks + "_" + end.Ticks;
             if (Settings.EnableCaching)
             {
                 count = Cache[key] as int? ?? -1;
@@ -344,8 +343,8 @@ namespace PRIVOMEX.BLL.Shops
         public static List<Swifts> GetSwifts(string userName)
         {
             List<Swifts> Swifts;
-            // Keyed by the user name text.
-            string Key = "Shop_Swift_GetSwift_" + userName;
+            // Keyed by the user name text, apart from the lists of orders.
+            string Key = "Shop_Swift_GetSwiftByUserName_" + userName;
             if (Settings.EnableCaching)
             {
                 Swifts = Cache[Key] as List<Swifts>;
@@ -373,8 +372,8 @@ namespace PRIVOMEX.BLL.Shops
         public static List<Swifts> GetSwifts(DateTime start, DateTime end)
         {
             List<Swifts> Swiftses;
-            // Only the short dates go into the key. The full DateTime values go to the provider.
-            string Key = "Shop_Swift_GetSwifts_" + start.ToShortDateString() + "_" + end.ToShortDateString();
+            // The whole bounds, time of day included, go into the key, as they go to the provider.
+            string Key = "Shop_Swift_GetSwifts_" + start.Ticks + "_" + end.Ticks;
             if (Settings.EnableCaching)
             {
                 Swiftses = Cache[Key] as List<Swifts>;
