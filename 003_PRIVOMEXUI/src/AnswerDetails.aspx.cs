@@ -13,15 +13,17 @@ namespace PRIVOMEX.UI
     public partial class AnswerDetails : BasePage
     {
         /// <summary>
-        /// int.Parse throws on a non-numeric "f" value. Page-level view counting happens before the
-        /// FAQ lookup, so unknown ids still count a view.
+        /// A non-numeric "f" value shows the page without a question, and the answer list (whose data
+        /// source reads "f" as a number too) is not bound. Page-level view counting happens before
+        /// the FAQ lookup, so unknown ids still count a view.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
             Header.DataBind();
             if (!string.IsNullOrEmpty(Request.QueryString["f"]))
             {
-                int index = int.Parse(Request.QueryString["f"]);
+                int index;
+                if (!int.TryParse(Request.QueryString["f"], out index)) { DataListAnswer.Visible = false; return; }
                 Pages page = Pages.GetPageById("AnswerDetails.aspx");
                 if (page != null)
                 {

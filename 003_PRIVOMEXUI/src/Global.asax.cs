@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using System.Web.Configuration;
 using System.Web.Security;
 using System.Web.SessionState;
 using PRIVOMEX.BLL.Pages;
@@ -25,9 +26,9 @@ namespace PRIVOMEX.UI
         }
 
         /// <summary>
-        /// Creates the two roles and the default accounts on each start when they are missing.
-        /// Every exception is swallowed, so a failing membership store does not stop the
-        /// application from starting.
+        /// Creates the two roles and each default account on each start when they are missing, with
+        /// the passwords and answers web.config's appSettings hold. A failure is thrown on, so that
+        /// the start shows it; the next start makes what is still missing.
         /// </summary>
         protected void Application_Start(object sender, EventArgs e)
         {
@@ -43,21 +44,25 @@ namespace PRIVOMEX.UI
                 }
 
                 MembershipUser user = Membership.GetUser("Admin");
-                // Only the absence of "Admin" is checked. If "Admin" exists, "Site_Designer" is
-                // never created here, even when it is missing.
+                // Each account is checked on its own, so one that is missing is made on a later start.
+                MembershipCreateStatus status;
                 if (user == null)
                 {
-                    MembershipCreateStatus status;
-                    Membership.CreateUser("Admin", "ADMIN_PASSWORD_PLACEHOLDER", "info@portal.example", "Web Site Designer Name?", "site designer", true,out status);
-                    // The status from CreateUser is not checked, so the role is assigned even when
-                    // creation failed.
+                    Membership.CreateUser("Admin", WebConfigurationManager.AppSettings["AdminPassword"], "info@portal.example", "Web Site Designer Name?", WebConfigurationManager.AppSettings["AdminAnswer"], true,out status);
+                    // The role is assigned only when the account was created.
+                    if (status != MembershipCreateStatus.Success) throw new MembershipCreateUserException(status);
                     Roles.AddUserToRole("Admin", "Administrators");
-                    Membership.CreateUser("Site_Designer", "ADMIN_PASSWORD_PLACEHOLDER", "designer@portal.example", "name", "designer", true,out status);
+                }
+                if (Membership.GetUser("Site_Designer") == null)
+                {
+                    Membership.CreateUser("Site_Designer", WebConfigurationManager.AppSettings["DesignerPassword"], "designer@portal.example", "name", WebConfigurationManager.AppSettings["DesignerAnswer"], true,out status);
+                    if (status != MembershipCreateStatus.Success) throw new MembershipCreateUserException(status);
                     Roles.AddUserToRole("Site_Designer", "Administrators");
                 }
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -29,8 +29,8 @@ namespace PRIVOMEX.UI
                 ShowMessage.Visible = !ShowInfo.Visible;
             }
 
-            Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", member.FirstName + " " + member.LastName);
-            Page.Title = string.Format("www.site.example :: {0} :: سامانه نمونه ", (member.FirstName + " " + member.LastName));
+            Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", Server.HtmlEncode(member.FirstName + " " + member.LastName));
+            Page.Title = string.Format("www.site.example :: {0} :: سامانه نمونه ", Server.HtmlEncode(member.FirstName + " " + member.LastName));
             member.IncrementViewCount();
 
             StringBuilder sb = new StringBuilder();
@@ -58,7 +58,8 @@ namespace PRIVOMEX.UI
             ltrWebSite.Text = string.IsNullOrEmpty(member.WebSite) ? "ثبت نشده" : Server.HtmlEncode(member.WebSite);
             ltrQuota.Text = member.Quota == 0 ? "ثبت نشده" : member.Quota.ToString();
             ltrQuotaUsed.Text = member.QuotaUsed == 0 ? "ثبت نشده" : member.QuotaUsed.ToString();
-            ltrDesription.Text = Server.HtmlDecode(member.Description);
+            // The profile forms' editor stores the description HTML-encoded: it is shown as typed.
+            ltrDesription.Text = member.Description;
             ltrDegree.Text = member.DegreeId == 0 ? "ثبت نشده" : Degrees.GetDegreeById(member.DegreeId).Title;
             ltrStudyingPlace.Text = string.IsNullOrEmpty(member.StudyingPlace) ? "ثبت نشده" : Server.HtmlEncode(member.StudyingPlace);
 

@@ -13,7 +13,8 @@ namespace PRIVOMEX.UI
         {
             Header.DataBind();
             if (string.IsNullOrEmpty(this.Request.QueryString["n"])) return;
-            int noticId = int.Parse(this.Request.QueryString["n"]);
+            int noticId;
+            if (!int.TryParse(this.Request.QueryString["n"], out noticId)) return;
             Pages page = Pages.GetPageById("NoticDetails.aspx");
             if (page != null)
             {

@@ -25,8 +25,8 @@ public class PRIVOMEXAdmin : System.Web.UI.MasterPage
     protected Literal lbl_PageTitle;
     protected ContentPlaceHolder cph1;
 
-    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@">\s+<", RegexOptions.Compiled);
-    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"\n\s+", RegexOptions.Compiled);
+    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
+    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -47,10 +47,10 @@ public class PRIVOMEXAdmin : System.Web.UI.MasterPage
             base.Render(htmlwriter);
             string html = htmlwriter.InnerWriter.ToString();
             // The order matters: whitespace between tags collapses to one space first, then a
-            // newline and its indentation are removed. For example ">\n   <" becomes "> <", and
-            // "text\n    more" becomes "textmore". This also touches pre and textarea content.
-            html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
-            html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
+            // newline and its indentation become one space. For example ">\n   <" becomes "> <", and
+            // "text\n    more" becomes "text more". Pre, textarea and script blocks are left as they are.
+            html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
+            html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
             writer.Write(html.Trim());
         }
     }

@@ -52,7 +52,7 @@ namespace PRIVOMEX.UI
             using (Literal ltr_ln = (Literal)Row.FindControl("Ltr_LastName"))
             using (HyperLink link_name = (HyperLink)Row.FindControl("link_Name"))
             {
-                if (link_name != null) link_name.Text = ltr_fn.Text + " " + ltr_ln.Text;
+                if (link_name != null) link_name.Text = Server.HtmlEncode(ltr_fn.Text + " " + ltr_ln.Text);
             }
             using (HyperLink link_Group = (HyperLink)Row.FindControl("linkGroup"))
             {
@@ -117,9 +117,13 @@ namespace PRIVOMEX.UI
                 grv_Members.DataSource = result;
                 grv_Members.DataBind();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                Label_Message.Text = "لطفا برای جستجو داده های درست وارد نمایید";
+                // Only a number that does not convert is the visitor's to correct; the grid keeps no
+                // earlier results.
+                Label_Message.Text = ex is FormatException || ex is OverflowException ? "لطفا برای جستجو داده های درست وارد نمایید" : "جستجو به دليل خطا انجام نشد";
+                grv_Members.DataSource = null;
+                grv_Members.DataBind();
             }
           }
         #endregion

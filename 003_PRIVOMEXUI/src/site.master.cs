@@ -133,7 +133,8 @@ namespace PRIVOMEX.UI
                                               page.PageTitle));
                 }
             }
-            menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
+            if (pages.Count > 0)
+                menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
 
             return menu.ToString();
         }
@@ -171,7 +172,8 @@ namespace PRIVOMEX.UI
                                               page.PageTitle));
                 }
             }
-            menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
+            if (pages.Count > 0)
+                menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
 
             return menu.ToString();
         }

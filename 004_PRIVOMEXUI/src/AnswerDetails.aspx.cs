@@ -14,7 +14,10 @@ namespace PRIVOMEX.UI
             Header.DataBind();
             if (!String.IsNullOrEmpty(Request.QueryString["f"]))
             {
-                int faqId = int.Parse(Request.QueryString["f"]);
+                // Not a number: no question to show, and the answer list, whose data source reads
+                // "f" as a number too, is not bound.
+                int faqId;
+                if (!int.TryParse(Request.QueryString["f"], out faqId)) { DataListAnswer.Visible = false; return; }
 
                 Pages pages = Pages.GetPageById("AnswerDetails.aspx");
                 if (pages != null)

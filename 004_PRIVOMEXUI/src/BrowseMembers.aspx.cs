@@ -40,7 +40,7 @@ namespace PRIVOMEX.UI
             {
                 // Rows without a name link are skipped.
                 if (linkName != null)
-                    linkName.Text = ltrFName.Text + " " + ltrLName.Text;
+                    linkName.Text = Server.HtmlEncode(ltrFName.Text + " " + ltrLName.Text);
             }
         }
 

@@ -27,7 +27,7 @@ namespace PRIVOMEX.UI
                 pages.IncrementViewCount();
             }
             Literal_Board.Text = Server.HtmlDecode(ShowBoard());
-            ltrviewCounts.Text = Server.HtmlDecode(ShowUsers(10));
+            ltrviewCounts.Text = ShowUsers(10);
             ltrlinks.Text = Server.HtmlDecode(ShowLinks());
         }
 
@@ -58,7 +58,7 @@ namespace PRIVOMEX.UI
             foreach (MemberOnlyName item in lstForm)
             {
                 sb.AppendFormat(@"<a href='{0}'>{1}</a><br/>",
-                                ResolveUrl(string.Format("~/{0}/MemberDetails.aspx", item.Id)), item.Name);
+                                ResolveUrl(string.Format("~/{0}/MemberDetails.aspx", item.Id)), Server.HtmlEncode(item.Name));
 
             }
             sb.Append("</marquee>");

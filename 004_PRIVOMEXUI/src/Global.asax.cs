@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Web;
+using System.Web.Configuration;
 using System.Web.Security;
 
 namespace PRIVOMEX.UI
@@ -56,6 +57,11 @@ namespace PRIVOMEX.UI
 
         }
 
+        /// <summary>
+        /// Creates the roles and each default account that is missing, with the passwords and answers
+        /// web.config's appSettings hold. A failure is thrown on, so that the start shows it; the
+        /// next start makes what is still missing.
+        /// </summary>
         protected void Application_Start(object sender, EventArgs e)
         {
             try
@@ -69,19 +75,24 @@ namespace PRIVOMEX.UI
 
                 #region Create User
                 var user = Membership.GetUser("Admin");
+                System.Web.Security.MembershipCreateStatus createStatus;
                 if (user == null)
                 {
-                    System.Web.Security.MembershipCreateStatus createStatus;
-                    Membership.CreateUser("Admin", "<ADMIN_PASSWORD>", "info@samplesite.example", "Web Site Designer Name?", "<SECURITY_ANSWER>", true, out createStatus);
+                    Membership.CreateUser("Admin", WebConfigurationManager.AppSettings["AdminPassword"], "info@samplesite.example", "Web Site Designer Name?", WebConfigurationManager.AppSettings["AdminAnswer"], true, out createStatus);
+                    if (createStatus != MembershipCreateStatus.Success) throw new MembershipCreateUserException(createStatus);
                     Roles.AddUserToRole("Admin", "Administrators");
-
-                    Membership.CreateUser("Site_Designer", "<ADMIN_PASSWORD>", "designer@samplesite.example", "name", "<SECURITY_ANSWER_2>", true, out createStatus);
+                }
+                if (Membership.GetUser("Site_Designer") == null)
+                {
+                    Membership.CreateUser("Site_Designer", WebConfigurationManager.AppSettings["DesignerPassword"], "designer@samplesite.example", "name", WebConfigurationManager.AppSettings["DesignerAnswer"], true, out createStatus);
+                    if (createStatus != MembershipCreateStatus.Success) throw new MembershipCreateUserException(createStatus);
                     Roles.AddUserToRole("Site_Designer", "Administrators");
                 }
                 #endregion
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -29,8 +29,8 @@ namespace PRIVOMEX.UI
             }
             #endregion
 
-            Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", string.Concat(member.FirstName, " ", member.LastName));
-            Page.Title = string.Format("www.samplesite.example :: {0} :: شرکت نمونه سهامی خاص ", string.Concat(member.FirstName, " ", member.LastName));
+            Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", Server.HtmlEncode(string.Concat(member.FirstName, " ", member.LastName)));
+            Page.Title = string.Format("www.samplesite.example :: {0} :: شرکت نمونه سهامی خاص ", Server.HtmlEncode(string.Concat(member.FirstName, " ", member.LastName)));
 
             member.IncrementViewCount();
 
@@ -49,22 +49,23 @@ namespace PRIVOMEX.UI
             linkGroups.Text = (member.GroupId == 0) ? "ثبت نشده" : Groups.GetGroupById(member.GroupId).Title;
             #endregion
 
-            ltrFirstName.Text = string.IsNullOrEmpty(member.FirstName) ? "ثبت نشده" : member.FirstName;
-            ltrLastName.Text = string.IsNullOrEmpty(member.LastName) ? "ثبت نشده" : member.LastName;
-            ltrOrderId.Text = string.IsNullOrEmpty(member.OrderId) ? "ثبت نشده" : member.OrderId;
-            ltrLicenceId.Text = string.IsNullOrEmpty(member.LicenceId) ? "ثبت نشده" : member.LicenceId;
+            ltrFirstName.Text = string.IsNullOrEmpty(member.FirstName) ? "ثبت نشده" : Server.HtmlEncode(member.FirstName);
+            ltrLastName.Text = string.IsNullOrEmpty(member.LastName) ? "ثبت نشده" : Server.HtmlEncode(member.LastName);
+            ltrOrderId.Text = string.IsNullOrEmpty(member.OrderId) ? "ثبت نشده" : Server.HtmlEncode(member.OrderId);
+            ltrLicenceId.Text = string.IsNullOrEmpty(member.LicenceId) ? "ثبت نشده" : Server.HtmlEncode(member.LicenceId);
             ltrGrade.Text = (member.Grade == 0) ? "ثبت نشده" : member.Grade.ToString();
             ltrAddress.Text = string.IsNullOrEmpty(member.Address) ? "ثبت نشده" : Server.HtmlDecode(Helpers.ConvertToHtml(member.Address));
-            ltrTel.Text = string.IsNullOrEmpty(member.Tel) ? "ثبت نشده" : member.Tel;
-            ltrWebSite.Text = string.IsNullOrEmpty(member.WebSite) ? "ثبت نشده" : member.WebSite;
+            ltrTel.Text = string.IsNullOrEmpty(member.Tel) ? "ثبت نشده" : Server.HtmlEncode(member.Tel);
+            ltrWebSite.Text = string.IsNullOrEmpty(member.WebSite) ? "ثبت نشده" : Server.HtmlEncode(member.WebSite);
             ltrQuota.Text = (member.Quota == 0) ? "ثبت نشده" : member.Quota.ToString();
             ltrQuotaUsed.Text = (member.QuotaUsed == 0) ? "ثبت نشده" : member.QuotaUsed.ToString();
-            ltrDesription.Text = Server.HtmlDecode(member.Description);
+            // The profile forms' editor stores the description HTML-encoded: it is shown as typed.
+            ltrDesription.Text = member.Description;
             ltrDegree.Text = (member.DegreeId == 0) ? "ثبت نشده" : Degrees.GetDegreeById(member.DegreeId).Title;
-            ltrStudyingPlace.Text = string.IsNullOrEmpty(member.StudyingPlace) ? "ثبت نشده" : member.StudyingPlace;
+            ltrStudyingPlace.Text = string.IsNullOrEmpty(member.StudyingPlace) ? "ثبت نشده" : Server.HtmlEncode(member.StudyingPlace);
             ImagePersonal.ImageUrl = string.Concat("~/Handler/ImageHandler.ashx?id=", member.Id);
 
-            ltrEmail.Text = string.IsNullOrEmpty(member.Email) ? "ثبت نشده" : member.Email;
+            ltrEmail.Text = string.IsNullOrEmpty(member.Email) ? "ثبت نشده" : Server.HtmlEncode(member.Email);
         }
     }
 }

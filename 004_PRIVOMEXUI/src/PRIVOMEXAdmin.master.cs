@@ -13,15 +13,15 @@ public class PRIVOMEXAdmin : MasterPage
 {
     /// <summary>
     /// Whitespace between two tags becomes one space rather than nothing, so inline elements keep
-    /// their gap.
+    /// their gap. Pre, textarea and script blocks (the first group) are matched whole and kept.
     /// </summary>
-    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@">\s+<", RegexOptions.Compiled);
+    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
     /// <summary>
-    /// A line break plus the indentation after it is removed entirely, including inside text,
-    /// script and pre blocks, but for the one after a script's //<![CDATA[, whose comment would
-    /// otherwise swallow the script's code.
+    /// A line break plus the indentation after it becomes one space, outside pre, textarea and
+    /// script blocks, which are matched whole and kept: a textarea's value, preformatted text and a
+    /// script's line comments stay as they are.
     /// </summary>
-    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(?<!//<!\[CDATA\[)\n\s+", RegexOptions.Compiled);
+    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
     protected HtmlHead Head1;
     protected ContentPlaceHolder head;
@@ -52,8 +52,8 @@ public class PRIVOMEXAdmin : MasterPage
             // grab the htmlwriter's internal stringbuilder from its inner text writer
             var html = htmlWriter.InnerWriter.ToString();
             // do a couple of regex replacements on the grabbed html
-            html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
-            html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
+            html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
+            html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
 
             // write the modified html to the writer
             writer.Write(html.Trim());

@@ -137,9 +137,10 @@ namespace PRIVOMEX.UI
                     }
                 }
             }
-            // This closing markup is written even when the root list is empty and no opening tag
-            // was added.
-            menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
+            // The closing markup, like the opening tags, is written only for a root list that is not
+            // empty.
+            if (t.Count > 0)
+                menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
             return menu.ToString();
         }
 
@@ -176,7 +177,8 @@ namespace PRIVOMEX.UI
 
                 }
             }
-            menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
+            if (t.Count > 0)
+                menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
             return menu.ToString();
         }
 

@@ -40,7 +40,7 @@ namespace PRIVOMEX.Tests
             string parent = "صفحه " + Suffix, page = "زير صفحه " + Suffix;
             Browser admin = Admin(PortalSite, "ManagmentPages.aspx");
             admin.Post("TextBox_Title", parent, "TextBox_Name", "p" + Suffix, "TextBox_ParentId", "0", "TextBox_Keyword", "کليد " + Suffix,
-                "TextBox_Priority", "1", "CheckBox_isListed", "on", "CheckBoxList_Position$0", null, "Editor", "<b>متن " + Suffix + "</b>", "Button_Save1", null);
+                "TextBox_Priority", "1", "CheckBox_isListed", "on", "CheckBoxList_Position$0", null, "Editor", "<b>متن " + Suffix + "</b>\r\n\r\n  دوم", "Button_Save1", null);
             Assert.Contains("صفحه مورد نظر  در نرم افزار ثبت شد.", admin.Page);
             string parentId = Id(Row(admin.Page, parent));
             Assert.Contains(string.Format("<li><a href='/Pages/p{0}'><span>{1}</span></a></li>", Suffix, parent), new Browser(PortalSite).Get(""));
@@ -49,11 +49,23 @@ namespace PRIVOMEX.Tests
             Assert.Contains("content=\"کليد " + Suffix + "\"", shown);
             admin.Post("TextBox_Title", page, "TextBox_Name", "c" + Suffix, "TextBox_ParentId", "0", "TextBox_Priority", "2", "CheckBox_isListed", "on", "Editor", "متن", "Button_Save1", null);
 
-            admin.Post(Field(Row(admin.Page, page), "ctl00"), null);
+            // The content keeps its blank line and indent in the editor; the browser sends the ticked
+            // menu box back when the child, in no menu, is selected next: it comes back unticked.
+            admin.Post(Field(Row(admin.Page, parent), "ctl00"), null);
+            Assert.Contains("&lt;/b&gt;\r\n\r\n  دوم</textarea>", admin.Page);
+            Assert.Contains("checked", Regex.Match(admin.Page, "<input[^>]*CheckBoxList_Position_0[^>]*>").Value);
+            admin.Post(Field(Row(admin.Page, page), "ctl00"), null, "CheckBoxList_Position$0", null);
+            Assert.DoesNotContain("checked", Regex.Match(admin.Page, "<input[^>]*CheckBoxList_Position_0[^>]*>").Value);
             Assert.Contains("value=\"c" + Suffix + "\"", admin.Page);
             admin.Post("TextBox_Title", page, "TextBox_Name", "c" + Suffix, "TextBox_ParentId", parentId, "TextBox_Priority", "2", "CheckBox_isListed", "on", "Editor", "متن", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد.", admin.Page);
             Assert.Contains(string.Format("<ul><li><a href='/Pages/c{0}'>{1}</a></li></ul>", Suffix, page), new Browser(PortalSite).Get("Pages/p" + Suffix));
+            // A page saved while another is selected leaves none selected: Update changes nothing.
+            admin.Post(Field(Row(admin.Page, page), "ctl00"), null);
+            admin.Post("TextBox_Title", "نسخه " + Suffix, "TextBox_Name", "v" + Suffix, "TextBox_ParentId", "0", "TextBox_Priority", "3", "Editor", "متن", "Button_Save1", null);
+            admin.Post("TextBox_Title", "ديگر " + Suffix, "TextBox_Name", "d" + Suffix, "TextBox_ParentId", "0", "TextBox_Priority", "3", "Editor", "متن", "Button_Update", null);
+            Assert.DoesNotContain("<td>ديگر " + Suffix + "</td>", admin.Page);
+            admin.Post(Field(Row(admin.Page, "نسخه " + Suffix), "CheckBox_Delete"), "on", "Button_Delete", null);
 
             // A page with a child is not deleted: the child goes first.
             admin.Post(Field(Row(admin.Page, parent), "CheckBox_Delete"), "on", "Button_Delete", null);
@@ -67,18 +79,19 @@ namespace PRIVOMEX.Tests
         public void Parent_picker_lists_the_other_pages_and_hands_the_chosen_one_back()
         {
             Browser admin = Admin(PortalSite, "ManagmentPages.aspx");
+            // The title of a holds an apostrophe, which the script hands back escaped.
             foreach (string name in new[] { "a", "b" })
-                admin.Post("TextBox_Title", name + Suffix, "TextBox_Name", name + Suffix, "TextBox_ParentId", "0", "TextBox_Priority", "1", "Editor", "", "Button_Save1", null);
-            string a = Id(Row(admin.Page, "a" + Suffix)), b = Id(Row(admin.Page, "b" + Suffix));
+                admin.Post("TextBox_Title", name + "'" + Suffix, "TextBox_Name", name + Suffix, "TextBox_ParentId", "0", "TextBox_Priority", "1", "Editor", "", "Button_Save1", null);
+            string a = Id(Row(admin.Page, "a&#39;" + Suffix)), b = Id(Row(admin.Page, "b&#39;" + Suffix));
             Browser picker = Admin(PortalSite, "PagesList.aspx?PId=" + b);
-            Assert.DoesNotContain(">b" + Suffix + "</a>", picker.Page);
+            Assert.DoesNotContain(">b'" + Suffix + "</a>", picker.Page);
             // What a click on the node does: __doPostBack('TreeView_PageList', its path).
-            string node = Regex.Match(picker.Page, @"(sel\|[\d_]+)&#39;\)"">a" + Suffix + "</a>").Groups[1].Value;
+            string node = Regex.Match(picker.Page, @"(sel\|[\d_]+)&#39;\)"">a'" + Suffix + "</a>").Groups[1].Value;
             picker.Page = picker.Page.Replace("id=\"__EVENTTARGET\" value=\"\"", "id=\"__EVENTTARGET\" value=\"TreeView_PageList\"")
                 .Replace("id=\"__EVENTARGUMENT\" value=\"\"", "id=\"__EVENTARGUMENT\" value=\"" + node + "\"");
             picker.Post();
-            Assert.Contains(string.Format("onclick=\"GetArray(&#39;a{0}&#39;,&#39;{1}&#39;);window.close();\"", Suffix, a), picker.Page);
-            admin.Post(Field(Row(admin.Page, "a" + Suffix), "CheckBox_Delete"), "on", Field(Row(admin.Page, "b" + Suffix), "CheckBox_Delete"), "on", "Button_Delete", null);
+            Assert.Contains(string.Format("onclick=\"GetArray(&#39;a\\u0027{0}&#39;,&#39;{1}&#39;);window.close();\"", Suffix, a), picker.Page);
+            admin.Post(Field(Row(admin.Page, "a&#39;" + Suffix), "CheckBox_Delete"), "on", Field(Row(admin.Page, "b&#39;" + Suffix), "CheckBox_Delete"), "on", "Button_Delete", null);
         }
 
         [Fact]
@@ -97,8 +110,12 @@ namespace PRIVOMEX.Tests
             string shown = new Browser(PortalSite).Get(id + "/NoticDetails.aspx");
             Assert.Contains("<h2>" + notic + " ب</h2>", shown);
             Assert.Contains("<i>متن ب</i>", shown);
+            // The notice selected and deleted is left to no later Update.
+            admin.Post(Field(Row(admin.Page, notic + " ب"), "ctl00"), null);
             admin.Post(Field(Row(admin.Page, notic + " ب"), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(notic, admin.Page);
+            admin.Post("TextBox_Title", notic + " ج", "Editor", "متن ج", "Button_Update", null);
+            Assert.DoesNotContain("به دليل خطا", admin.Page);
         }
 
         [Fact]
@@ -128,12 +145,17 @@ namespace PRIVOMEX.Tests
             Assert.Contains("گزینه مورد نظر در نرم افزار ثبت شد.", admin.Page);
             admin.Post(Field(Row(admin.Page, question), "ctl00"), null);
             Assert.Contains(">پاسخ " + Suffix + "</textarea>", admin.Page);
-            admin.Post("TextBox_Question", question + " ب", "Editor", "<i>پاسخ ب</i>", "Button_Update", null);
+            // The question keeps its line break as on insert; once selected and deleted, it is left to
+            // no later Update.
+            admin.Post("TextBox_Question", question + " ب\r\nدوم", "Editor", "<i>پاسخ ب</i>", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            string id = Id(Row(admin.Page, question + " ب"));
-            Assert.Matches("<h2>" + question + " ب</h2>\\s*<i>پاسخ ب</i>", new Browser(PortalSite).Get(id + "/AnswerDetails.aspx"));
-            admin.Post(Field(Row(admin.Page, question + " ب"), "CheckBox_Delete"), "on", "Button_Delete", null);
+            string id = Id(Row(admin.Page, question + " ب\r<br/>دوم"));
+            Assert.Matches("<h2>" + question + " ب\r<br/>دوم</h2>\\s*<i>پاسخ ب</i>", new Browser(PortalSite).Get(id + "/AnswerDetails.aspx"));
+            admin.Post(Field(Row(admin.Page, question + " ب\r<br/>دوم"), "ctl00"), null);
+            admin.Post(Field(Row(admin.Page, question + " ب\r<br/>دوم"), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(question, admin.Page);
+            admin.Post("TextBox_Question", question, "Editor", "پاسخ", "Button_Update", null);
+            Assert.DoesNotContain("به دليل خطا", admin.Page);
         }
 
         [Fact]
@@ -153,8 +175,11 @@ namespace PRIVOMEX.Tests
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
             Assert.DoesNotContain("چرا " + Suffix, admin.Page);
             Assert.Contains("چرا " + Suffix, new Browser(PortalSite).Get("FAQ.aspx"));
+            admin.Post(Field(Row(admin.Page, "کي " + Suffix), "ctl00"), null);
             admin.Post(Field(Row(admin.Page, "کي " + Suffix), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain("کي " + Suffix, admin.Page);
+            admin.Post("TextBox_Question", "کي " + Suffix, "Editor", "حالا", "Button_Update", null);
+            Assert.DoesNotContain("به دليل خطا", admin.Page);
         }
 
         [Fact]
@@ -169,8 +194,9 @@ namespace PRIVOMEX.Tests
             member.Get("Users/ManagmentMemberships.aspx");
             Assert.Contains("value=\"علي\"", member.Page);
             member.Upload("FileUploadImage", Picture, "TextBoxFirstName", "حسن", "TextBoxLastName", "رضايي", "DropDownListGroups", group.ToString(),
-                "DropDownListDegrees", "0", "TextBoxEmail", user + "@new.example", "TextBoxGrade", "2", "Button_Update", null);
+                "DropDownListDegrees", "0", "TextBoxEmail", user + "@new.example", "TextBoxGrade", "2", "Editor", "سطر يک\r\n\r\n  سطر دو", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد<br/>پس از تاييد مديريت اين اطلاعات قابل نمايش مي باشد", member.Page);
+            Assert.Contains(">سطر يک\r\n\r\n  سطر دو</textarea>", member.Page);
             MemberDetails saved = members.GetMemberByName(user);
             Assert.Equal(new object[] { "حسن", user + "@new.example", (byte)2, false }, new object[] { saved.FirstName, saved.Email, saved.Grade, saved.IsConfirmed });
             Assert.Equal(Picture, members.GetMemberImage(id));

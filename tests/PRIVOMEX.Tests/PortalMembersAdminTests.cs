@@ -1,6 +1,8 @@
 using System;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using PRIVOMEX.DAL;
+using PRIVOMEX.DAL.SqlClient;
 using Xunit;
 
 namespace PRIVOMEX.Tests
@@ -67,7 +69,9 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Profiles_are_created_for_an_account_selected_updated_with_a_photo_and_deleted()
         {
-            string user = "profile" + Suffix, last = "رضايي" + Suffix;
+            string user = "profile" + Suffix, last = "رضايي" + Suffix, orphan = "orphan" + Suffix;
+            // A profile whose account is gone (the site lists it once a profile is saved below).
+            OnDatabase(new SqlMembersProvider(), PortalDatabase).InsertMember(new MemberDetails { MemberName = orphan, FirstName = "بي", LastName = "حساب", IsConfirmed = true });
             Browser admin = Admin(PortalSite, "ManagmentMemberships.aspx");
             string group = NewMember(admin, user, last);
             string id = Id(Row(admin.Page, user));
@@ -77,14 +81,25 @@ namespace PRIVOMEX.Tests
             Assert.Contains("value=\"" + last + "\"", admin.Page);
             Assert.Contains("value=\"" + user + "@mail.example\"", admin.Page);
             admin.Upload("FileUploadImage", Picture, "DropDownListGroups", group, "TextBoxFirstName", "حسين", "TextBoxLastName", last,
-                "TextBoxEmail", user + "@mail.example", "TextBoxQuota", "5", "TextBoxQuotaUsed", "4", "TextBoxTel", "0210000", "Button_Update", null);
+                "TextBoxEmail", user + "@mail.example", "TextBoxQuota", "5", "TextBoxQuotaUsed", "4", "TextBoxTel", "0210000", "Editor", "<b>درباره</b>", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
-            Assert.Contains("حسين " + last, Row(admin.Page, user));
-            Assert.Contains("0210000", new Browser(PortalSite).Get(id + "/MemberDetails.aspx"));
+            // The form is cleared and nothing is selected: a second Update changes no profile.
+            admin.Post("Button_Update", null);
+            Assert.Matches("حسين\\s+" + last, Row(admin.Page, user));
+            string shown = new Browser(PortalSite).Get(id + "/MemberDetails.aspx");
+            Assert.Contains("0210000", shown);
+            Assert.Contains("&lt;b&gt;درباره&lt;/b&gt;", shown);
             using (HttpClient client = new HttpClient { BaseAddress = new Uri(PortalSite) })
                 Assert.Equal(Picture, client.GetByteArrayAsync("Handler/ImageHandler.ashx?id=" + id).Result);
 
-            admin.Post(Field(Row(admin.Page, user), "CheckBox_Delete"), "on", "Button_Delete", null);
+            // The profile without an account shows no e-mail, not the one shown before.
+            admin.Post(Field(Row(admin.Page, user), "ctl00"), null);
+            admin.Post(Field(Row(admin.Page, orphan), "ctl00"), null);
+            Assert.DoesNotContain("value=\"" + user + "@mail.example\"", admin.Page);
+            // The profile selected and deleted is left to no later Update.
+            admin.Post(Field(Row(admin.Page, user), "ctl00"), null);
+            admin.Post(Field(Row(admin.Page, user), "CheckBox_Delete"), "on", Field(Row(admin.Page, orphan), "CheckBox_Delete"), "on", "Button_Delete", null);
+            admin.Post("TextBoxFirstName", "حسين", "TextBoxLastName", last, "Button_Update", null);
             Assert.DoesNotContain("<td>" + user + "</td>", admin.Page);
             Assert.Contains(">" + user + "<", admin.Page);
         }
@@ -97,12 +112,12 @@ namespace PRIVOMEX.Tests
             string group = NewMember(admin, user, last);
             string id = Id(Row(admin.Page, user));
             admin.Post(Field(Row(admin.Page, user), "imgbtn_Active"), null);
-            Assert.Contains("<td>غيرفعال<input", Row(admin.Page, user));
+            Assert.Matches("<td>\\s*غيرفعال\\s*<input", Row(admin.Page, user));
             Assert.DoesNotContain(last, visitor.Get(group + "/BrowseMembers.aspx"));
             Assert.Contains("مشخصات اين عضو هنوز تاييد نشده است", visitor.Get(id + "/MemberDetails.aspx"));
 
             admin.Post(Field(Row(admin.Page, user), "imgbtn_Active"), null);
-            Assert.Contains("<td>فعال<input", Row(admin.Page, user));
+            Assert.Matches("<td>\\s*فعال\\s*<input", Row(admin.Page, user));
             Assert.Contains(">حسن " + last + "</a>", visitor.Get(group + "/BrowseMembers.aspx"));
             Assert.Contains("<h1>حسن " + last + "</h1>", visitor.Get(id + "/MemberDetails.aspx"));
         }
@@ -193,7 +208,7 @@ namespace PRIVOMEX.Tests
             Assert.Contains("گزينه مورد نظر در نرم افزار ثبت شد.", admin.Page);
             admin.Post("DropDownListGroups", group, "DropDownListUsers", member, "DropDownListDesignations", secretaryId, "Button_Save1", null);
             Assert.Contains("گزينه مورد نظر قبلا در نرم افزار ثبت شده است.", admin.Page);
-            Assert.Contains("<td>حسن صالحي" + Suffix + "</td>", Row(admin.Page, chair));
+            Assert.Matches("<td>\\s*حسن صالحي" + Suffix + "\\s*</td>", Row(admin.Page, chair));
 
             admin.Post(Field(Row(admin.Page, chair), "ctl00"), null);
             admin.Post("DropDownListGroups", group, "DropDownListUsers", member, "DropDownListDesignations", secretaryId, "Button_Update", null);

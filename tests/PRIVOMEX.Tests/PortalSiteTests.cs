@@ -45,6 +45,10 @@ namespace PRIVOMEX.Tests
                 Email = "m" + Suffix + "@mail.example", IsConfirmed = true, Quota = 10, QuotaUsed = 2, PersonalImage = Picture });
             HiddenId = members.InsertMember(new MemberDetails { MemberName = "h" + Suffix, FirstName = "رضا", LastName = Hidden, GroupId = GroupId,
                 Email = "h" + Suffix + "@mail.example" });
+            // The most viewed member, whom the home page lists first, has markup in the name.
+            int top = members.InsertMember(new MemberDetails { MemberName = "t" + Suffix, FirstName = "<i>نام</i>", LastName = Suffix, IsConfirmed = true });
+            while (members.GetMemberOnlyNames(1)[0].Id != top)
+                members.SetViewCount(top);
             FaqId = OnDatabase(new SqlFAQsProvider(), PortalDatabase).InsertFAQ(new FAQDetails { Question = Question, Answer = "پاسخ " + Suffix });
             SqlPollsProvider polls = OnDatabase(new SqlPollsProvider(), PortalDatabase);
             PollId = polls.InsertPoll(new PollDetails(0, Poll, true, false));
@@ -75,7 +79,7 @@ namespace PRIVOMEX.Tests
             TitleDetails top = OnDatabase(new SqlMembersProvider(), PortalDatabase).GetMemberOnlyNames(1).Single();
             Assert.Contains(System.Web.HttpUtility.HtmlDecode(Home.PageContent), page);
             Assert.Contains(string.Format("<a href='/{0}/NoticDetails.aspx'>{1}</a>", NoticId, Notic), page);
-            Assert.Contains(string.Format("<a href='/{0}/MemberDetails.aspx'>{1}</a>", top.Id, top.Title), page);
+            Assert.Contains(string.Format("<a href='/{0}/MemberDetails.aspx'>{1}</a>", top.Id, HttpUtility.HtmlEncode(top.Title)), page);
             Assert.Contains(string.Format("<a href='http://example.org/{0}' target=\"_blank\">{1}</a>", Suffix, Link), page);
         }
 
@@ -154,6 +158,8 @@ namespace PRIVOMEX.Tests
             browser.Get("FAQ.aspx");
             Assert.Equal(PortalSite + FaqId + "/AnswerDetails.aspx", Href(browser, Question));
             Assert.Contains("پاسخ " + Suffix, browser.Get(FaqId + "/AnswerDetails.aspx"));
+            // A mistyped link shows the page without a question.
+            Assert.DoesNotContain("پاسخ " + Suffix, browser.Get("AnswerDetails.aspx?f=" + FaqId + "x"));
         }
 
         [Fact]

@@ -168,7 +168,7 @@ namespace PRIVOMEX.Tests
         /// </summary>
         internal static string Id(string row)
         {
-            return Regex.Match(row, " />(\\d+)<input").Groups[1].Value;
+            return Regex.Match(row, " />\\s*(\\d+)\\s*<input").Groups[1].Value;
         }
     }
 }

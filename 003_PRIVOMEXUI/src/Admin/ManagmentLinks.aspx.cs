@@ -83,7 +83,13 @@ namespace PRIVOMEX.UI.Admin
             }
             link.LinkAddress = this.TextBox_Address.Text;
             link.LinkName = this.TextBox_Name.Text;
-            link.Priority = int.Parse(this.TextBox_Priority.Text);
+            int priority;
+            if (!int.TryParse(this.TextBox_Priority.Text, out priority))
+            {
+                this.Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
+                return;
+            }
+            link.Priority = priority;
             link.IsActive = this.CheckBoxIsActive.Checked;
             link.Id = int.Parse(this.ltr_Id.Text);
             if (link.Update())

@@ -68,9 +68,15 @@ namespace PRIVOMEX.UI.Admin
 
             if (ltr_Id.Text == "") return;
 
+            int startYear, endYear;
+            if (!int.TryParse(TextBox_Start.Text, out startYear) || !int.TryParse(TextBox_End.Text, out endYear))
+            {
+                Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
+                return;
+            }
             ManagingCouncil managingCouncil = new ManagingCouncil();
-            managingCouncil.StartYear = Convert.ToInt32(TextBox_Start.Text);
-            managingCouncil.EndYear = Convert.ToInt32(TextBox_End.Text);
+            managingCouncil.StartYear = startYear;
+            managingCouncil.EndYear = endYear;
             managingCouncil.Description = Editor.Value;
             managingCouncil.IsCurrent = CheckBoxIsCurrent.Checked;
             managingCouncil.Id = int.Parse(ltr_Id.Text);
@@ -110,6 +116,11 @@ namespace PRIVOMEX.UI.Admin
                 case "DeleteRow":
                     int rowid = int.Parse(e.CommandArgument.ToString());
                     ManagingCouncil.Delete(rowid);
+                    TextBox_Start.Text = string.Empty;
+                    TextBox_End.Text = string.Empty;
+                    Editor.Value = string.Empty;
+                    CheckBoxIsCurrent.Checked = false;
+                    ltr_Id.Text = string.Empty;
                     GridView_ManagingCouncil.PageIndex = 0;
                     GridView_ManagingCouncil.DataBind();
                     break;

@@ -126,7 +126,7 @@ namespace PRIVOMEX.UI.Admin
             using (Literal ltr_ln = (Literal)Row.FindControl("Ltr_LastName"))
             using (Literal ltr_name = (Literal)Row.FindControl("Ltr_Name"))
             {
-                if (ltr_name != null) ltr_name.Text = ltr_fn.Text + " " + ltr_ln.Text;
+                if (ltr_name != null) ltr_name.Text = Server.HtmlEncode(ltr_fn.Text + " " + ltr_ln.Text);
             }
         }
 

@@ -80,6 +80,7 @@ namespace PRIVOMEX.UI.Admin
          TextBoxStudyPlace.Text = string.Empty;
          Editor.InnerHtml = string.Empty;
          ImagePersonal.ImageUrl = string.Empty;
+         ltr_Id.Text = string.Empty;
 
          // Rebinding the user-name list refreshes its choices after profiles are removed.
          DropDownListUserNames.DataBind();
@@ -159,6 +160,7 @@ namespace PRIVOMEX.UI.Admin
                 TextBoxStudyPlace.Text = string.Empty;
                 Editor.InnerHtml = string.Empty;
                 TextBoxEmail.Text = string.Empty;
+                ltr_Id.Text = string.Empty;
 
                 ImagePersonal.ImageUrl = string.Empty;
                 DropDownListUserNames.DataBind();
@@ -203,7 +205,8 @@ namespace PRIVOMEX.UI.Admin
          Members member = Members.GetMemberById(System.Convert.ToInt32(ltr_Id.Text));
             
          member.Id = int.Parse(ltr_Id.Text);
-         member.GroupId = System.Convert.ToInt32(DropDownListGroups.SelectedValue);
+         if (DropDownListGroups.Items.Count > 0)
+            member.GroupId = System.Convert.ToInt32(DropDownListGroups.SelectedValue);
          member.FirstName = TextBoxFirstName.Text;
          member.LastName = TextBoxLastName.Text;
          member.OrderId = TextBoxOrderId.Text;
@@ -220,7 +223,8 @@ namespace PRIVOMEX.UI.Admin
          member.WebSite = TextBoxWebSite.Text;
          member.Description = Editor.InnerHtml;
          member.IsConfirmed = true;
-         member.DegreeId = System.Convert.ToInt32(DropDownListDegrees.SelectedValue);
+         if (DropDownListDegrees.Items.Count > 0)
+            member.DegreeId = System.Convert.ToInt32(DropDownListDegrees.SelectedValue);
          member.StudyingPlace = TextBoxStudyPlace.Text;
          member.Email = TextBoxEmail.Text;
          // With no new upload, the stored photo is read back so the update does not wipe it.
@@ -253,6 +257,7 @@ namespace PRIVOMEX.UI.Admin
              Editor.InnerHtml = string.Empty;
              ImagePersonal.ImageUrl = string.Empty;
              TextBoxEmail.Text = string.Empty;
+             ltr_Id.Text = string.Empty;
 
              GridView_Users.SelectedIndex = -1;
              GridView_Users.DataBind();
@@ -309,8 +314,7 @@ namespace PRIVOMEX.UI.Admin
                   ltr_Id.Text = member.Id.ToString();
 
                   MembershipUser user = Membership.GetUser(member.MemberName);
-                  if (user != null)
-                      TextBoxEmail.Text = user.Email;
+                  TextBoxEmail.Text = user != null ? user.Email : string.Empty;
 
                   break;
 
@@ -423,7 +427,7 @@ namespace PRIVOMEX.UI.Admin
                using (LinkButton lnkbtn = (LinkButton)row.FindControl("LinkButton_Name"))
                {
                   if (lnkbtn != null)
-                     lnkbtn.Text = ltrFirstName.Text + " " + ltrLastName.Text;
+                     lnkbtn.Text = Server.HtmlEncode(ltrFirstName.Text + " " + ltrLastName.Text);
                }
             }
          }

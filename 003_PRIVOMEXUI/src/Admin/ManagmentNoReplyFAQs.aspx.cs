@@ -45,9 +45,8 @@ namespace PRIVOMEX.UI.Admin
             }
          }
          TextBox_Question.Text = string.Empty;
-         // Unlike Update, this does not clear ltr_Id, so a previously selected id stays in place
-         // after the delete.
          Editor.Value = string.Empty;
+         ltr_Id.Text = string.Empty;
 
          GridView_FAQs.SelectedIndex = -1;
          GridView_FAQs.DataBind();
@@ -61,9 +60,9 @@ namespace PRIVOMEX.UI.Admin
 
          FAQs item = new FAQs();
 
-         // The question is stored through ConvertToText and is converted the same way when it is
-         // loaded into the form.
-         item.Question = Helpers.ConvertToText(TextBox_Question.Text);
+         // The question is stored through ConvertToHtml, as a visitor's question is, and converted
+         // back with ConvertToText when it is loaded into the form.
+         item.Question = Helpers.ConvertToHtml(TextBox_Question.Text);
          // The answer is read from InnerText but filled in through Value when a row is selected.
          item.Answer = Editor.InnerText;
 

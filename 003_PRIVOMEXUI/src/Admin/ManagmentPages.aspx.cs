@@ -95,6 +95,7 @@ namespace PRIVOMEX.UI.Admin
                     TextBox_Keyword.Text = string.Empty;
                     TextBox_Name.Text = string.Empty;
                     TextBox_Priority.Text = string.Empty;
+                    ltr_Id.Text = string.Empty;
                     ltr_OldParentId.Text = string.Empty;
                     TextBox_ParentId.Text = "";
                     TextBox_ParentName.Text = "";
@@ -130,13 +131,19 @@ namespace PRIVOMEX.UI.Admin
                     Label_Message.Text = "لطفا صفحه ديگري را به عنوان والد اين صفحه انتخاب نماييد<br/> يک صفحه نمي تواند والد خودش باشد";
                     return;
                 }
+                int priority, parentId;
+                if (!int.TryParse(TextBox_Priority.Text, out priority) || !int.TryParse(TextBox_ParentId.Text, out parentId))
+                {
+                    Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
+                    return;
+                }
                 var page = new PRIVOMEX.BLL.Pages.Pages();
                 page.PageId = int.Parse(ltr_Id.Text);
                 page.PageName = TextBox_Name.Text;
                 page.PageTitle = TextBox_Title.Text;
                 page.PageContent = Editor.InnerHtml;
                 page.PageKeyword = TextBox_Keyword.Text;
-                page.Priority = int.Parse(TextBox_Priority.Text);
+                page.Priority = priority;
                 page.IsListed = CheckBox_isListed.Checked;
                 byte position = 0;
                 foreach (ListItem item in CheckBoxList_Position.Items)
@@ -147,7 +154,7 @@ namespace PRIVOMEX.UI.Admin
                     }
                 }
                 page.PagePosition = (PRIVOMEX.PositionInMenu)position;
-                page.ParentId = int.Parse(TextBox_ParentId.Text);
+                page.ParentId = parentId;
                 // The old parent id is passed with the update alongside the new one.
                 var result = page.Update(int.Parse(ltr_OldParentId.Text));
                 if (result)
@@ -204,14 +211,13 @@ namespace PRIVOMEX.UI.Admin
                 // choices.
                 SelectParent.Attributes.Add("onclick", string.Format("ShowDIA('ctl00_cph1_TextBox_ParentName','ctl00_cph1_TextBox_ParentId', '{0}');", page.PageId));
                 // Bits 0 to 3 of the position map to the first four checkbox items, e.g. 6 selects
-                // items 1 and 2.
+                // items 1 and 2. Ticks left from an earlier selection are cleared first.
+                CheckBoxList_Position.ClearSelection();
                 for (byte i = 0; i < 4; i++)
                 {
                     //if Page Position AND 2^i == 2^i
                     byte position = (byte)page.PagePosition;
                     byte Exponent = (byte)Math.Pow(2, i);
-                    // Items are only set, never cleared, so ticks left from an earlier selection
-                    // stay on unless the list is reset elsewhere.
                     if ((position & Exponent) == Exponent)
                     {
                         //i'th item in checkBoxList is selecteted.

@@ -55,10 +55,10 @@ namespace PRIVOMEX.UI.Admin
             catch (Exception err)
             {
                 Label_Message.Text = "گزينه مورد نظر به دليل خطا، در نرم افزار ثبت نشد.<br/>" + err.Message;
-                // If the exception came after creation, the role membership is undone. The
-                // membership user itself stays.
+                // If the exception came after creation, the membership user goes with its roles,
+                // as the message says it was not registered.
                 if (status == MembershipCreateStatus.Success)
-                    Roles.RemoveUserFromRole(strUserName, "Engineers");
+                    Membership.DeleteUser(strUserName);
             }
         }
 

@@ -33,8 +33,9 @@ namespace PRIVOMEX.UI.Admin
 
                 }
             }
-            // Rebinding drops the deleted rows from the grid.
+            // Rebinding drops the deleted rows from the grid, and the total is counted again.
             grv_Inbox.DataBind();
+            ltrCount.Text = string.Format("تعداد کل پيام هاي دريافتي تاکنون : {0} پيام", PRIVOMEX.BLL.ContactUs.ContactUs.GetMessages().Count);
         }
 
         protected void GrvInboxRowDataBound(object sender, GridViewRowEventArgs e)

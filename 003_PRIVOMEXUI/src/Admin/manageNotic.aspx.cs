@@ -33,6 +33,8 @@ namespace PRIVOMEX.UI.Admin
             // loaded for update.
             TextBox_Title.Text = string.Empty;
             Editor.InnerHtml = string.Empty;
+            ltr_Id.Text = string.Empty;
+            CheckBoxArchived.Checked = false;
             GridView_Notics.SelectedIndex = -1;
             GridView_Notics.DataBind();
         }
@@ -54,6 +56,7 @@ namespace PRIVOMEX.UI.Admin
                     Label_Message.Text = "اطلاعيه مورد نظر در نرم افزار ثبت شد.";
                     TextBox_Title.Text = string.Empty;
                     Editor.InnerHtml = string.Empty;
+                    ltr_Id.Text = string.Empty;
                     // The grid is rebound only on success so the new notice appears in the list.
                     GridView_Notics.SelectedIndex = -1;
                     GridView_Notics.DataBind();

@@ -131,7 +131,7 @@ namespace PRIVOMEX.UI.UsersProfile
                     }
                     catch (Exception)
                     {
-                        Response.Redirect("~/Users/ManagmentMemberships.aspx");
+                        Label_Message.Text += "<br/>پست الکترونيکي به دليل خطا بروز رساني نشد";
                     }
                     BindData();
                 }

@@ -27,8 +27,8 @@ namespace PRIVOMEX.UI.UsersProfile
             Page.Header.DataBind();
         }
 
-        private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@">\s+<", RegexOptions.Compiled);
-        private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"\n\s+", RegexOptions.Compiled);
+        private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
+        private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
         /// <summary>
         /// The whole page is rendered into a buffer first so the regexes can act on the full markup
@@ -43,9 +43,9 @@ namespace PRIVOMEX.UI.UsersProfile
                 string html = htmlwriter.InnerWriter.ToString();
 
                 // Strip out the white space between tags
-                html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
+                html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
                 //Strip the line breaks
-                html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
+                html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
 
                 // Write the final html to the output.
                 writer.Write(html.Trim());

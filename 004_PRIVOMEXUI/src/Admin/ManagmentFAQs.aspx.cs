@@ -49,7 +49,7 @@ namespace PRIVOMEX.UI.Admin
 
             var faq = new FAQs
             {
-                Question = Helpers.ConvertToText(TextBox_Question.Text),
+                Question = Helpers.ConvertToHtml(TextBox_Question.Text),
                 Answer = Editor.InnerText,
                 Id = int.Parse(ltr_Id.Text)
             };
@@ -106,6 +106,7 @@ namespace PRIVOMEX.UI.Admin
 
             TextBox_Question.Text = string.Empty;
             Editor.Value = string.Empty;
+            ltr_Id.Text = string.Empty;
 
             GridView_FAQs.SelectedIndex = -1;
             GridView_FAQs.DataBind();

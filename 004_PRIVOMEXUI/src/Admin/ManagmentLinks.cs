@@ -136,7 +136,16 @@ namespace PRIVOMEX.UI.Admin
 
             link.LinkName = TextBox_Name.Text;
 
-            link.Priority = Int32.Parse(TextBox_Priority.Text);
+            int priority;
+
+            if (!Int32.TryParse(TextBox_Priority.Text, out priority))
+            {
+                Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
+
+                return;
+            }
+
+            link.Priority = priority;
 
             link.IsActive = CheckBoxIsActive.Checked;
 

@@ -48,10 +48,17 @@ namespace PRIVOMEX.UI.Admin
             if (ltr_Id.Text == "") return;
             #endregion
 
+            int startYear, endYear;
+            if (!int.TryParse(TextBox_Start.Text, out startYear) || !int.TryParse(TextBox_End.Text, out endYear))
+            {
+                Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
+                return;
+            }
+
             var managingCouncil = new ManagingCouncil
             {
-                StartYear = Convert.ToInt32(TextBox_Start.Text),
-                EndYear = Convert.ToInt32(TextBox_End.Text),
+                StartYear = startYear,
+                EndYear = endYear,
                 Description = Editor.Value,
                 IsCurrent = CheckBoxIsCurrent.Checked,
                 Id = int.Parse(ltr_Id.Text)
@@ -103,6 +110,11 @@ namespace PRIVOMEX.UI.Admin
                     #region عملیات حذف ردیف
                     id = int.Parse(e.CommandArgument.ToString());
                     ManagingCouncil.Delete(id);
+                    TextBox_Start.Text = string.Empty;
+                    TextBox_End.Text = string.Empty;
+                    Editor.Value = string.Empty;
+                    CheckBoxIsCurrent.Checked = false;
+                    ltr_Id.Text = string.Empty;
                     GridView_ManagingCouncil.PageIndex = 0;
                     GridView_ManagingCouncil.DataBind();
                     #endregion

@@ -126,7 +126,7 @@ namespace PRIVOMEX.UI.Admin
                 {
                     // Only ltrName is null-checked; a missing first or last name literal would
                     // throw here.
-                    if (ltrName != null) ltrName.Text = ltrFName.Text + " " + ltrLName.Text;
+                    if (ltrName != null) ltrName.Text = Server.HtmlEncode(ltrFName.Text + " " + ltrLName.Text);
                 }
             }
         }

@@ -34,8 +34,8 @@
                     <asp:CheckBox ID="CheckBox_Delete" runat="server" />
                     <asp:Literal ID="Ltr_Id" runat="server" Text='<%# Eval("Id") %>' />
                     <asp:Button runat="server" CommandName="Select" CommandArgument='<%# Eval("Id") %>' Text="انتخاب" />
-                    <asp:Literal ID="Ltr_FirstName" runat="server" Text='<%# Eval("FirstName") %>' /> 
-                    <asp:Literal ID="Ltr_LastName" runat="server" Text='<%# Eval("LastName") %>' />
+                    <asp:Literal ID="Ltr_FirstName" runat="server" Text='<%# Eval("FirstName") %>' Mode="Encode" /> 
+                    <asp:Literal ID="Ltr_LastName" runat="server" Text='<%# Eval("LastName") %>' Mode="Encode" />
                 </ItemTemplate>
             </asp:TemplateField>
             <asp:BoundField DataField="MemberName" />

@@ -88,6 +88,8 @@ namespace PRIVOMEX.UI.Admin
 
             ImagePersonal.ImageUrl = String.Empty;
 
+            ltr_Id.Text = String.Empty;
+
             DropDownListUserNames.DataBind();
 
             GridView_Users.SelectedIndex = -1;
@@ -195,6 +197,8 @@ namespace PRIVOMEX.UI.Admin
 
                     ImagePersonal.ImageUrl = String.Empty;
 
+                    ltr_Id.Text = String.Empty;
+
                     DropDownListUserNames.DataBind();
 
                     GridView_Users.SelectedIndex = -1;
@@ -229,7 +233,8 @@ namespace PRIVOMEX.UI.Admin
 
                 member.Id = Int32.Parse(ltr_Id.Text);
 
-                member.GroupId = Convert.ToInt32(DropDownListGroups.SelectedValue);
+                if (DropDownListGroups.Items.Count > 0)
+                    member.GroupId = Convert.ToInt32(DropDownListGroups.SelectedValue);
 
                 member.FirstName = TextBoxFirstName.Text;
 
@@ -258,9 +263,10 @@ namespace PRIVOMEX.UI.Admin
 
                 member.IsConfirmed = true;
 
-                // Unlike Insert, the group and degree are read even when their lists are empty. In
-                // that case SelectedValue is empty and the conversion yields 0.
-                member.DegreeId = Convert.ToInt32(DropDownListDegrees.SelectedValue);
+                // As on Insert, the group and degree are read only when their lists hold items;
+                // otherwise the member keeps its stored ids.
+                if (DropDownListDegrees.Items.Count > 0)
+                    member.DegreeId = Convert.ToInt32(DropDownListDegrees.SelectedValue);
 
                 member.StudyingPlace = TextBoxStudyPlace.Text;
 
@@ -314,6 +320,8 @@ namespace PRIVOMEX.UI.Admin
                     ImagePersonal.ImageUrl = String.Empty;
 
                     TextBoxEmail.Text = String.Empty;
+
+                    ltr_Id.Text = String.Empty;
 
                     GridView_Users.SelectedIndex = -1;
 
@@ -381,8 +389,7 @@ namespace PRIVOMEX.UI.Admin
 
                     var user = System.Web.Security.Membership.GetUser(member.MemberName);
 
-                    if (user != null)
-                        TextBoxEmail.Text = user.Email;
+                    TextBoxEmail.Text = user != null ? user.Email : String.Empty;
 
                     break;
 
@@ -461,7 +468,7 @@ namespace PRIVOMEX.UI.Admin
                 {
                     using (var lnkName = (System.Web.UI.WebControls.LinkButton)row.FindControl("LinkButton_Name"))
                     {
-                        if (lnkName != null) lnkName.Text = ltrFirstName.Text + " " + ltrLastName.Text;
+                        if (lnkName != null) lnkName.Text = Server.HtmlEncode(ltrFirstName.Text + " " + ltrLastName.Text);
                     }
                 }
             }

@@ -48,6 +48,10 @@ namespace PRIVOMEX.UI.Admin
 
             Editor.InnerHtml = String.Empty;
 
+            ltr_Id.Text = String.Empty;
+
+            CheckBoxArchived.Checked = false;
+
             // The selection is reset before the rebind, so no index is left pointing at a row that
             // may now be gone.
             GridView_Notics.SelectedIndex = -1;
@@ -76,6 +80,8 @@ namespace PRIVOMEX.UI.Admin
                     TextBox_Title.Text = String.Empty;
 
                     Editor.InnerHtml = String.Empty;
+
+                    ltr_Id.Text = String.Empty;
 
                     GridView_Notics.SelectedIndex = -1;
 

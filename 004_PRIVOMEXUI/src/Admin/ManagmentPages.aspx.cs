@@ -97,6 +97,7 @@ namespace PRIVOMEX.UI.Admin
                     TextBox_Keyword.Text = string.Empty;
                     TextBox_Name.Text = string.Empty;
                     TextBox_Priority.Text = string.Empty;
+                    ltr_Id.Text = string.Empty;
                     ltr_OldParentId.Text = string.Empty;
                     TextBox_ParentId.Text = "";
                     TextBox_ParentName.Text = "";
@@ -126,13 +127,19 @@ namespace PRIVOMEX.UI.Admin
                     Label_Message.Text = "لطفا صفحه ديگري را به عنوان والد اين صفحه انتخاب نماييد<br/> يک صفحه نمي تواند والد خودش باشد";
                     return;
                 }
+                int priority, parentId;
+                if (!int.TryParse(TextBox_Priority.Text, out priority) || !int.TryParse(TextBox_ParentId.Text, out parentId))
+                {
+                    Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
+                    return;
+                }
                 var page = new Pages();
                 page.PageId = int.Parse(ltr_Id.Text);
                 page.PageName = TextBox_Name.Text;
                 page.PageTitle = TextBox_Title.Text;
                 page.PageContent = Editor.InnerHtml;
                 page.PageKeyword = TextBox_Keyword.Text;
-                page.Priority = int.Parse(TextBox_Priority.Text);
+                page.Priority = priority;
                 page.IsListed = CheckBox_isListed.Checked;
                 var cbSelected = (byte) 0;
                 foreach (ListItem li in CheckBoxList_Position.Items)
@@ -140,7 +147,7 @@ namespace PRIVOMEX.UI.Admin
                         cbSelected += byte.Parse(li.Value);
 
                 page.PagePosition = (PositionInMenu) cbSelected;
-                page.ParentId = int.Parse(TextBox_ParentId.Text);
+                page.ParentId = parentId;
 
                 // The parent held before editing is passed along with the new one, so both sides
                 // of a parent change reach the update.
@@ -194,8 +201,9 @@ namespace PRIVOMEX.UI.Admin
                 // differently when choosing a parent.
                 SelectParent.Attributes.Add("onclick", string.Format("ShowDIA('ctl00_cph1_TextBox_ParentName','ctl00_cph1_TextBox_ParentId', '{0}');", page.PageId));
                 // Ticks the first four checkboxes from the bits of the position value, e.g. 5
-                // ticks items 0 and 2. The list must have at least four items in bit order; boxes
-                // are only ticked here, never cleared.
+                // ticks items 0 and 2. The list must have at least four items in bit order; ticks
+                // left from an earlier selection are cleared first.
+                CheckBoxList_Position.ClearSelection();
                 byte i = 0;
                 while (i < 4)
                 {

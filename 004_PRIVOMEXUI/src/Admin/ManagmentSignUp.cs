@@ -24,7 +24,7 @@ namespace PRIVOMEX.UI.Admin
 
             var email = TextBox_Email.Text.ToLower().Trim();
 
-            // Starts as a non-success value, so the catch block only undoes the role when
+            // Starts as a non-success value, so the catch block only undoes the account when
             // CreateUser actually succeeded.
             var status = System.Web.Security.MembershipCreateStatus.UserRejected;
 
@@ -69,10 +69,10 @@ namespace PRIVOMEX.UI.Admin
             {
                 Label_Message.Text = "گزينه مورد نظر به دليل خطا، در نرم افزار ثبت نشد.<br/>" + ex.Message;
 
-                // If the failure happened after the account was created, only the role assignment
-                // is reverted. The account itself stays.
+                // If the failure happened after the account was created, the account goes with its
+                // roles, as the message says it was not registered.
                 if (status == System.Web.Security.MembershipCreateStatus.Success)
-                    System.Web.Security.Roles.RemoveUserFromRole(user, "Engineers");
+                    System.Web.Security.Membership.DeleteUser(user);
             }
         }
 

@@ -29,9 +29,10 @@ namespace PRIVOMEX.UI.Admin
                     }
                 }
             }
-            // Rebinds so deleted messages disappear; the total count was already set during load
-            // and stays as it was.
+            // Rebinds so deleted messages disappear, and counts the total again: the one set during
+            // load still holds them.
             grv_Inbox.DataBind();
+            ltrCount.Text = string.Format("تعداد کل پيام هاي دريافتي تاکنون : {0} پيام", PRIVOMEX.BLL.ContactUs.ContactUs.GetMessages().Count);
         }
 
         /// <summary>

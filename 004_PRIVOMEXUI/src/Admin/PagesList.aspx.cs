@@ -51,8 +51,9 @@ namespace PRIVOMEX.UI.Admin
         }
         protected void TreeView_PageList_SelectedNodeChanged(object sender, EventArgs e)
         {
-            ButtonSelect.OnClientClick = @"GetArray('" + TreeView_PageList.SelectedNode.Text + @"','" +
-                                         TreeView_PageList.SelectedNode.Value + @"');window.close();";
+            // The title and id go into the script as string literals, escaped as such.
+            ButtonSelect.OnClientClick = @"GetArray('" + HttpUtility.JavaScriptStringEncode(TreeView_PageList.SelectedNode.Text) + @"','" +
+                                         HttpUtility.JavaScriptStringEncode(TreeView_PageList.SelectedNode.Value) + @"');window.close();";
         }
     }
 }

@@ -8,9 +8,9 @@ namespace PRIVOMEX.UI.UsersProfile
     {
         #region " Html Cleaner "
         private static readonly System.Text.RegularExpressions.Regex REGEX_BETWEEN_TAGS =
-            new System.Text.RegularExpressions.Regex(@">\s+<", System.Text.RegularExpressions.RegexOptions.Compiled);
+            new System.Text.RegularExpressions.Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         private static readonly System.Text.RegularExpressions.Regex REGEX_LINE_BREAKS =
-            new System.Text.RegularExpressions.Regex(@"(?<!//<!\[CDATA\[)\n\s+", System.Text.RegularExpressions.RegexOptions.Compiled);
+            new System.Text.RegularExpressions.Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         #endregion
         protected System.Web.UI.HtmlControls.HtmlHead Head1;
         protected System.Web.UI.WebControls.ContentPlaceHolder head;
@@ -35,11 +35,10 @@ namespace PRIVOMEX.UI.UsersProfile
                 string html = htmlwriter.InnerWriter.ToString();
                 // Whitespace between tags becomes one space rather than nothing, so inline
                 // elements keep a visible gap.
-                html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
-                // Removes a newline together with the indentation after it; content inside pre or
-                // textarea blocks is flattened too. The newline after a script's //<![CDATA[ stays, or
-                // that comment would swallow the script's code.
-                html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
+                html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
+                // Turns a newline together with the indentation after it into one space; pre,
+                // textarea and script blocks are matched whole and kept as they are.
+                html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
                 writer.Write(html.Trim());
             }
         }
