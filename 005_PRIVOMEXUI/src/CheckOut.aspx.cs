@@ -129,7 +129,7 @@ namespace PRIVOMEX.UI
                 order.SendType = SendType.Normal;
                 order.Description = "توضیحات اضافی";
                 // Lines are written only when Insert returns a positive order id; otherwise the
-                // order is skipped but the cart is still cleared below.
+                // order failed, and it is reported below with the cart kept.
                 int orderId = order.Insert();
 
                 if (orderId > 0)
@@ -144,6 +144,8 @@ namespace PRIVOMEX.UI
                         line.Insert();
                     }
                 }
+                else
+                    throw new InvalidOperationException("Order not saved: " + orderId);
             }
             catch(Exception ex)
             {

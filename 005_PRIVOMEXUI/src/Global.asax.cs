@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using System.Web.Configuration;
 using System.Web.Profile;
 using System.Web.Security;
 using System.Web.SessionState;
@@ -33,8 +34,9 @@ namespace PRIVOMEX.UI
         }
 
         /// <summary>
-        /// Makes sure both roles exist and seeds the admin accounts once, checking only whether
-        /// "Admin" exists.
+        /// Makes sure both roles exist and seeds each admin account that is missing, with the
+        /// passwords and answers web.config's appSettings hold. A failure is thrown on, so that the
+        /// start shows it; the next start makes what is still missing.
         /// </summary>
         protected void Application_Start(object sender, EventArgs e)
         {
@@ -44,22 +46,25 @@ namespace PRIVOMEX.UI
                 if (!Roles.RoleExists("Users")) Roles.CreateRole("Users");
 
                 System.Web.Security.MembershipUser user = System.Web.Security.Membership.GetUser("Admin");
+                MembershipCreateStatus createStatus;
                 if (user == null)
                 {
 
-                    MembershipCreateStatus createStatus;
-                    // createStatus is not checked, so the role assignment below throws if creation
-                    // failed.
-                    System.Web.Security.Membership.CreateUser("Admin", "<ADMIN_PASSWORD>", "info@shop.example", "Web Site Designer Name?", "<ADMIN_ANSWER>", true, out createStatus);
+                    // The role is assigned only when the account was created.
+                    System.Web.Security.Membership.CreateUser("Admin", WebConfigurationManager.AppSettings["AdminPassword"], "info@shop.example", "Web Site Designer Name?", WebConfigurationManager.AppSettings["AdminAnswer"], true, out createStatus);
+                    if (createStatus != MembershipCreateStatus.Success) throw new MembershipCreateUserException(createStatus);
                     Roles.AddUserToRole("Admin", "Administrators");
-
-                    System.Web.Security.Membership.CreateUser("Shop_Manager", "<MANAGER_PASSWORD>", "shop_manager@mail.example", "name", "<MANAGER_ANSWER>", true, out createStatus);
+                }
+                if (System.Web.Security.Membership.GetUser("Shop_Manager") == null)
+                {
+                    System.Web.Security.Membership.CreateUser("Shop_Manager", WebConfigurationManager.AppSettings["ManagerPassword"], "shop_manager@mail.example", "name", WebConfigurationManager.AppSettings["ManagerAnswer"], true, out createStatus);
+                    if (createStatus != MembershipCreateStatus.Success) throw new MembershipCreateUserException(createStatus);
                     Roles.AddUserToRole("Shop_Manager", "Administrators");
                 }
             }
             catch (Exception ex)
             {
- 
+                throw;
             }
         }
 

@@ -8,8 +8,8 @@ using System.IO;
 
 public class PRIVOMEXAdmin : System.Web.UI.MasterPage
 {
-    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@">\s+<", RegexOptions.Compiled);
-    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(?<!//<!\[CDATA\[)\n\s+", RegexOptions.Compiled);
+    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
+    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
     protected HtmlHead Head1;
     protected ContentPlaceHolder head;
@@ -36,11 +36,10 @@ public class PRIVOMEXAdmin : System.Web.UI.MasterPage
             string html = htmlwriter.InnerWriter.ToString();
             // Whitespace between tags becomes a single space rather than nothing, so gaps between
             // inline elements stay visible.
-            html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
-            // A line break followed by indentation is removed, so text inside pre or textarea
-            // elements loses its leading whitespace too; the one after a script's //<![CDATA[ stays,
-            // or that comment would swallow the script's code.
-            html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
+            html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
+            // A line break followed by indentation becomes one space; pre, textarea and script
+            // elements are matched whole and left as they are.
+            html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
             writer.Write(html.Trim());
         }
     }

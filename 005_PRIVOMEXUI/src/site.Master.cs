@@ -67,8 +67,8 @@ namespace PRIVOMEX.UI
             StringBuilder builder = new StringBuilder();
             if (categories == null)
                 return null;
-            // The opening div and ul are written only when there is at least one category, yet the
-            // closing tags below are always appended.
+            // The opening div and ul, and the closing tags below, are written only when there is at
+            // least one category.
             if (categories.Count > 0)
                 builder.Append("<div id=\"menuRight\"><ul class=\"menuRight\">");
             foreach (var category in categories)
@@ -78,7 +78,8 @@ namespace PRIVOMEX.UI
                 string url = ResolveUrl(string.Format("~/BrowseProducts.aspx?cid={0}", category.Id));
                 builder.Append(string.Format("<li><a href='{0}'><span>{1}</span></a></li>", url, HttpUtility.HtmlEncode(category.CategoryName)));
             }
-            builder.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
+            if (categories.Count > 0)
+                builder.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
             return builder.ToString();
         }
 

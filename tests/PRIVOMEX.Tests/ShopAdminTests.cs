@@ -78,6 +78,8 @@ namespace PRIVOMEX.Tests
             admin.Post(Field(Row(admin.Page, name), "ctl00"), null);
             Assert.Contains("value=\"" + name + "\"", admin.Page);
             Assert.Contains("CategoryHandler.ashx?catId=" + id, admin.Page);
+            admin.Post("TextBox_Title", name + " ب", "TextBox_Priority", "", "Button_Update", null);
+            Assert.Contains("گزينه مورد نظر به دليل خطا بروز رساني نشد", admin.Page);
             admin.Post("TextBox_Title", name + " ب", "TextBox_Priority", "6", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
             Assert.Equal(id, Id(Row(admin.Page, name + " ب")));
@@ -109,8 +111,12 @@ namespace PRIVOMEX.Tests
             Assert.Contains("<td>6000.0000</td>", Row(admin.Page, name + " ب"));
             Assert.Equal(Picture, Image("Handler/ProductHandler.ashx?Size=L&Id=" + id));
 
+            // The product selected and deleted is left to no later Update.
+            admin.Post(Field(Row(admin.Page, name + " ب"), "ctl00"), null);
             admin.Post(Field(Row(admin.Page, name + " ب"), "CheckBox_Delete"), "on", "Button_Delete", null);
             Assert.DoesNotContain(name, admin.Page);
+            admin.Post("TextBox_Title", name, "DropDownList_Category", category, "TextBoxPrice", "1", "TextBoxDiscount", "0", "Button_Update", null);
+            Assert.DoesNotContain("به دليل خطا", admin.Page);
         }
 
         [Fact]
@@ -118,7 +124,7 @@ namespace PRIVOMEX.Tests
         {
             Browser admin = Admin(ShopSite, "ManagmentOrders.aspx");
             admin.Post(Field(Row(admin.Page, Buyer), "ctl00"), null);
-            Assert.Contains(Buyer + "<select", admin.Page);
+            Assert.Matches(Buyer + "\\s*<select", admin.Page);
             admin.Post("DropDownListOrderType0", "1", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
             Assert.DoesNotContain("<td>" + Buyer + "</td>", admin.Page);
@@ -163,13 +169,13 @@ namespace PRIVOMEX.Tests
         {
             string title = "اعلان " + Suffix;
             Browser admin = Admin(ShopSite, "ManagmentNotic.aspx");
-            admin.Post("TextBox_Title", title, "Editor", "متن", "Button_Save1", null);
+            admin.Post("TextBox_Title", title, "Editor", "متن\r\n\r\n  دوم", "Button_Save1", null);
             Assert.Contains("اطلاعيه مورد نظر در نرم افزار ثبت شد.", admin.Page);
             Assert.DoesNotContain("checked", Regex.Split(Row(admin.Page, title), "</td>")[3]);
 
             admin.Post(Field(Row(admin.Page, title), "ctl00"), null);
             Assert.Contains("value=\"" + title + "\"", admin.Page);
-            Assert.Contains(">متن</textarea>", admin.Page);
+            Assert.Contains(">متن\r\n\r\n  دوم</textarea>", admin.Page);
             admin.Post("TextBox_Title", title + " ب", "Editor", "متن دوم", "CheckBoxArchived", "on", "Button_Update", null);
             Assert.Contains("گزينه مورد نظر با موفقيت بروز رساني شد", admin.Page);
             Assert.Contains("checked", Regex.Split(Row(admin.Page, title + " ب"), "</td>")[3]);

@@ -185,9 +185,11 @@ namespace PRIVOMEX.Tests
             int orderId = Order("payer" + Suffix);
             Open(browser, "ثبت حواله های کاربر");
             browser.Post("DropDownListOrders", orderId.ToString(), "TextBoxAccountId", "ACC-" + Suffix, "TextBoxPrice", "290000",
-                "TextBoxSwiftNumber", "SW-" + Suffix, "Button_Save1", null);
+                "TextBoxSwiftNumber", "SW-" + Suffix, "TextBoxDate", "1389/01/05", "Button_Save1", null);
             Assert.Contains("گزینه مورد نظر در نرم افزار ثبت شد.", browser.Page);
             Assert.Contains("SW-" + Suffix, browser.Page);
+            // The transfer is dated as typed: 5 Farvardin 1389 is 25 March 2010.
+            Assert.Equal(new DateTime(2010, 3, 25), Shop.GetSwiftsByUserName("payer" + Suffix).Single().CreatedDate);
         }
 
         [Fact]

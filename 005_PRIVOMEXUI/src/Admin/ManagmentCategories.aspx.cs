@@ -39,6 +39,7 @@ namespace PRIVOMEX.UI.Admin
             TextBox_Title.Text = string.Empty;
             TextBox_Priority.Text = string.Empty;
             ImageCategory.ImageUrl = string.Empty;
+            ltr_Id.Text = string.Empty;
             this.GridView_Categories.SelectedIndex = -1;
             this.GridView_Categories.DataBind();
 
@@ -72,6 +73,7 @@ namespace PRIVOMEX.UI.Admin
                     Label_Message.Text = "گزینه مورد نظر در نرم افزار ثبت شد.";
                     TextBox_Title.Text = string.Empty;
                     TextBox_Priority.Text = string.Empty;
+                    ltr_Id.Text = string.Empty;
                     this.GridView_Categories.SelectedIndex = -1;
                     this.GridView_Categories.DataBind();
 
@@ -98,7 +100,13 @@ namespace PRIVOMEX.UI.Admin
                 ProductCategories category = new ProductCategories();
                 category.Id = int.Parse(this.ltr_Id.Text);
                 category.CategoryName = this.TextBox_Title.Text;
-                category.Priority = int.Parse(this.TextBox_Priority.Text);
+                int priority;
+                if (!int.TryParse(this.TextBox_Priority.Text, out priority))
+                {
+                    Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
+                    return;
+                }
+                category.Priority = priority;
                 // The existing image is fetched by id only when no file was uploaded in this
                 // request.
                 category.CategoryImage = (this.FileUploadImage.HasFile) ? FileUploadImage.FileBytes : ProductCategories.GetImageToByteArray(category.Id);

@@ -35,6 +35,8 @@ namespace PRIVOMEX.UI.Admin
 
             TextBox_Title.Text = string.Empty;
             Editor.InnerHtml = string.Empty;
+            ltr_Id.Text = string.Empty;
+            CheckBoxArchived.Checked = false;
             GridView_Notics.SelectedIndex = -1;
             GridView_Notics.DataBind();
         }
@@ -59,6 +61,7 @@ namespace PRIVOMEX.UI.Admin
                     Label_Message.Text = "اطلاعيه مورد نظر در نرم افزار ثبت شد.";
                     TextBox_Title.Text = string.Empty;
                     Editor.InnerHtml = string.Empty;
+                    ltr_Id.Text = string.Empty;
                     GridView_Notics.SelectedIndex = -1;
                     GridView_Notics.DataBind();
                 }

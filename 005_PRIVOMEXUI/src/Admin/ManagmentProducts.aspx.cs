@@ -57,6 +57,7 @@ namespace PRIVOMEX.UI.Admin
             Editor.InnerHtml=string.Empty;
             CheckBoxIsActive.Checked = false;
             ImageProduct.ImageUrl = string.Empty;
+            ltr_Id.Text = string.Empty;
             GridView_Products.SelectedIndex = -1;
             // Rebinding is needed so the grid drops the deleted rows on this same postback.
             GridView_Products.DataBind();
@@ -75,10 +76,16 @@ namespace PRIVOMEX.UI.Admin
                 return;
             }
             pr.CategoryId = int.Parse(DropDownList_Category.SelectedItem.Value);
-            // Price and discount are parsed without checks: empty or non-numeric text throws, and
-            // a discount above 255 overflows byte.
-            pr.Price =decimal.Parse(TextBoxPrice.Text);
-            pr.Discount = byte.Parse(TextBoxDiscount.Text);
+            // Price and discount must be numbers, the discount 0 to 255; otherwise nothing is saved.
+            decimal price;
+            byte discount;
+            if (!decimal.TryParse(TextBoxPrice.Text, out price) || !byte.TryParse(TextBoxDiscount.Text, out discount))
+            {
+                Label_Message.Text = "گزینه مورد نظر به دليل خطا، در نرم افزار ثبت نشد.";
+                return;
+            }
+            pr.Price = price;
+            pr.Discount = discount;
             if (FileUploadImage.HasFile) pr.ProductImage = FileUploadImage.FileBytes;
             else { Label_Message.Text = "برای محصول لطفا یک تصویر وارد نمایید"; return; }
             pr.Description = Editor.InnerHtml;
@@ -96,6 +103,7 @@ namespace PRIVOMEX.UI.Admin
                 Editor.InnerHtml = string.Empty;
                 CheckBoxIsActive.Checked = false;
                 ImageProduct.ImageUrl = string.Empty;
+                ltr_Id.Text = string.Empty;
                 GridView_Products.SelectedIndex = -1;
                 GridView_Products.DataBind();
                 return;
@@ -117,8 +125,15 @@ namespace PRIVOMEX.UI.Admin
                     return;
                 }
                 t.CategoryId = int.Parse(DropDownList_Category.SelectedItem.Value);
-                t.Price = decimal.Parse(TextBoxPrice.Text);
-                t.Discount = byte.Parse(TextBoxDiscount.Text);
+                decimal price;
+                byte discount;
+                if (!decimal.TryParse(TextBoxPrice.Text, out price) || !byte.TryParse(TextBoxDiscount.Text, out discount))
+                {
+                    Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
+                    return;
+                }
+                t.Price = price;
+                t.Discount = discount;
                 t.Description = Editor.InnerHtml;
                 t.IsActive = CheckBoxIsActive.Checked;
 

@@ -54,8 +54,12 @@ namespace PRIVOMEX.UI.Users
                 // message.
                 swift.Price = decimal.Parse(TextBoxPrice.Text);
                 swift.SwiftNumber = TextBoxSwiftNumber.Text;
-                // UTC plus 3.5 hours gives Iran Standard Time, e.g. 10:00 UTC becomes 13:30.
-                swift.CreatedDate = DateTime.UtcNow.AddHours(3.5);
+                // The date typed in the date box, a Persian year/month/day such as 1389/01/05; an
+                // empty box gives the current time. UTC plus 3.5 hours gives Iran Standard Time,
+                // e.g. 10:00 UTC becomes 13:30.
+                string[] date = TextBoxDate.Text.Split('/');
+                swift.CreatedDate = TextBoxDate.Text == "" ? DateTime.UtcNow.AddHours(3.5)
+                    : ConvertToGregorian(int.Parse(date[0]), int.Parse(date[1]), int.Parse(date[2]), DateType.Persian);
 
                 // Insert returns a positive value on success and -1 when the transfer is already
                 // recorded.

@@ -15,13 +15,13 @@ namespace PRIVOMEX.UI.UsersProfile
         #region Constant_Fields
 
         // compiled regex expressions to ensure performance
-        static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@">\s+<", RegexOptions.Compiled);
+        static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
         /// <summary>
-        /// The first pattern shrinks whitespace between tags to one space; the second drops a
-        /// newline together with the indentation after it, but for the newline after a script's
-        /// //<![CDATA[, which would otherwise turn the script's code into that comment.
+        /// The first pattern shrinks whitespace between tags to one space; the second turns a
+        /// newline together with the indentation after it into one space. Both match pre, textarea
+        /// and script blocks whole (the first group) and keep them as they are.
         /// </summary>
-        static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(?<!//<!\[CDATA\[)\n\s+", RegexOptions.Compiled);
+        static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
         #endregion
 
@@ -56,7 +56,7 @@ namespace PRIVOMEX.UI.UsersProfile
 
         /// <summary>
         /// Renders the page into a buffer, shrinks its whitespace, then writes the result. Content
-        /// inside pre or textarea elements is shrunk as well.
+        /// inside pre, textarea or script elements is left as it is.
         /// </summary>
         protected override void Render(HtmlTextWriter writer)
         {
@@ -64,8 +64,8 @@ namespace PRIVOMEX.UI.UsersProfile
             {
                 base.Render(htmlwriter);
                 string html = htmlwriter.InnerWriter.ToString();
-                html = REGEX_BETWEEN_TAGS.Replace(html, "> <");
-                html = REGEX_LINE_BREAKS.Replace(html, string.Empty);
+                html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
+                html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
                 writer.Write(html.Trim());
             }
         }
