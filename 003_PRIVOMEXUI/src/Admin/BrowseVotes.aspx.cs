@@ -34,7 +34,7 @@ namespace PRIVOMEX.UI.Admin
                     var name = Members.GetMemberOnlyNameById(lblUserName.Text);
                     if (name != null)
                     {
-                        lblUserName.Text = name.Name;
+                        lblUserName.Text = Server.HtmlEncode(name.Name);
                     }
                 }
 

@@ -33,7 +33,7 @@ namespace PRIVOMEX.UI.Admin
                     // The label first holds a member key from the data row and is replaced by the
                     // display name when that member is found.
                     PRIVOMEX.BLL.Members.MemberOnlyName member = PRIVOMEX.BLL.Members.Members.GetMemberOnlyNameById(lblName.Text);
-                    if (member != null) lblName.Text = member.Name;
+                    if (member != null) lblName.Text = Server.HtmlEncode(member.Name);
                 }
             }
         }

@@ -10,7 +10,11 @@
                     <asp:CheckBox ID="CheckBox_IsRead" runat="server" Checked='<%# Eval("IsRead") %>' Enabled="false" />
                 </ItemTemplate>
             </asp:TemplateField>
-            <asp:HyperLinkField DataNavigateUrlFields="Id" DataNavigateUrlFormatString="MessageDetails.aspx?mid={0}" DataTextField="Subject" />
+            <asp:TemplateField>
+                <ItemTemplate>
+                    <asp:HyperLink runat="server" NavigateUrl='<%# Eval("Id", "MessageDetails.aspx?mid={0}") %>' Text='<%# HttpUtility.HtmlEncode(Eval("Subject")) %>' />
+                </ItemTemplate>
+            </asp:TemplateField>
             <asp:BoundField DataField="UserName" />
             <asp:BoundField DataField="CreatedDate" />
         </Columns>
