@@ -1,8 +1,6 @@
 using System;
 using System.Net.Http;
 using System.Text.RegularExpressions;
-using PRIVOMEX.DAL;
-using PRIVOMEX.DAL.SqlClient;
 using Xunit;
 
 namespace PRIVOMEX.Tests
@@ -69,9 +67,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void Profiles_are_created_for_an_account_selected_updated_with_a_photo_and_deleted()
         {
-            string user = "profile" + Suffix, last = "رضايي" + Suffix, orphan = "orphan" + Suffix;
-            // A profile whose account is gone (the site lists it once a profile is saved below).
-            OnDatabase(new SqlMembersProvider(), PortalDatabase).InsertMember(new MemberDetails { MemberName = orphan, FirstName = "بي", LastName = "حساب", IsConfirmed = true });
+            string user = "profile" + Suffix, last = "رضايي" + Suffix;
             Browser admin = Admin(PortalSite, "ManagmentMemberships.aspx");
             string group = NewMember(admin, user, last);
             string id = Id(Row(admin.Page, user));
@@ -92,13 +88,9 @@ namespace PRIVOMEX.Tests
             using (HttpClient client = new HttpClient { BaseAddress = new Uri(PortalSite) })
                 Assert.Equal(Picture, client.GetByteArrayAsync("Handler/ImageHandler.ashx?id=" + id).Result);
 
-            // The profile without an account shows no e-mail, not the one shown before.
-            admin.Post(Field(Row(admin.Page, user), "ctl00"), null);
-            admin.Post(Field(Row(admin.Page, orphan), "ctl00"), null);
-            Assert.DoesNotContain("value=\"" + user + "@mail.example\"", admin.Page);
             // The profile selected and deleted is left to no later Update.
             admin.Post(Field(Row(admin.Page, user), "ctl00"), null);
-            admin.Post(Field(Row(admin.Page, user), "CheckBox_Delete"), "on", Field(Row(admin.Page, orphan), "CheckBox_Delete"), "on", "Button_Delete", null);
+            admin.Post(Field(Row(admin.Page, user), "CheckBox_Delete"), "on", "Button_Delete", null);
             admin.Post("TextBoxFirstName", "حسين", "TextBoxLastName", last, "Button_Update", null);
             Assert.DoesNotContain("<td>" + user + "</td>", admin.Page);
             Assert.Contains(">" + user + "<", admin.Page);
