@@ -83,8 +83,7 @@ namespace PRIVOMEX.DAL.SqlClient
                     myConnection.Open();
                     // The cast throws if the procedure returns no row or a non-int value such as a
                     // bigint count.
-                    object res = ExecuteScalar(myCommand);
-                    return (int)res;
+                    return (int)ExecuteScalar(myCommand);
                 }
             }
         }
@@ -107,7 +106,7 @@ namespace PRIVOMEX.DAL.SqlClient
                     myCommand.Parameters.Add("@CreatedDate", SqlDbType.DateTime).Value = notic.CreatedDate;
                     myCommand.Parameters.Add("@IsArchived", SqlDbType.Bit).Value = notic.IsArchived;
                     myConnection.Open();
-                    int res = ExecuteNonQuery(myCommand);
+                    ExecuteNonQuery(myCommand);
                     return (int)myCommand.Parameters["@NoticId"].Value;
                 }
             }

@@ -191,11 +191,10 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.CommandType = CommandType.StoredProcedure;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // ExecuteScalar must yield a boxed int. A null, DBNull or wider numeric type from
                 // the procedure makes this unboxing cast throw InvalidCastException or
                 // NullReferenceException.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -213,10 +212,9 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.Parameters.Add("@EndDate", SqlDbType.DateTime).Value = end;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast. A bigint or decimal count fails
                 // here.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -233,9 +231,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.Parameters.Add("@UserName", SqlDbType.NVarChar).Value = userName;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -254,9 +251,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.Parameters.Add("@TodayDate", SqlDbType.DateTime).Value = today;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -435,10 +431,9 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.CommandType = CommandType.StoredProcedure;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast. An empty table still needs the
                 // procedure to return 0 rather than no row.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -631,8 +626,7 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.CommandType = CommandType.StoredProcedure;
 
                 connection.Open();
-                IDataReader reader = ExecuteReader(command);
-                return GetOrdersCollectionFromDataReader(reader);
+                return GetOrdersCollectionFromDataReader(ExecuteReader(command));
             }
         }
 
@@ -650,8 +644,7 @@ namespace PRIVOMEX.DAL.SqlClient
             {
                 command.CommandType = CommandType.StoredProcedure;
                 connection.Open();
-                IDataReader reader = ExecuteReader(command);
-                return GetOrdersCollectionFromDataReader(reader);
+                return GetOrdersCollectionFromDataReader(ExecuteReader(command));
             }
         }
 
@@ -738,9 +731,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.CommandType = CommandType.StoredProcedure;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -757,9 +749,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.Parameters.Add("@EndDate", SqlDbType.DateTime).Value = end;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -779,9 +770,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 connection.Open();
                 command.Parameters.Add("@PayType", SqlDbType.TinyInt).Value = payType;
 
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -800,9 +790,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 // before the command executes.
                 connection.Open();
                 command.Parameters.Add("@SendType", SqlDbType.TinyInt).Value = sendType;
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -820,9 +809,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 // The status enum is sent typed as TinyInt, as GetOrdersByStatus sends it.
                 command.Parameters.Add("@Status", SqlDbType.TinyInt).Value = status;
 
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -839,9 +827,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 connection.Open();
                 command.Parameters.Add("@UserName", SqlDbType.NVarChar).Value = userName;
 
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -860,9 +847,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 // today.
                 command.Parameters.Add("@TodayDate", SqlDbType.DateTime).Value = today;
 
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -1233,9 +1219,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.CommandType = CommandType.StoredProcedure;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -1606,9 +1591,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.CommandType = CommandType.StoredProcedure;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -1626,9 +1610,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.Parameters.Add("@EndDate", SqlDbType.DateTime).Value = end;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -1645,9 +1628,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.Parameters.Add("@UserName", SqlDbType.NVarChar).Value = userName;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
@@ -1666,9 +1648,8 @@ namespace PRIVOMEX.DAL.SqlClient
                 command.Parameters.Add("@TodayDate", SqlDbType.DateTime).Value = today;
 
                 connection.Open();
-                object result = ExecuteScalar(command);
                 // The scalar must be a boxed int for this cast to succeed.
-                return (int)result;
+                return (int)ExecuteScalar(command);
             }
         }
 
