@@ -18,10 +18,6 @@ namespace PRIVOMEX.DAL
         {
 
         }
-        /// <summary>
-        /// ProductCount is a plain stored number; nothing here keeps it in step with the actual
-        /// products.
-        /// </summary>
         private int _categoryId;
 
         public int CategoryId
@@ -50,6 +46,10 @@ namespace PRIVOMEX.DAL
             get { return _priority; }
             set { _priority = value; }
         }
+        /// <summary>
+        /// ProductCount is a plain stored number; nothing here keeps it in step with the actual
+        /// products.
+        /// </summary>
         private int _productCount;
 
         public int ProductCount
