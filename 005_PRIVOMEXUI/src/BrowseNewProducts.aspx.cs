@@ -52,10 +52,10 @@ namespace PRIVOMEX.UI
                 int selectedIndex = int.Parse(e.CommandArgument.ToString());
                 Products pro = Products.GetProductById(selectedIndex);
                 // The cart, new or not, is assigned back to the profile below, so that it is saved.
-                MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+                Cart cart = (Cart)HttpContext.Current.Profile["Cart"];
                 if (cart == null)
                 {
-                    cart = new MelvoLiapingCart();
+                    cart = new Cart();
                 }
                 // The price is cast from decimal to double for the cart, so cart totals are
                 // double.

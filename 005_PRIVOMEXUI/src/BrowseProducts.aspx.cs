@@ -57,10 +57,10 @@ namespace PRIVOMEX.UI
                 Products product = Products.GetProductById(prdId);
                 // The profile cart may be null for a new profile, so a fresh cart is created here.
                 // The cart is assigned back to the profile after the insert, so that it is saved.
-                MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+                Cart cart = (Cart)HttpContext.Current.Profile["Cart"];
                 if (cart == null)
                 {
-                    cart = new MelvoLiapingCart();
+                    cart = new Cart();
                 }
                 // Adds one unit at the current price and discount; the price is converted from
                 // decimal to double for the cart.

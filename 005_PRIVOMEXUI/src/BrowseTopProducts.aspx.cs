@@ -61,10 +61,10 @@ namespace PRIVOMEX.UI
                 Products pro = Products.GetProductById(selectedIndex);
 
                 // The cart, new or not, is assigned back to the profile below, so that it is saved.
-                MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+                Cart cart = (Cart)HttpContext.Current.Profile["Cart"];
                 if (cart == null)
                 {
-                    cart = new MelvoLiapingCart();
+                    cart = new Cart();
                 }
                 cart.Insert(pro.Id, (double)pro.Price, 1, pro.ProductName, pro.Description, pro.Discount);
                 HttpContext.Current.Profile["Cart"] = cart;

@@ -43,11 +43,11 @@ namespace PRIVOMEX.UI
         /// The cart lives in the ASP.NET Profile under "Cart", so it follows the user, anonymous or
         /// signed in, across requests.
         /// </summary>
-        public MelvoLiapingCart Cart
+        public Cart Cart
         {
             get
             {
-                return (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+                return (Cart)HttpContext.Current.Profile["Cart"];
             }
             set
             {

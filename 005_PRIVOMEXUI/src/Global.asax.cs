@@ -89,7 +89,7 @@ namespace PRIVOMEX.UI
         /// </summary>
         protected void Profile_MigrateAnonymous(object sender, ProfileMigrateEventArgs e)
         {
-            MelvoLiapingCart cart = (MelvoLiapingCart)ProfileBase.Create(e.AnonymousID, false)["Cart"];
+            Cart cart = (Cart)ProfileBase.Create(e.AnonymousID, false)["Cart"];
             if (cart.Items.Count > 0) e.Context.Profile["Cart"] = cart;
             ProfileManager.DeleteProfile(e.AnonymousID);
         }

@@ -51,10 +51,10 @@ namespace PRIVOMEX.UI
                 int productId = int.Parse(e.CommandArgument.ToString());
                 Products products = Products.GetProductById(productId);
 
-                MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+                Cart cart = (Cart)HttpContext.Current.Profile["Cart"];
                 if (cart == null)
                 {
-                    cart = new MelvoLiapingCart();
+                    cart = new Cart();
                 }
                 // Adds one unit of the product, passing its discount along; the cart is then
                 // assigned back to the profile, so that it is saved.

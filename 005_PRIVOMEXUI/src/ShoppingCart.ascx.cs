@@ -18,7 +18,7 @@ public class ShoppingCart : System.Web.UI.UserControl
     /// </summary>
     private void BindGrid()
     {
-        MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+        Cart cart = (Cart)HttpContext.Current.Profile["Cart"];
         CartGrid.DataSource = cart.Items;
         DataBind();
         Label_Total.Text = String.Format("جمع مبلغ پرداختی: {0}",cart.Total);
@@ -26,7 +26,7 @@ public class ShoppingCart : System.Web.UI.UserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+        Cart cart = (Cart)HttpContext.Current.Profile["Cart"];
 
         // Without a cart in the profile nothing is bound and the total stays empty.
         if (cart == null)
@@ -57,7 +57,7 @@ public class ShoppingCart : System.Web.UI.UserControl
     /// </summary>
     protected void CartGrid_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
-        MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+        Cart cart = (Cart)HttpContext.Current.Profile["Cart"];
         TextBox txtQuantity = (TextBox)CartGrid.Rows[e.RowIndex].FindControl("TextBox_Quantity");
         // Non-numeric input throws; negative values are stored as given.
         int quantity = Convert.ToInt32(txtQuantity.Text);
@@ -85,7 +85,7 @@ public class ShoppingCart : System.Web.UI.UserControl
 
     protected void CartGrid_RowDeleting(object sender, GridViewDeleteEventArgs e)
     {
-        MelvoLiapingCart cart = (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+        Cart cart = (Cart)HttpContext.Current.Profile["Cart"];
         cart.Items.RemoveAt(e.RowIndex);
         HttpContext.Current.Profile["Cart"] = cart;
         BindGrid();

@@ -26,11 +26,11 @@ namespace PRIVOMEX.UI
         /// Cart lives in the ASP.NET Profile under "Cart"; the getter returns null when nothing has
         /// been stored yet.
         /// </summary>
-        public MelvoLiapingCart Cart
+        public Cart Cart
         {
             get
             {
-                return (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+                return (Cart)HttpContext.Current.Profile["Cart"];
             }
             set
             {

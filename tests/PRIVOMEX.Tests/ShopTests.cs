@@ -111,7 +111,7 @@ namespace PRIVOMEX.Tests
         [Fact]
         public void A_cart_keeps_one_row_a_product_and_adds_the_quantity_put_in()
         {
-            MelvoLiapingCart cart = new MelvoLiapingCart();
+            Cart cart = new Cart();
             cart.Insert(7, 1000, 2, "pen", "red", 10);
             cart.Insert(7, 1000, 3, "pen", "red", 10);
             Assert.Equal(5, cart.Items.Single().Quantity);

@@ -30,11 +30,11 @@ namespace PRIVOMEX.UI.UsersProfile
         /// <summary>
         /// The shopping cart is kept in the profile's "Cart" property, so it lasts across requests.
         /// </summary>
-        public MelvoLiapingCart Cart
+        public Cart Cart
         {
             get
             {
-                return (MelvoLiapingCart)HttpContext.Current.Profile["Cart"];
+                return (Cart)HttpContext.Current.Profile["Cart"];
             }
             set
             {

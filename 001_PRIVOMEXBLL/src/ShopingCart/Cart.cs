@@ -8,9 +8,9 @@ namespace PRIVOMEX.BLL.ShopingCart
     /// out-of-process storage.
     /// </summary>
     [Serializable]
-    public class MelvoLiapingCart
+    public class Cart
     {
-        public MelvoLiapingCart()
+        public Cart()
         {
            this.Items = new List<CartItem>();
             // Fixed UTC+3:30 time, as used for every timestamp in this cart.
