@@ -102,7 +102,7 @@ namespace PRIVOMEX
                 string path = HttpContext.Current.Server.MapPath("~/App_Themes");
 
                 string[] dirsName = Directory.GetDirectories(path);
-                for (int iDir = 0; !(iDir > dirsName.Length - 1); iDir++)
+                for (int iDir = 0; iDir < dirsName.Length; iDir++)
                     dirsName[iDir] = Path.GetFileName(dirsName[iDir]);
 
                 CacheDependency dependency = new CacheDependency(path);
@@ -161,7 +161,7 @@ namespace PRIVOMEX
         {
             // Needs a master page holding a Literal with this ID; otherwise the cast or the Text
             // assignment throws.
-            Literal literal = (Literal)(page.Master.FindControl(controlName));
+            Literal literal = (Literal)page.Master.FindControl(controlName);
             literal.Text = pageTitle;
           
         }

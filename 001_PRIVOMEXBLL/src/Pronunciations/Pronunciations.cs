@@ -97,7 +97,7 @@ namespace PRIVOMEX.BLL.Pronunciations
             bool deleted = Pronunciations.Delete(this.PronunciationId);
 
             if (deleted)
-                this.PronunciationId = -0; // mark the object as deleted
+                this.PronunciationId = 0; // mark the object as deleted
 
             return deleted;
         }

@@ -21,7 +21,7 @@ namespace PRIVOMEX.BLL.ShopingCart
                 // Discount is a whole percentage taken off the unit price before multiplying by
                 // quantity; e.g. quantity 3, price 20.0, discount 15 gives 3 * (20 - 3) = 51.
                 // Values above 100 make the total negative.
-                return Quantity * ((Price) - (Price) * Discount / 100);
+                return Quantity * (Price - Price * Discount / 100);
             }
         }
         public double Price { get { return _price; } set { _price = value; } }

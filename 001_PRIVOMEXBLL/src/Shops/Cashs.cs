@@ -74,7 +74,7 @@ namespace PRIVOMEX.BLL.Shops
             int count;
             if (Settings.EnableCaching)
             {
-                count = (Cache["Shop_Cashs_Count"]) as int? ?? -1;
+                count = Cache["Shop_Cashs_Count"] as int? ?? -1;
                 if (count == -1)
                 {
                     count = SiteProvider.Shop.GetCashCount();

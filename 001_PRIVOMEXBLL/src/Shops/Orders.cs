@@ -356,10 +356,10 @@ namespace PRIVOMEX.BLL.Shops
 		/// </summary>
 		public Boolean Delete()
 		{
-			Boolean flag = Delete(this.Id);
-			if (flag)
+			Boolean result = Delete(this.Id);
+			if (result)
 				this.Id = -1;
-			return flag;
+			return result;
 		}
 
 		public static Boolean Delete(int orderId)

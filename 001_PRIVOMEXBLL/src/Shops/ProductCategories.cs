@@ -94,7 +94,7 @@ namespace PRIVOMEX.BLL.Shops
             if (Settings.EnableCaching)
             {
                 // As in the other Count methods, -1 marks a cache miss. A cached 0 is a hit.
-                count = (Cache["Shop_ProductCategories_Count"]) as int? ?? -1;
+                count = Cache["Shop_ProductCategories_Count"] as int? ?? -1;
                 if (count == -1)
                 {
                     count = SiteProvider.Shop.GetCategoriesCount();

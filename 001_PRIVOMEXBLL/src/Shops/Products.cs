@@ -121,7 +121,7 @@ namespace PRIVOMEX.BLL.Shops
         {
             // The provider receives only a flag: true for any size other than the enum's default
             // value, false for the default.
-            return DAL.SiteProvider.Shop.GetProductImageStream(productId, (size != default(ImageSize)));
+            return DAL.SiteProvider.Shop.GetProductImageStream(productId, size != ImageSize.Small);
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace PRIVOMEX.BLL.Shops
         public static byte[] GetImageToByteArray(int productId, ImageSize size)
         {
             // Same size-to-flag mapping as GetImageStream.
-            return DAL.SiteProvider.Shop.GetProductImageToArray(productId, (size != default(ImageSize)));
+            return DAL.SiteProvider.Shop.GetProductImageToArray(productId, size != ImageSize.Small);
         }
 
         public static List<Products> GetNewProducts()

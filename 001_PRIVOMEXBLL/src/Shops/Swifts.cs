@@ -98,7 +98,7 @@ namespace PRIVOMEX.BLL.Shops
             if (Settings.EnableCaching)
             {
                 // A cache miss becomes -1 through the int? cast. A cached 0 is a hit.
-                count = (Cache["Shop_Swift_Count"]) as int? ?? -1;
+                count = Cache["Shop_Swift_Count"] as int? ?? -1;
                 if (count == -1)
                 {
                     count = SiteProvider.Shop.GetSwiftsCount();
