@@ -173,18 +173,18 @@ namespace PRIVOMEX.BLL.Pronunciations
                 {
                     // A missing id maps to null, and CacheData skips null, so lookups for absent
                     // ids reach the provider every time.
-                    PronunciationDetails product = SiteProvider.Pronunciations.GetPronunciationById(pronunciationId);
+                    PronunciationDetails record = SiteProvider.Pronunciations.GetPronunciationById(pronunciationId);
 
-                    pronunciation = GetPronunciationFromPronunciationDetails(product);
+                    pronunciation = GetPronunciationFromPronunciationDetails(record);
 
                     CacheData(key, pronunciation);
                 }
             }
             else
             {
-                PronunciationDetails product = SiteProvider.Pronunciations.GetPronunciationById(pronunciationId);
+                PronunciationDetails record = SiteProvider.Pronunciations.GetPronunciationById(pronunciationId);
 
-                pronunciation = GetPronunciationFromPronunciationDetails(product);
+                pronunciation = GetPronunciationFromPronunciationDetails(record);
             }
 
             return pronunciation;

@@ -40,7 +40,7 @@ namespace PRIVOMEX.BLL.Shops
         /// <returns>List of OrderLines objects.</returns>
         public static List<OrderLines> GetOrderLines(int orderId)
         {
-            List<OrderLines> orderLineDetails;
+            List<OrderLines> orderLines;
             // The key starts with the same string Insert passes to PurgeCacheItems; one entry is
             // kept per order id.
             string cacheKey = "Shop_OrderLines_GetOrderLins_" + orderId;
@@ -49,21 +49,21 @@ namespace PRIVOMEX.BLL.Shops
             {
                 // The cached list is one shared instance for every caller until it expires or is
                 // purged; do not modify it.
-                orderLineDetails = Cache[cacheKey] as List<OrderLines>;
-                if (orderLineDetails == null)
+                orderLines = Cache[cacheKey] as List<OrderLines>;
+                if (orderLines == null)
                 {
                     List<DAL.OrderLineDetails> records = DAL.SiteProvider.Shop.GetOrderLinsByOrderId(orderId);
-                    orderLineDetails = GetOrderLinesCollectionFromOrderLinesDAL(records);
-                    CacheData(cacheKey, orderLineDetails);
+                    orderLines = GetOrderLinesCollectionFromOrderLinesDAL(records);
+                    CacheData(cacheKey, orderLines);
                 }
             }
             else
             {
                 List<DAL.OrderLineDetails> records = DAL.SiteProvider.Shop.GetOrderLinsByOrderId(orderId);
-                orderLineDetails = GetOrderLinesCollectionFromOrderLinesDAL(records);
+                orderLines = GetOrderLinesCollectionFromOrderLinesDAL(records);
             }
 
-            return orderLineDetails;
+            return orderLines;
         }
 
         /// <summary>

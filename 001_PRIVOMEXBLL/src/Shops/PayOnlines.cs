@@ -175,11 +175,11 @@ namespace PRIVOMEX.BLL.Shops
             return records;
         }
 
-        public static int Insert(int orderId, PayOnlineStatus orderStatus, string bankGateway, string userName)
+        public static int Insert(int orderId, PayOnlineStatus status, string bankGateway, string userName)
         {
             // Id 0 is a placeholder and the provider returns the stored id. Only a positive id
             // counts as success and triggers the purge. CreatedDate is stamped here at UTC+3:30.
-            PayOnlineDetails record = new PayOnlineDetails(0, orderId, DateTime.UtcNow.AddHours(3.5), (byte)orderStatus, bankGateway, userName);
+            PayOnlineDetails record = new PayOnlineDetails(0, orderId, DateTime.UtcNow.AddHours(3.5), (byte)status, bankGateway, userName);
 
             int id = SiteProvider.Shop.InsertPayOnline(record);
 
@@ -200,14 +200,14 @@ namespace PRIVOMEX.BLL.Shops
 
         private static List<PayOnlines> GetPayOnlinesCollectionFromPayOnlinesDAL(List<PayOnlineDetails> records)
         {
-            List<PayOnlines> productPayOnlines = new List<PayOnlines>();
+            List<PayOnlines> payOnlines = new List<PayOnlines>();
 
             // Records must not be null. An empty list gives an empty result, and each record maps
             // to one entry in the same order.
             foreach (PayOnlineDetails record in records)
-                productPayOnlines.Add(GetPayOnlineFromPayOnlineDAL(record));
+                payOnlines.Add(GetPayOnlineFromPayOnlineDAL(record));
 
-            return productPayOnlines; // Return a generic List<T>
+            return payOnlines; // Return a generic List<T>
         }
     }
 }
