@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace PRIVOMEX.BLL.ShopingCart
 {
     /// <summary>
-    /// Serializable so the cart can live in session state; CartItem must be serializable too for
-    /// out-of-process storage.
+    /// Serializable so the cart can live in the profile, which stores it as binary; CartItem must be
+    /// serializable too.
     /// </summary>
     [Serializable]
     public class Cart

@@ -230,7 +230,7 @@ namespace PRIVOMEX.BLL.Shops
         public static Swifts GetSwiftById(int swiftId)
         {
             Swifts Swifts;
-            // The result is cached per id. A null result is stored, but it reads back as a miss.
+            // The result is cached per id. A null result is not stored, so it reads back as a miss.
             string Key = "Shop_Swift_GetSwiftById_" + swiftId;
             if (Settings.EnableCaching)
             {
@@ -424,7 +424,7 @@ namespace PRIVOMEX.BLL.Shops
         #region Update
         public bool Update()
         {
-            // CreatedDate and UserName are not forwarded to the static Update.
+            // CreatedDate is not forwarded; the static Update sends null in place of UserName.
             return Update(Id,  OrderId,  UserName,  AccountId,  Price,  SwiftNumber);
         }
         public static bool Update(int SwiftId,
