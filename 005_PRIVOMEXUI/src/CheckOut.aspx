@@ -27,7 +27,7 @@
                     <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="TextBox_Tel" Text="*" /></p>
             </asp:WizardStep>
             <asp:WizardStep ID="Confrim" runat="server" Title="بررسي سبد خريد">
-                <uc:ShoppingCart ID="MelvoLiapingCart1" runat="server" />
+                <uc:ShoppingCart ID="ShoppingCart1" runat="server" />
             </asp:WizardStep>
             <asp:WizardStep ID="Payment" runat="server" Title="پرداخت" />
             <asp:WizardStep ID="Finish" runat="server" Title="تاييديه نهايي">

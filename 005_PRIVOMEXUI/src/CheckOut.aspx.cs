@@ -34,7 +34,7 @@ namespace PRIVOMEX.UI
         protected TextBox TextBox_Tel;
         protected RequiredFieldValidator RequiredFieldValidator1;
         protected WizardStep Confrim;
-        protected global::ShoppingCart MelvoLiapingCart1;
+        protected global::ShoppingCart ShoppingCart1;
         protected WizardStep Payment;
         protected WizardStep Finish;
         protected HyperLink HyperLink_ContactManagment;

@@ -106,7 +106,7 @@ namespace PRIVOMEX.UI
             builder.Append("<li><a href='Login.aspx' ><span>ورود</span></a></li>");
             if (HttpContext.Current.User.IsInRole("Users") && HttpContext.Current.User.Identity.IsAuthenticated)
             {
-                string url = ResolveUrl("~/MelvoLiaItem.aspx");
+                string url = ResolveUrl("~/ShowCart.aspx");
                 // The cart link shows the item count, e.g. three items give "سبد خرید (3)"; Cart
                 // must be non-null here or this line throws.
                 string text = String.Format("سبد خرید ({0})", Cart.Items.Count);

@@ -112,17 +112,17 @@ namespace PRIVOMEX.Tests
         public void Cart_changes_a_quantity_and_removes_an_item_by_zero_or_delete()
         {
             Browser browser = MemberWithCart("changer");
-            browser.Get("MelvoLiaItem.aspx");
+            browser.Get("ShowCart.aspx");
             browser.Post("CartGrid$ctl02$Edit", null);
             browser.Post("TextBox_Quantity", "3", "CartGrid$ctl02$Update", null);
-            Assert.Matches("(?s)" + SecondName + "</td>.*?<td>\\s*3\\s*<input", browser.Get("MelvoLiaItem.aspx"));
+            Assert.Matches("(?s)" + SecondName + "</td>.*?<td>\\s*3\\s*<input", browser.Get("ShowCart.aspx"));
 
             browser.Post("CartGrid$ctl02$Edit", null);
             browser.Post("TextBox_Quantity", "0", "CartGrid$ctl02$Update", null);
-            Assert.DoesNotContain(SecondName, browser.Get("MelvoLiaItem.aspx"));
+            Assert.DoesNotContain(SecondName, browser.Get("ShowCart.aspx"));
             Assert.Contains(ThirdName, browser.Page);
             browser.Post("CartGrid$ctl02$Delete", null);
-            Assert.DoesNotContain(ThirdName, browser.Get("MelvoLiaItem.aspx"));
+            Assert.DoesNotContain(ThirdName, browser.Get("ShowCart.aspx"));
             Assert.Contains("سبد خرید (0)", browser.Page);
         }
 
@@ -137,7 +137,7 @@ namespace PRIVOMEX.Tests
             Assert.Equal(new object[] { "کوچه " + Suffix, "یزد", 80000m, (byte)SendType.Normal },
                 new object[] { order.Address, order.City, order.TotalPrice, order.SendType });
             Assert.Equal(new[] { Second, Third }, Shop.GetOrderLinsByOrderId(order.OrderId).Select(l => l.ProductId).OrderBy(id => id));
-            Assert.Contains("سبد خرید (0)", browser.Get("MelvoLiaItem.aspx"));
+            Assert.Contains("سبد خرید (0)", browser.Get("ShowCart.aspx"));
         }
 
         [Fact]

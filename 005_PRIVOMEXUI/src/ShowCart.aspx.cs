@@ -8,12 +8,12 @@ using System.Web.UI.WebControls.WebParts;
 
 namespace PRIVOMEX.UI
 {
-    public class MelvoLiaItem : BasePage
+    public class ShowCart : BasePage
     {
         /// <summary>
         /// The cart control holds the display; the page sets only the title.
         /// </summary>
-        protected global::ShoppingCart MelvoLiapingCart1;
+        protected global::ShoppingCart ShoppingCart1;
         protected HyperLink HyperLink_CheckOut;
 
         protected void Page_Load(object sender, EventArgs e)
