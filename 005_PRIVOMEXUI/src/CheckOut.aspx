@@ -2,7 +2,7 @@
 <%@ Register Src="~/ShoppingCart.ascx" TagPrefix="uc" TagName="ShoppingCart" %>
 <asp:Content ContentPlaceHolderID="cp" runat="server">
     <asp:Label ID="NoCardLabel" runat="server" Visible="false" Text="سبد خرید شما خالی است" />
-    <asp:Wizard ID="Wizard_SyrizoBuy" runat="server" DisplaySideBar="false" OnActiveStepChanged="Wizard1_ActiveStepChanged"
+    <asp:Wizard ID="Wizard_CheckOut" runat="server" DisplaySideBar="false" OnActiveStepChanged="Wizard1_ActiveStepChanged"
         OnNextButtonClick="Wizard1_NextButtonClick" OnFinishButtonClick="Wizard1_FinishButtonClick">
         <WizardSteps>
             <asp:WizardStep ID="Login" runat="server" Title="ورود">

@@ -15,7 +15,7 @@ namespace PRIVOMEX.UI
     public class CheckOut : BasePage
     {
         protected Label NoCardLabel;
-        protected Wizard Wizard_SyrizoBuy;
+        protected Wizard Wizard_CheckOut;
         protected WizardStep Login;
         protected WizardStep GetAddress;
         protected CheckBox CheckBox_UseProfileAddress;
@@ -81,11 +81,11 @@ namespace PRIVOMEX.UI
                 if (Cart == null)
                 {
                     NoCardLabel.Visible = true;
-                    Wizard_SyrizoBuy.Visible = false;
+                    Wizard_CheckOut.Visible = false;
                 }
                
                 // Signed-in users skip the login step and start at the address step.
-                Wizard_SyrizoBuy.ActiveStepIndex = User.Identity.IsAuthenticated ? 1 : 0;
+                Wizard_CheckOut.ActiveStepIndex = User.Identity.IsAuthenticated ? 1 : 0;
 
         }
         }
@@ -99,13 +99,13 @@ namespace PRIVOMEX.UI
             // Any step change by an anonymous user is forced back to the login step.
             if (!User.Identity.IsAuthenticated)
             {
-                Wizard_SyrizoBuy.ActiveStepIndex = 0;
+                Wizard_CheckOut.ActiveStepIndex = 0;
                 return;
             }
             // Cart is read without a null check here; an empty cart is moved to step index 2.
             if (Cart.Items.Count == 0)
             {
-                Wizard_SyrizoBuy.ActiveStepIndex = 2;
+                Wizard_CheckOut.ActiveStepIndex = 2;
             }
            
         }
@@ -172,7 +172,7 @@ namespace PRIVOMEX.UI
             {
                
                 e.Cancel = true;
-                Wizard_SyrizoBuy.ActiveStepIndex =0;
+                Wizard_CheckOut.ActiveStepIndex =0;
                 return;
             }
         }
