@@ -49,8 +49,8 @@ namespace PRIVOMEX.UI
             if (e.CommandName == "AddToCart")
             {
                 // The command argument is the product id, not a row index.
-                int selectedIndex = int.Parse(e.CommandArgument.ToString());
-                Products pro = Products.GetProductById(selectedIndex);
+                int productId = int.Parse(e.CommandArgument.ToString());
+                Products pro = Products.GetProductById(productId);
                 // The cart, new or not, is assigned back to the profile below, so that it is saved.
                 Cart cart = (Cart)HttpContext.Current.Profile["Cart"];
                 if (cart == null)

@@ -57,8 +57,8 @@ namespace PRIVOMEX.UI
             {
                 // The command argument is taken as the product id; a product that isn't found
                 // gives null, and pro.Id below then throws.
-                int selectedIndex = int.Parse(e.CommandArgument.ToString());
-                Products pro = Products.GetProductById(selectedIndex);
+                int productId = int.Parse(e.CommandArgument.ToString());
+                Products pro = Products.GetProductById(productId);
 
                 // The cart, new or not, is assigned back to the profile below, so that it is saved.
                 Cart cart = (Cart)HttpContext.Current.Profile["Cart"];

@@ -25,10 +25,10 @@ namespace PRIVOMEX.UI.Admin
                     CheckBox status = (CheckBox)row.FindControl("CheckBox_Delete");
                     if (status.Checked)
                     {
-                        Literal ltrPrdId = (Literal)row.FindControl("Ltr_Id");
+                        Literal ltrId = (Literal)row.FindControl("Ltr_Id");
                         // Each row's Ltr_Id must parse as an integer, or the loop stops with an
                         // exception part way through.
-                        Notics.Delete(int.Parse(ltrPrdId.Text));
+                        Notics.Delete(int.Parse(ltrId.Text));
                     }
                 }
             }

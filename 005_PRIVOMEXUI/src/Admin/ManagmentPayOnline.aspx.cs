@@ -32,10 +32,10 @@ namespace PRIVOMEX.UI.Admin
                     CheckBox status = (CheckBox)row.FindControl("CheckBox_Delete");
                     if (status.Checked)
                     {
-                        Literal ltrOderId = (Literal)row.FindControl("Ltr_Id");
+                        Literal ltrId = (Literal)row.FindControl("Ltr_Id");
                         // Ltr_Id must parse as an integer; a bad value throws and skips the rows
                         // after it.
-                        BLL.Shops.PayOnlines.Delete(int.Parse(ltrOderId.Text));
+                        BLL.Shops.PayOnlines.Delete(int.Parse(ltrId.Text));
                     }
                 }
             }

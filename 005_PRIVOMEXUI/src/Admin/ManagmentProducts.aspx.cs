@@ -116,15 +116,15 @@ namespace PRIVOMEX.UI.Admin
             // An empty ltr_Id means no row was selected in the grid, so the click does nothing.
             if (ltr_Id.Text != "")
             {
-                Products t = new Products();
-                t.Id = int.Parse(ltr_Id.Text);
-                t.ProductName = TextBox_Title.Text;
+                Products product = new Products();
+                product.Id = int.Parse(ltr_Id.Text);
+                product.ProductName = TextBox_Title.Text;
                 if (DropDownList_Category.SelectedIndex == -1)
                 {
                     Label_Message.Text = "لطفا یک گروه محصولات انتخاب نمایید";
                     return;
                 }
-                t.CategoryId = int.Parse(DropDownList_Category.SelectedItem.Value);
+                product.CategoryId = int.Parse(DropDownList_Category.SelectedItem.Value);
                 decimal price;
                 byte discount;
                 if (!decimal.TryParse(TextBoxPrice.Text, out price) || !byte.TryParse(TextBoxDiscount.Text, out discount))
@@ -132,16 +132,16 @@ namespace PRIVOMEX.UI.Admin
                     Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
                     return;
                 }
-                t.Price = price;
-                t.Discount = discount;
-                t.Description = Editor.InnerHtml;
-                t.IsActive = CheckBoxIsActive.Checked;
+                product.Price = price;
+                product.Discount = discount;
+                product.Description = Editor.InnerHtml;
+                product.IsActive = CheckBoxIsActive.Checked;
 
                 // With no new upload the stored large image is read back and written again,
                 // so updating never clears the image.
-                t.ProductImage = FileUploadImage.HasFile ?FileUploadImage.FileBytes : Products.GetImageToByteArray(t.Id, ImageSize.Large);
+                product.ProductImage = FileUploadImage.HasFile ?FileUploadImage.FileBytes : Products.GetImageToByteArray(product.Id, ImageSize.Large);
 
-                if (t.Update())
+                if (product.Update())
                 {
                     Label_Message.Text = "گزينه مورد نظر با موفقيت بروز رساني شد";
 
@@ -171,8 +171,8 @@ namespace PRIVOMEX.UI.Admin
             {
                 // The command argument is taken as the product id, not a row index, and passed
                 // straight to GetProductById.
-                int index = Convert.ToInt32(e.CommandArgument);
-                Products pro = Products.GetProductById(index);
+                int productId = Convert.ToInt32(e.CommandArgument);
+                Products pro = Products.GetProductById(productId);
                 if(pro==null)return;
                 TextBox_Title.Text = pro.ProductName;
                 ImageProduct.ImageUrl = string.Format("~/Handler/ProductHandler.ashx?Id={0}&Size=S", pro.Id);

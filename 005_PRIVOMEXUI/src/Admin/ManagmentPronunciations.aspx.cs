@@ -36,8 +36,8 @@ namespace PRIVOMEX.UI.Admin
                              CheckBox status = (CheckBox)row.FindControl("CheckBoxState");
                              if (status.Checked)
                              {
-                                 Literal ltrPrdId = (Literal)row.FindControl("ltrId");
-                                 Pronunciations.EnableOrDisabledPronunciation(int.Parse(ltrPrdId.Text), false);
+                                 Literal ltrId = (Literal)row.FindControl("ltrId");
+                                 Pronunciations.EnableOrDisabledPronunciation(int.Parse(ltrId.Text), false);
                              }
                          }
                      }
@@ -50,8 +50,8 @@ namespace PRIVOMEX.UI.Admin
                                 CheckBox status = (CheckBox)row.FindControl("CheckBoxState");
                                 if (status.Checked)
                                 {
-                                    Literal ltrPrdId = (Literal)row.FindControl("ltrId");
-                                    Pronunciations.EnableOrDisabledPronunciation(int.Parse(ltrPrdId.Text), true);
+                                    Literal ltrId = (Literal)row.FindControl("ltrId");
+                                    Pronunciations.EnableOrDisabledPronunciation(int.Parse(ltrId.Text), true);
                                 }
                             }
                         }
@@ -64,8 +64,8 @@ namespace PRIVOMEX.UI.Admin
                             CheckBox status = (CheckBox)row.FindControl("CheckBoxState");
                             if (status.Checked)
                             {
-                                Literal ltrPrdId = (Literal)row.FindControl("ltrId");
-                                Pronunciations.Delete(int.Parse(ltrPrdId.Text));
+                                Literal ltrId = (Literal)row.FindControl("ltrId");
+                                Pronunciations.Delete(int.Parse(ltrId.Text));
                             }
                         }
                     }
@@ -93,8 +93,8 @@ namespace PRIVOMEX.UI.Admin
                     CheckBox status = (CheckBox)row.FindControl("CheckBoxState");
                     if (status.Checked)
                     {
-                        Literal ltrPrdId = (Literal) row.FindControl("ltrId");
-                        Pronunciations.Delete(int.Parse(ltrPrdId.Text));
+                        Literal ltrId = (Literal) row.FindControl("ltrId");
+                        Pronunciations.Delete(int.Parse(ltrId.Text));
                     }
                 }
             }
@@ -173,8 +173,8 @@ namespace PRIVOMEX.UI.Admin
         {
             if (e.CommandName == "Select")
             {
-                int noticId = Convert.ToInt32(e.CommandArgument);
-                Pronunciations pronunciation = Pronunciations.GetPronunciationById(noticId);
+                int pronunciationId = Convert.ToInt32(e.CommandArgument);
+                Pronunciations pronunciation = Pronunciations.GetPronunciationById(pronunciationId);
                 if (pronunciation != null)
                 {
                     TextBox_Name.Text = pronunciation.Pronunciation;

@@ -33,10 +33,10 @@ namespace PRIVOMEX.UI.Admin
                     CheckBox status = (CheckBox)row.FindControl("CheckBox_Delete");
                     if (status.Checked)
                     {
-                        Literal ltrOderId = (Literal)row.FindControl("Ltr_Id");
+                        Literal ltrId = (Literal)row.FindControl("Ltr_Id");
                         // The row's Ltr_Id literal must hold an integer id; a non-numeric value
                         // throws here and stops deleting the remaining rows.
-                        BLL.Shops.Swifts.Delete(int.Parse(ltrOderId.Text));
+                        BLL.Shops.Swifts.Delete(int.Parse(ltrId.Text));
                     }
                 }
             }
