@@ -125,7 +125,7 @@ namespace PRIVOMEX.UI
                 // Totals from the cart are double and are cast to decimal; the delivery price is a
                 // fixed 2000.
                 order.TotalPrice = (decimal)Cart.Total;
-                order.SendPrice = new decimal(2000);
+                order.SendPrice = 2000m;
                 order.SendType = SendType.Normal;
                 order.Description = "توضیحات اضافی";
                 // Lines are written only when Insert returns a positive order id; otherwise the
