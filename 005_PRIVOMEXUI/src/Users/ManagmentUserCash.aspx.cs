@@ -7,7 +7,7 @@ using PRIVOMEX.BLL.Notics;
 namespace PRIVOMEX.UI.Users
 {
     /// <summary>
-    /// Admin page listing a user's cash payments with order details; only the title is set here.
+    /// Member page listing the user's cash payments with order details; only the title is set here.
     /// </summary>
     public class ManagmentUserCash : PRIVOMEX.BasePage
     {
