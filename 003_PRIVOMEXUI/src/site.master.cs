@@ -85,19 +85,19 @@ namespace PRIVOMEX.UI
 
         public string CreateMarquee()
         {
-            StringBuilder s = new StringBuilder();
+            StringBuilder marquee = new StringBuilder();
 
-            s.Append("<marquee id=\"PrivomexMarq\" scrollamount=\"3\" direction=\"right\" class=\"w_100p\">");
-            var pronunciations = BLL.Pronunciations.Pronunciations.GetRandomPronunciation();
-            if (pronunciations != null)
+            marquee.Append("<marquee id=\"PrivomexMarq\" scrollamount=\"3\" direction=\"right\" class=\"w_100p\">");
+            var pronunciation = BLL.Pronunciations.Pronunciations.GetRandomPronunciation();
+            if (pronunciation != null)
             {
-                s.Append(pronunciations.Pronunciation);
+                marquee.Append(pronunciation.Pronunciation);
             }
             else
                 return null;
-            s.Append("</marquee>"); 
+            marquee.Append("</marquee>"); 
 
-            return s.ToString();
+            return marquee.ToString();
         }
 
         public string CreateRightMenu()

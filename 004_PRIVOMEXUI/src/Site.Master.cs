@@ -24,8 +24,8 @@ namespace PRIVOMEX.UI
         /// </summary>
         public void AddRightMenuItem(ref System.Text.StringBuilder menu, PRIVOMEX.BLL.Pages.Pages menuItem)
         {
-            List<PRIVOMEX.BLL.Pages.Pages> t = PRIVOMEX.BLL.Pages.Pages.GetChildPages(menuItem.PageId, true);
-            foreach (var item in t)
+            List<PRIVOMEX.BLL.Pages.Pages> pages = PRIVOMEX.BLL.Pages.Pages.GetChildPages(menuItem.PageId, true);
+            foreach (var item in pages)
             {
                 // Pages named in RemovePageInMenuList are skipped along with their whole subtree.
                 if (PRIVOMEX.Helpers.RemovePageInMenuList.Contains(item.PageName))
@@ -59,8 +59,8 @@ namespace PRIVOMEX.UI
 
         public void AddTopMenuItem(ref System.Text.StringBuilder menu, PRIVOMEX.BLL.Pages.Pages menuItem)
         {
-            List<PRIVOMEX.BLL.Pages.Pages> t = PRIVOMEX.BLL.Pages.Pages.GetChildPages(menuItem.PageId, true);
-            foreach (var item in t)
+            List<PRIVOMEX.BLL.Pages.Pages> pages = PRIVOMEX.BLL.Pages.Pages.GetChildPages(menuItem.PageId, true);
+            foreach (var item in pages)
             {
                 if (PRIVOMEX.Helpers.RemovePageInMenuList.Contains(item.PageName))
                     continue;
@@ -106,15 +106,15 @@ namespace PRIVOMEX.UI
 
         public string CreateRightMenu()
         {
-            List<PRIVOMEX.BLL.Pages.Pages> t = PRIVOMEX.BLL.Pages.Pages.GetRootPages(PRIVOMEX.PositionInMenu.Right);
+            List<PRIVOMEX.BLL.Pages.Pages> pages = PRIVOMEX.BLL.Pages.Pages.GetRootPages(PRIVOMEX.PositionInMenu.Right);
             System.Text.StringBuilder menu = new System.Text.StringBuilder();
             // The check comes after the builder is created and before any output, so a null page
             // list yields no menu at all.
-            if (t == null) return null;
-            if (t.Count > 0) 
+            if (pages == null) return null;
+            if (pages.Count > 0) 
                 menu.Append("<div id=\"menuRight\"><ul class=\"menuRight\">");
             
-            foreach (var item in t)
+            foreach (var item in pages)
             {
                 if (PRIVOMEX.Helpers.RemovePageInMenuList.Contains(item.PageName))
                     continue;
@@ -139,20 +139,20 @@ namespace PRIVOMEX.UI
             }
             // The closing markup, like the opening tags, is written only for a root list that is not
             // empty.
-            if (t.Count > 0)
+            if (pages.Count > 0)
                 menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
             return menu.ToString();
         }
 
         public string CreateTopMenu()
         {
-            List<PRIVOMEX.BLL.Pages.Pages> t = PRIVOMEX.BLL.Pages.Pages.GetRootPages(PRIVOMEX.PositionInMenu.Top);
+            List<PRIVOMEX.BLL.Pages.Pages> pages = PRIVOMEX.BLL.Pages.Pages.GetRootPages(PRIVOMEX.PositionInMenu.Top);
             System.Text.StringBuilder menu = new System.Text.StringBuilder();
-            if (t == null) return null;
-            if (t.Count > 0) 
+            if (pages == null) return null;
+            if (pages.Count > 0) 
                 menu.Append("<div id=\"menu\"><ul class=\"menu\">");
            
-            foreach (var item in t)
+            foreach (var item in pages)
             {
                 if (PRIVOMEX.Helpers.RemovePageInMenuList.Contains(item.PageName))
                     continue;
@@ -177,7 +177,7 @@ namespace PRIVOMEX.UI
 
                 }
             }
-            if (t.Count > 0)
+            if (pages.Count > 0)
                 menu.Append("</ul></div><a href=\"http://apycom.com/\" style=\"display:none;\">Apycom jQuery Menus</a>");
             return menu.ToString();
         }
