@@ -57,7 +57,7 @@ namespace PRIVOMEX.UI.Admin
                 int manageCouncilId = Convert.ToInt32(Request.QueryString["mid"]);
                 ManagingCouncilCollections managingCouncilCollection = new ManagingCouncilCollections
                 {
-                    DesignationId = (int)Convert.ToByte(DropDownListDesignations.SelectedValue),
+                    DesignationId = Convert.ToByte(DropDownListDesignations.SelectedValue),
                     MemberId = Convert.ToInt32(DropDownListUsers.SelectedValue),
                     ManagingCouncilId = manageCouncilId
                 };
@@ -98,7 +98,7 @@ namespace PRIVOMEX.UI.Admin
             int manageCouncilId = Convert.ToInt32(Request.QueryString["mid"]);
             ManagingCouncilCollections managingCouncilCollection = new ManagingCouncilCollections();
 
-            managingCouncilCollection.DesignationId = (int)Convert.ToByte(DropDownListDesignations.SelectedValue);
+            managingCouncilCollection.DesignationId = Convert.ToByte(DropDownListDesignations.SelectedValue);
             managingCouncilCollection.MemberId = Convert.ToInt32(DropDownListUsers.SelectedValue);
             managingCouncilCollection.ManagingCouncilId = manageCouncilId;
             managingCouncilCollection.Id = int.Parse(ltr_Id.Text);

@@ -53,16 +53,16 @@ namespace PRIVOMEX.UI.Admin
                 // Without a "mid" value there is no board to attach to, so the click does nothing
                 // and shows no message.
                 if (String.IsNullOrEmpty(Request.QueryString["mid"])) return;
-                int ManagingCouncilId = Convert.ToInt32(Request.QueryString["mid"]);
-                PRIVOMEX.BLL.Members.ManagingCouncilCollections managingCouncil = new PRIVOMEX.BLL.Members.ManagingCouncilCollections();
+                int managingCouncilId = Convert.ToInt32(Request.QueryString["mid"]);
+                PRIVOMEX.BLL.Members.ManagingCouncilCollections managingCouncilCollection = new PRIVOMEX.BLL.Members.ManagingCouncilCollections();
                 // Convert.ToByte throws for values above 255 or non-numeric text; the catch below
                 // turns that into the error message.
-                managingCouncil.DesignationId = (int)Convert.ToByte(DropDownListDesignations.SelectedValue);
-                managingCouncil.MemberId = Convert.ToInt32(DropDownListUsers.SelectedValue);
-                managingCouncil.ManagingCouncilId = ManagingCouncilId;
+                managingCouncilCollection.DesignationId = Convert.ToByte(DropDownListDesignations.SelectedValue);
+                managingCouncilCollection.MemberId = Convert.ToInt32(DropDownListUsers.SelectedValue);
+                managingCouncilCollection.ManagingCouncilId = managingCouncilId;
                 // Insert returns a positive value on success and -1 for a duplicate; any other
                 // value is treated as a failure.
-                int result = managingCouncil.Insert();
+                int result = managingCouncilCollection.Insert();
                 if (result > 0)
                 {
                     this.Label_Message.Text = "گزينه مورد نظر در نرم افزار ثبت شد.";
@@ -86,15 +86,15 @@ namespace PRIVOMEX.UI.Admin
             // Update needs a row picked first; ltr_Id is empty until a row is selected.
             if (this.ltr_Id.Text == "") return;
             if (String.IsNullOrEmpty(Request.QueryString["mid"])) return;
-            int ManagingCouncilId = Convert.ToInt32(Request.QueryString["mid"]);
-            PRIVOMEX.BLL.Members.ManagingCouncilCollections managingCouncil = new PRIVOMEX.BLL.Members.ManagingCouncilCollections();
+            int managingCouncilId = Convert.ToInt32(Request.QueryString["mid"]);
+            PRIVOMEX.BLL.Members.ManagingCouncilCollections managingCouncilCollection = new PRIVOMEX.BLL.Members.ManagingCouncilCollections();
             // Unlike Save, this handler has no try/catch, so a bad dropdown value or query string
             // surfaces as an unhandled exception.
-            managingCouncil.DesignationId = (int)Convert.ToByte(DropDownListDesignations.SelectedValue);
-            managingCouncil.MemberId = Convert.ToInt32(DropDownListUsers.SelectedValue);
-            managingCouncil.ManagingCouncilId = ManagingCouncilId;
-            managingCouncil.Id = int.Parse(this.ltr_Id.Text);
-            if (managingCouncil.Update())
+            managingCouncilCollection.DesignationId = Convert.ToByte(DropDownListDesignations.SelectedValue);
+            managingCouncilCollection.MemberId = Convert.ToInt32(DropDownListUsers.SelectedValue);
+            managingCouncilCollection.ManagingCouncilId = managingCouncilId;
+            managingCouncilCollection.Id = int.Parse(this.ltr_Id.Text);
+            if (managingCouncilCollection.Update())
             {
                 this.Label_Message.Text = "گزينه مورد نظر با موفقيت بروز رساني شد";
                 this.ltr_Id.Text = string.Empty;
