@@ -19,11 +19,11 @@ namespace PRIVOMEX.UI
                 int faqId;
                 if (!int.TryParse(Request.QueryString["f"], out faqId)) { DataListAnswer.Visible = false; return; }
 
-                Pages pages = Pages.GetPageById("AnswerDetails.aspx");
-                if (pages != null)
+                Pages page = Pages.GetPageById("AnswerDetails.aspx");
+                if (page != null)
                 {
-                    Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", pages.PageTitle);
-                    pages.IncrementViewCount();
+                    Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", page.PageTitle);
+                    page.IncrementViewCount();
                 }
                 FAQs faq = FAQs.GetFAQById(faqId);
                 if (faq == null) return;

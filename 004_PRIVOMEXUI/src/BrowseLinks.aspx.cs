@@ -13,14 +13,14 @@ namespace PRIVOMEX.UI
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            Pages pages = Pages.GetPageById("BrowseLinks.aspx");
-            if (pages != null)
+            Pages page = Pages.GetPageById("BrowseLinks.aspx");
+            if (page != null)
             {
-                ltr_Content.Text = Server.HtmlDecode(pages.PageContent);
-                Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", pages.PageTitle);
-                Page.Title = string.Format("www.sample-site.example :: {0} :: شرکت نمونه  ", pages.PageTitle);
-                pages.IncrementViewCount();
-                if (!String.IsNullOrEmpty(pages.PageKeyword)) Helpers.AddKeywords(Header, pages.PageKeyword);
+                ltr_Content.Text = Server.HtmlDecode(page.PageContent);
+                Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", page.PageTitle);
+                Page.Title = string.Format("www.sample-site.example :: {0} :: شرکت نمونه  ", page.PageTitle);
+                page.IncrementViewCount();
+                if (!String.IsNullOrEmpty(page.PageKeyword)) Helpers.AddKeywords(Header, page.PageKeyword);
             }
 
             List<Links> list = Links.GetActiveLinks();

@@ -36,11 +36,11 @@ namespace PRIVOMEX.UI
                 page.IncrementViewCount();
                 if (!string.IsNullOrEmpty(page.PageKeyword)) PRIVOMEX.Helpers.AddKeywords(Header, page.PageKeyword);
             }
-            var dt = PRIVOMEX.BLL.Notics.Notics.GetActiveNotics();
-            if (dt.Count > 0)
+            var activeNotics = PRIVOMEX.BLL.Notics.Notics.GetActiveNotics();
+            if (activeNotics.Count > 0)
             {
                 // Adds every active notice title as a keyword, each followed by a comma.
-                string keyword = dt.Aggregate("", (current, item) => current + (item.Title + ","));
+                string keyword = activeNotics.Aggregate("", (current, item) => current + (item.Title + ","));
                 PRIVOMEX.Helpers.AddKeywords(Header, keyword);
 
             }

@@ -15,11 +15,11 @@ namespace PRIVOMEX.UI
         protected void Page_Load(object sender, EventArgs e)
         {
             Pollcontrol1.CanVote = true;
-            Pages pages = Pages.GetPageById("Polls.aspx");
-            if (pages != null)
+            Pages page = Pages.GetPageById("Polls.aspx");
+            if (page != null)
             {
-                Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", pages.PageTitle);
-                pages.IncrementViewCount();
+                Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", page.PageTitle);
+                page.IncrementViewCount();
             }
             Polls poll = Polls.GetCurrentPoll();
             if (poll != null)

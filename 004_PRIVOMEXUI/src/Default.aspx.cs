@@ -17,14 +17,14 @@ namespace PRIVOMEX.UI
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            Pages pages = Pages.GetPageById("Default.aspx");
-            if (pages != null)
+            Pages page = Pages.GetPageById("Default.aspx");
+            if (page != null)
             {
-                ltr_Content.Text = Server.HtmlDecode(pages.PageContent);
-                Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", pages.PageTitle);
-                Page.Title = string.Format("www.sample-site.example :: {0} :: شرکت نمونه ", pages.PageTitle);
-                if (!String.IsNullOrEmpty(pages.PageKeyword)) Helpers.AddKeywords(Header, pages.PageKeyword);
-                pages.IncrementViewCount();
+                ltr_Content.Text = Server.HtmlDecode(page.PageContent);
+                Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", page.PageTitle);
+                Page.Title = string.Format("www.sample-site.example :: {0} :: شرکت نمونه ", page.PageTitle);
+                if (!String.IsNullOrEmpty(page.PageKeyword)) Helpers.AddKeywords(Header, page.PageKeyword);
+                page.IncrementViewCount();
             }
             Literal_Board.Text = Server.HtmlDecode(ShowBoard());
             ltrviewCounts.Text = ShowUsers(10);

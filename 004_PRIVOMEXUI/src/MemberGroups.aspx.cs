@@ -22,11 +22,11 @@ namespace PRIVOMEX.UI
                 page.IncrementViewCount();
                 if (!string.IsNullOrEmpty(page.PageKeyword)) PRIVOMEX.Helpers.AddKeywords(Header, page.PageKeyword);
             }
-            var dt = PRIVOMEX.BLL.Members.Groups.GetGroups();
-            if (dt.Count > 0)
+            var groups = PRIVOMEX.BLL.Members.Groups.GetGroups();
+            if (groups.Count > 0)
             {
                 // Joins group titles with a trailing comma, e.g. titles A and B give "A,B,".
-                string keyword = dt.Aggregate("", (current, item) => current + (item.Title + ","));
+                string keyword = groups.Aggregate("", (current, item) => current + (item.Title + ","));
                 PRIVOMEX.Helpers.AddKeywords(Header, keyword);
 
             }

@@ -27,11 +27,11 @@ namespace PRIVOMEX.UI
                     questionId = -1;
                 }
 
-                Pages pages = Pages.GetPageById("PollsResult.aspx");
-                if (pages != null)
+                Pages page = Pages.GetPageById("PollsResult.aspx");
+                if (page != null)
                 {
-                    Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", pages.PageTitle);
-                    pages.IncrementViewCount();
+                    Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", page.PageTitle);
+                    page.IncrementViewCount();
                 }
                 Pollcontrol1.CanVote = false;
 

@@ -14,8 +14,8 @@ namespace PRIVOMEX.UI.Admin
             Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", "نمايش پيام");
             if (!String.IsNullOrEmpty(Request.QueryString["mid"]))
             {
-                int stdId = int.Parse(Request.QueryString["mid"]);
-                PRIVOMEX.BLL.ContactUs.ContactUs.SetReadMessage(stdId);
+                int messageId = int.Parse(Request.QueryString["mid"]);
+                PRIVOMEX.BLL.ContactUs.ContactUs.SetReadMessage(messageId);
             }
         }
     }

@@ -39,35 +39,35 @@ namespace PRIVOMEX.UI.UsersProfile
         protected void Button_Update_Click(object sender, EventArgs e)
         {
             if (ltr_Id.Text == "") return;
-            Members series = Members.GetMemberById(User.Identity.Name);
-            if (series == null)
+            Members member = Members.GetMemberById(User.Identity.Name);
+            if (member == null)
             {
                 Label_Message.Text = "کاربري با اين مشخصات در سايت ثبت نشده است";
                 return;
             }
-            series.GroupId = Convert.ToInt32(DropDownListGroups.SelectedValue);
-            series.FirstName = TextBoxFirstName.Text;
-            series.LastName = TextBoxLastName.Text;
-            series.OrderId = TextBoxOrderId.Text;
-            series.LicenceId = TextBoxLicenceId.Text;
-            if (!String.IsNullOrEmpty(TextBoxGrade.Text)) series.Grade = Convert.ToByte(TextBoxGrade.Text);
-            series.Address = Helpers.ConvertToHtml(TextBoxAddress.Text);
-            series.Tel = TextBoxTel.Text;
-            series.WebSite = TextBoxWebSite.Text;
-            series.Description = Editor.InnerHtml;
-            series.IsConfirmed = false;
-            series.DegreeId = Convert.ToInt32(DropDownListDegrees.SelectedValue);
-            series.StudyingPlace = TextBoxStudyPlace.Text;
-            series.Email = TextBoxEmail.Text;
-            series.PersonalImage = FileUploadImage.HasFile
+            member.GroupId = Convert.ToInt32(DropDownListGroups.SelectedValue);
+            member.FirstName = TextBoxFirstName.Text;
+            member.LastName = TextBoxLastName.Text;
+            member.OrderId = TextBoxOrderId.Text;
+            member.LicenceId = TextBoxLicenceId.Text;
+            if (!String.IsNullOrEmpty(TextBoxGrade.Text)) member.Grade = Convert.ToByte(TextBoxGrade.Text);
+            member.Address = Helpers.ConvertToHtml(TextBoxAddress.Text);
+            member.Tel = TextBoxTel.Text;
+            member.WebSite = TextBoxWebSite.Text;
+            member.Description = Editor.InnerHtml;
+            member.IsConfirmed = false;
+            member.DegreeId = Convert.ToInt32(DropDownListDegrees.SelectedValue);
+            member.StudyingPlace = TextBoxStudyPlace.Text;
+            member.Email = TextBoxEmail.Text;
+            member.PersonalImage = FileUploadImage.HasFile
                                       ? FileUploadImage.FileBytes
-                                      : Members.GetImageToByteArray(series.Id);
-            if (series.Update())
+                                      : Members.GetImageToByteArray(member.Id);
+            if (member.Update())
             {
                 Label_Message.Text = "گزينه مورد نظر با موفقيت بروز رساني شد<br/>پس از تاييد مديريت اين اطلاعات قابل نمايش مي باشد";
                 try
                 {
-                    MembershipUser user = Membership.GetUser(series.MemberName);
+                    MembershipUser user = Membership.GetUser(member.MemberName);
                     if (user != null)
                     {
                         if (!String.IsNullOrEmpty(TextBoxEmail.Text))
