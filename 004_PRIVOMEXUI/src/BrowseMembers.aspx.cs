@@ -61,20 +61,20 @@ namespace PRIVOMEX.UI
                     Helpers.AddKeywords(Header, modir.PageKeyword);
             }
 
-            // The optional m query value is a member id; when it is missing or not an integer, no
+            // The optional m query value is a group id; when it is missing or not an integer, no
             // member keywords are added.
             if (string.IsNullOrEmpty(Request.QueryString["m"]))
                 return;
-            int member;
-            if (!int.TryParse(Request.QueryString["m"], out member))
+            int groupId;
+            if (!int.TryParse(Request.QueryString["m"], out groupId))
                 return;
 
-            var mData = Members.GetMembers(member);
-            if (mData.Count <= 0)
+            var members = Members.GetMembers(groupId);
+            if (members.Count <= 0)
                 return;
-            // Joins the titles of the member's records with commas, e.g. "A,B," with a trailing
+            // Joins the titles of the group's members with commas, e.g. "A,B," with a trailing
             // comma.
-            string keyword = mData.Aggregate("", (current, item) => current + item.Title + ",");
+            string keyword = members.Aggregate("", (current, item) => current + item.Title + ",");
             Helpers.AddKeywords(Header, keyword);
         }
     }
