@@ -141,7 +141,7 @@ namespace PRIVOMEX.UI.Admin
                 page.PageKeyword = TextBox_Keyword.Text;
                 page.Priority = priority;
                 page.IsListed = CheckBox_isListed.Checked;
-                var cbSelected = (byte) 0;
+                byte cbSelected = 0;
                 foreach (ListItem li in CheckBoxList_Position.Items)
                     if (li.Selected)
                         cbSelected += byte.Parse(li.Value);

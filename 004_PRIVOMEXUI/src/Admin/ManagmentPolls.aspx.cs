@@ -22,8 +22,8 @@ namespace PRIVOMEX.UI.Admin
                 {
                     Label_Message.Text = "گزينه مورد نظر در نرم افزار ثبت شد.";
                     TextBox_Question.Text = String.Empty;
-                    CheckBoxIsArchive.Checked = ((false));
-                    CheckBoxIsCurrent.Checked = ((true));
+                    CheckBoxIsArchive.Checked = false;
+                    CheckBoxIsCurrent.Checked = true;
                     ltr_Id.Text = "";
                     GridView_Polls.SelectedIndex = -1;
                     GridView_Polls.DataBind();
@@ -51,8 +51,8 @@ namespace PRIVOMEX.UI.Admin
             {
                 Label_Message.Text = "گزينه مورد نظر با موفقيت بروز رساني شد";
                 TextBox_Question.Text = String.Empty;
-                CheckBoxIsArchive.Checked = ((false));
-                CheckBoxIsCurrent.Checked = ((true));
+                CheckBoxIsArchive.Checked = false;
+                CheckBoxIsCurrent.Checked = true;
                 ltr_Id.Text = "";
                 GridView_Polls.SelectedIndex = -1;
                 GridView_Polls.DataBind();
