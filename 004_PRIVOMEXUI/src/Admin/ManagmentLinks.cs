@@ -115,8 +115,8 @@ namespace PRIVOMEX.UI.Admin
         }
 
         /// <summary>
-        /// This handler has no try/catch. A blank or non-numeric priority or id throws out of the
-        /// handler instead of setting a message.
+        /// This handler has no try/catch. A non-numeric id throws out of the handler instead of
+        /// setting a message; a priority that is not a number is refused with one.
         /// </summary>
         protected void Button_Update_Click(object sender, EventArgs e)
         {
