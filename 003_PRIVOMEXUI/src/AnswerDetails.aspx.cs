@@ -22,15 +22,15 @@ namespace PRIVOMEX.UI
             Header.DataBind();
             if (!string.IsNullOrEmpty(Request.QueryString["f"]))
             {
-                int index;
-                if (!int.TryParse(Request.QueryString["f"], out index)) { DataListAnswer.Visible = false; return; }
+                int faqId;
+                if (!int.TryParse(Request.QueryString["f"], out faqId)) { DataListAnswer.Visible = false; return; }
                 Pages page = Pages.GetPageById("AnswerDetails.aspx");
                 if (page != null)
                 {
                     Helpers.InitialaizedPageTitle(this, "lbl_PageTitle", page.PageTitle);
                     page.IncrementViewCount();
                 }
-                FAQs faq = FAQs.GetFAQById(index);
+                FAQs faq = FAQs.GetFAQById(faqId);
                 if (faq == null)
                     return;
 

@@ -70,8 +70,8 @@ namespace PRIVOMEX.UI.Admin
 
                 // Insert returns the new id when it is above zero, -1 for a duplicate title, and
                 // anything else counts as a failure.
-                int parId = degree.Insert();
-                if (parId > 0)
+                int result = degree.Insert();
+                if (result > 0)
                 {
                     Label_Message.Text = "گزينه مورد نظر در نرم افزار ثبت شد.";
 
@@ -83,7 +83,7 @@ namespace PRIVOMEX.UI.Admin
 
                 }
                 else
-                    if (parId == -1)
+                    if (result == -1)
                     {
                         //Exceptions.RecordAlreadyExistsException
                         Label_Message.Text = "گزينه مورد نظر قبلا در نرم افزار ثبت شده است.";
@@ -146,8 +146,8 @@ namespace PRIVOMEX.UI.Admin
         {
             if (e.CommandName == "Select")
             {
-                int parId = System.Convert.ToInt32(e.CommandArgument);
-                Degrees degree = Degrees.GetDegreeById(parId);
+                int degreeId = System.Convert.ToInt32(e.CommandArgument);
+                Degrees degree = Degrees.GetDegreeById(degreeId);
                 if (degree == null)
                 {
                     return;

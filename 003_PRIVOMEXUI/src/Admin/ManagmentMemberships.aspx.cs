@@ -141,9 +141,9 @@ namespace PRIVOMEX.UI.Admin
 
             // Insert returns the new id when it is above zero, -1 for a duplicate, -2 when the
             // used quota is greater than the quota, and anything else counts as failure.
-            int parId = member.Insert();
+            int result = member.Insert();
 
-            if (parId > 0)
+            if (result > 0)
             {
                 Label_Message.Text = "گزينه مورد نظر در نرم افزار ثبت شد.";
 
@@ -169,13 +169,13 @@ namespace PRIVOMEX.UI.Admin
 
             }
             else
-            if (parId == -1)
+            if (result == -1)
             {
                //Exceptions.RecordAlreadyExistsException
                Label_Message.Text = "گزينه مورد نظر قبلا در نرم افزار ثبت شده است.";
 
             }
-            else if (parId == -2)
+            else if (result == -2)
             {
                 Label_Message.Text = "مقدار سهميه استفاده شده بايد کمتر يا مساوي مقدار سهميه باشد.";
             }
@@ -319,8 +319,8 @@ namespace PRIVOMEX.UI.Admin
                   break;
 
                case "Increament":
-                  int rId = System.Convert.ToInt32(e.CommandArgument);
-                  if (Members.IncreamentQuotaUsed(rId))
+                  id = System.Convert.ToInt32(e.CommandArgument);
+                  if (Members.IncreamentQuotaUsed(id))
                   {
                      GridView_Users.SelectedIndex = -1;
                      GridView_Users.DataBind();
@@ -329,8 +329,8 @@ namespace PRIVOMEX.UI.Admin
                   break;
 
                case "Decreament":
-                  int rId2 = System.Convert.ToInt32(e.CommandArgument);
-                  if (Members.DeacreamentQuotaUsed(rId2))
+                  id = System.Convert.ToInt32(e.CommandArgument);
+                  if (Members.DeacreamentQuotaUsed(id))
                   {
                      GridView_Users.SelectedIndex = -1;
                      GridView_Users.DataBind();
@@ -339,8 +339,8 @@ namespace PRIVOMEX.UI.Admin
                   break;
 
                case "Activate":
-                  int rId3 = System.Convert.ToInt32(e.CommandArgument);
-                  if (Members.SetConfirmedMember(rId3, true))
+                  id = System.Convert.ToInt32(e.CommandArgument);
+                  if (Members.SetConfirmedMember(id, true))
                   {
                      GridView_Users.SelectedIndex = -1;
                      GridView_Users.DataBind();
@@ -349,8 +349,8 @@ namespace PRIVOMEX.UI.Admin
                   break;
 
                case "DeActivate":
-                  int rId4 = System.Convert.ToInt32(e.CommandArgument);
-                  if (Members.SetConfirmedMember(rId4, false))
+                  id = System.Convert.ToInt32(e.CommandArgument);
+                  if (Members.SetConfirmedMember(id, false))
                   {
                      GridView_Users.SelectedIndex = -1;
                      GridView_Users.DataBind();

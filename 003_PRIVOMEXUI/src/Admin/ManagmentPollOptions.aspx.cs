@@ -44,9 +44,9 @@ namespace PRIVOMEX.UI.Admin
 
             // Insert returns the new id when it is above zero, -1 for a duplicate option, and
             // anything else counts as failure.
-            int parId = item.Insert();
+            int result = item.Insert();
 
-            if (parId > 0)
+            if (result > 0)
             {
                Label_Message.Text = "گزينه مورد نظر در نرم افزار ثبت شد.";
 
@@ -58,7 +58,7 @@ namespace PRIVOMEX.UI.Admin
 
             }
             else
-               if (parId == -1)
+               if (result == -1)
                {
                   //Exceptions.RecordAlreadyExistsException
                   Label_Message.Text = "گزينه مورد نظر قبلا در نرم افزار ثبت شده است.";

@@ -113,8 +113,8 @@ namespace PRIVOMEX.UI.Admin
                     break;
 
                 case "DeleteRow":
-                    int id1 = int.Parse(e.CommandArgument.ToString());
-                    Polls.Delete(id1);
+                    id = int.Parse(e.CommandArgument.ToString());
+                    Polls.Delete(id);
                     GridView_Polls.PageIndex = 0;
                     GridView_Polls.DataBind();
                     break;
