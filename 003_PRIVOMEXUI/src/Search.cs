@@ -75,15 +75,15 @@ namespace PRIVOMEX.UI
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            BLL.Pages.Pages members = BLL.Pages.Pages.GetPageById("Search.aspx");
-            if (members == null) return;
+            BLL.Pages.Pages page = BLL.Pages.Pages.GetPageById("Search.aspx");
+            if (page == null) return;
             
-                ltr_Content.Text = Server.HtmlDecode(members.PageContent);
-                Helpers.InitialaizedPageTitle(this, "lbl_PageTitle",members.PageTitle);
-                Page.Title = string.Format("www.site.example :: {0} :: سايت نمونه ",members.PageTitle);
-                members.IncrementViewCount();
-                if (!string.IsNullOrEmpty(members.PageKeyword))
-                    Helpers.AddKeywords(Header, members.PageKeyword);
+                ltr_Content.Text = Server.HtmlDecode(page.PageContent);
+                Helpers.InitialaizedPageTitle(this, "lbl_PageTitle",page.PageTitle);
+                Page.Title = string.Format("www.site.example :: {0} :: سايت نمونه ",page.PageTitle);
+                page.IncrementViewCount();
+                if (!string.IsNullOrEmpty(page.PageKeyword))
+                    Helpers.AddKeywords(Header, page.PageKeyword);
         }
 
         protected void imgBtnSearch_Click(object sender, ImageClickEventArgs e)

@@ -83,14 +83,14 @@ namespace PRIVOMEX.UI.Admin
             // to update.
             if (ltr_Id.Text != "")
             {
-                var newnotic = new Notics
+                var notic = new Notics
                 {
                     NoticId = int.Parse(ltr_Id.Text),
                     Title = TextBox_Title.Text,
                     Body = Editor.InnerHtml,
                     IsArchived = CheckBoxArchived.Checked
                 };
-                bool update = newnotic.Update();
+                bool update = notic.Update();
                 if (update == true)
                 {
                     Label_Message.Text = "گزينه مورد نظر با موفقيت بروز رساني شد";
@@ -115,13 +115,13 @@ namespace PRIVOMEX.UI.Admin
             if (e.CommandName == "Select")
             {
                 var id = Convert.ToInt32(e.CommandArgument);
-                var notics = Notics.GetNoticById(id);
+                var notic = Notics.GetNoticById(id);
                 // If the notice no longer exists, the form keeps its previous contents.
-                if (notics == null) return;
-                TextBox_Title.Text = notics.Title;
-                Editor.InnerHtml = notics.Body;
-                ltr_Id.Text = notics.NoticId.ToString();
-                CheckBoxArchived.Checked = notics.IsArchived;
+                if (notic == null) return;
+                TextBox_Title.Text = notic.Title;
+                Editor.InnerHtml = notic.Body;
+                ltr_Id.Text = notic.NoticId.ToString();
+                CheckBoxArchived.Checked = notic.IsArchived;
             }
         }
 
