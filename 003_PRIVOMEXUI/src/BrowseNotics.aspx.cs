@@ -48,8 +48,8 @@ namespace PRIVOMEX.UI
             }
 
             // Active notice titles are joined into meta keywords, each followed by a comma.
-            var activeNotics = Notics.GetActiveNotic();
-            // Count is read directly, so GetActiveNotic must return an empty list rather than null
+            var activeNotics = Notics.GetActiveNotics();
+            // Count is read directly, so GetActiveNotics must return an empty list rather than null
             // when there are none.
             if (activeNotics.Count > 0)
             {
