@@ -28,8 +28,8 @@ namespace PRIVOMEX.UI
             grv_Links.DataBind();
             if (links.Count > 0)
             {
-                var currentString = links.Aggregate("", (current, item) => current + (item.LinkName + ","));
-                Helpers.AddKeywords(Header, currentString);
+                var keys = links.Aggregate("", (current, item) => current + (item.LinkName + ","));
+                Helpers.AddKeywords(Header, keys);
             }
         }
 

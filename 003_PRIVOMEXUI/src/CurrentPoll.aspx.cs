@@ -35,9 +35,9 @@ namespace PRIVOMEX.UI
                     }
                     if (options.Count > 0)
                     {
-                        var currentString = options.Aggregate("", (current, item) => current + (item.OptionText + ","));
-                        currentString += poll.QuestionText;
-                        Helpers.AddKeywords(Header, currentString);
+                        var keys = options.Aggregate("", (current, item) => current + (item.OptionText + ","));
+                        keys += poll.QuestionText;
+                        Helpers.AddKeywords(Header, keys);
                     }
                 }
                 else

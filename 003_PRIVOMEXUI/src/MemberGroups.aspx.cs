@@ -26,8 +26,8 @@ namespace PRIVOMEX.UI
 
             var groups = Groups.GetGroups();
             if (groups.Count <= 0) return;
-            var currentString = groups.Aggregate("", (current, item) => current + (item.Title + ","));
-            Helpers.AddKeywords(Header, currentString);
+            var keyword = groups.Aggregate("", (current, item) => current + (item.Title + ","));
+            Helpers.AddKeywords(Header, keyword);
         }
 
 
