@@ -113,7 +113,7 @@ namespace PRIVOMEX.UI.Admin
             member.OrderId = TextBoxOrderId.Text;
             member.LicenceId = TextBoxLicenceId.Text;
 
-            // Grade, Quota and QuotaUsed are bytes, so only 0–255 is accepted. Anything outside
+            // Grade, Quota and QuotaUsed are read as bytes, so only 0–255 is accepted. Anything outside
             // that range, or non-numeric, throws and shows the generic error. A blank field leaves
             // the Members default in place.
             if (!string.IsNullOrEmpty(TextBoxGrade.Text))
