@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using System.Web.Configuration; 
-using System.Text.RegularExpressions;
 
 /// <summary>
 /// Admin master page that renders the whole page to a string and compacts the whitespace before
@@ -24,9 +23,6 @@ public class PRIVOMEXAdmin : System.Web.UI.MasterPage
     protected HyperLink HyperLink1;
     protected Literal lbl_PageTitle;
     protected ContentPlaceHolder cph1;
-
-    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
-    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -49,8 +45,7 @@ public class PRIVOMEXAdmin : System.Web.UI.MasterPage
             // The order matters: whitespace between tags collapses to one space first, then a
             // newline and its indentation become one space. For example ">\n   <" becomes "> <", and
             // "text\n    more" becomes "text more". Pre, textarea and script blocks are left as they are.
-            html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
-            html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
+            html = PRIVOMEX.Helpers.ShrinkWhitespace(html);
             writer.Write(html.Trim());
         }
     }

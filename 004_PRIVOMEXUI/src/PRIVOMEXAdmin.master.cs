@@ -1,5 +1,4 @@
 using System;
-using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -11,18 +10,6 @@ using System.Web.UI.WebControls;
 /// </summary>
 public class PRIVOMEXAdmin : MasterPage
 {
-    /// <summary>
-    /// Whitespace between two tags becomes one space rather than nothing, so inline elements keep
-    /// their gap. Pre, textarea and script blocks (the first group) are matched whole and kept.
-    /// </summary>
-    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
-    /// <summary>
-    /// A line break plus the indentation after it becomes one space, outside pre, textarea and
-    /// script blocks, which are matched whole and kept: a textarea's value, preformatted text and a
-    /// script's line comments stay as they are.
-    /// </summary>
-    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
-
     protected HtmlHead Head1;
     protected ContentPlaceHolder head;
     protected HtmlForm form1;
@@ -52,8 +39,7 @@ public class PRIVOMEXAdmin : MasterPage
             // grab the htmlwriter's internal stringbuilder from its inner text writer
             var html = htmlWriter.InnerWriter.ToString();
             // do a couple of regex replacements on the grabbed html
-            html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
-            html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
+            html = PRIVOMEX.Helpers.ShrinkWhitespace(html);
 
             // write the modified html to the writer
             writer.Write(html.Trim());

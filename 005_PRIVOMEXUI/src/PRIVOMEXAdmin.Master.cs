@@ -3,14 +3,10 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using System.Text.RegularExpressions;
 using System.IO;
 
 public class PRIVOMEXAdmin : System.Web.UI.MasterPage
 {
-    private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
-    private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
-
     protected HtmlHead Head1;
     protected ContentPlaceHolder head;
     protected HtmlForm form1;
@@ -34,12 +30,7 @@ public class PRIVOMEXAdmin : System.Web.UI.MasterPage
         {
             base.Render(htmlwriter);
             string html = htmlwriter.InnerWriter.ToString();
-            // Whitespace between tags becomes a single space rather than nothing, so gaps between
-            // inline elements stay visible.
-            html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
-            // A line break followed by indentation becomes one space; pre, textarea and script
-            // elements are matched whole and left as they are.
-            html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
+            html = PRIVOMEX.Helpers.ShrinkWhitespace(html);
             writer.Write(html.Trim());
         }
     }

@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.Caching;
 using System.IO;
+using System.Text.RegularExpressions;
 using farhaniPersianDate;
 
 namespace PRIVOMEX
@@ -191,6 +192,22 @@ namespace PRIVOMEX
         public static bool IsValidEmailAddress(string email)
         {
             return email != null && System.Text.RegularExpressions.Regex.IsMatch(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+        }
+
+        private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
+        private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// The masters' rendered html with its whitespace shrunk. Whitespace between two tags becomes
+        /// one space rather than nothing, so inline elements keep their gap; then a line break plus the
+        /// indentation after it becomes one space. Pre, textarea and script blocks (the first group)
+        /// are matched whole and kept: a textarea's value, preformatted text and a script's line
+        /// comments stay as they are.
+        /// </summary>
+        public static string ShrinkWhitespace(string html)
+        {
+            html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
+            return REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -27,9 +26,6 @@ namespace PRIVOMEX.UI.UsersProfile
             Page.Header.DataBind();
         }
 
-        private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
-        private static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
-
         /// <summary>
         /// The whole page is rendered into a buffer first so the regexes can act on the full markup
         /// before any of it is sent.
@@ -42,10 +38,8 @@ namespace PRIVOMEX.UI.UsersProfile
                 // Retrieve the html being rendered
                 string html = htmlwriter.InnerWriter.ToString();
 
-                // Strip out the white space between tags
-                html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
-                //Strip the line breaks
-                html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
+                // Strip out the white space between tags and the line breaks
+                html = Helpers.ShrinkWhitespace(html);
 
                 // Write the final html to the output.
                 writer.Write(html.Trim());

@@ -6,12 +6,6 @@ namespace PRIVOMEX.UI.UsersProfile
     /// </summary>
     public class user : System.Web.UI.MasterPage
     {
-        #region " Html Cleaner "
-        private static readonly System.Text.RegularExpressions.Regex REGEX_BETWEEN_TAGS =
-            new System.Text.RegularExpressions.Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-        private static readonly System.Text.RegularExpressions.Regex REGEX_LINE_BREAKS =
-            new System.Text.RegularExpressions.Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-        #endregion
         protected System.Web.UI.HtmlControls.HtmlHead Head1;
         protected System.Web.UI.WebControls.ContentPlaceHolder head;
         protected System.Web.UI.HtmlControls.HtmlForm form1;
@@ -33,12 +27,7 @@ namespace PRIVOMEX.UI.UsersProfile
                 // the response.
                 base.Render(htmlwriter);
                 string html = htmlwriter.InnerWriter.ToString();
-                // Whitespace between tags becomes one space rather than nothing, so inline
-                // elements keep a visible gap.
-                html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
-                // Turns a newline together with the indentation after it into one space; pre,
-                // textarea and script blocks are matched whole and kept as they are.
-                html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
+                html = Helpers.ShrinkWhitespace(html);
                 writer.Write(html.Trim());
             }
         }

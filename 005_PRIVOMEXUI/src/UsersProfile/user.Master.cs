@@ -3,7 +3,6 @@ using System.IO;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Text.RegularExpressions;
 using PRIVOMEX.BLL.ShopingCart;
 
 namespace PRIVOMEX.UI.UsersProfile
@@ -12,19 +11,6 @@ namespace PRIVOMEX.UI.UsersProfile
 
     public partial class user : System.Web.UI.MasterPage
     {
-        #region Constant_Fields
-
-        // compiled regex expressions to ensure performance
-        static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
-        /// <summary>
-        /// The first pattern shrinks whitespace between tags to one space; the second turns a
-        /// newline together with the indentation after it into one space. Both match pre, textarea
-        /// and script blocks whole (the first group) and keep them as they are.
-        /// </summary>
-        static readonly Regex REGEX_LINE_BREAKS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|\n\s+", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
-
-        #endregion
-
         #region Properties
 
         /// <summary>
@@ -64,8 +50,7 @@ namespace PRIVOMEX.UI.UsersProfile
             {
                 base.Render(htmlwriter);
                 string html = htmlwriter.InnerWriter.ToString();
-                html = REGEX_BETWEEN_TAGS.Replace(html, m => m.Groups[1].Success ? m.Value : "> ");
-                html = REGEX_LINE_BREAKS.Replace(html, m => m.Groups[1].Success ? m.Value : " ");
+                html = Helpers.ShrinkWhitespace(html);
                 writer.Write(html.Trim());
             }
         }
