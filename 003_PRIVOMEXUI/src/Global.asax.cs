@@ -32,38 +32,18 @@ namespace PRIVOMEX.UI
         /// </summary>
         protected void Application_Start(object sender, EventArgs e)
         {
-            try
+            if (!Roles.RoleExists("Administrators"))
             {
-                if (!Roles.RoleExists("Administrators"))
-                {
-                    Roles.CreateRole("Administrators");
-                }
-                if (!Roles.RoleExists("Engineers"))
-                {
-                    Roles.CreateRole("Engineers");
-                }
+                Roles.CreateRole("Administrators");
+            }
+            if (!Roles.RoleExists("Engineers"))
+            {
+                Roles.CreateRole("Engineers");
+            }
 
-                MembershipUser user = Membership.GetUser("Admin");
-                // Each account is checked on its own, so one that is missing is made on a later start.
-                MembershipCreateStatus status;
-                if (user == null)
-                {
-                    Membership.CreateUser("Admin", WebConfigurationManager.AppSettings["AdminPassword"], "info@portal.example", "Web Site Designer Name?", WebConfigurationManager.AppSettings["AdminAnswer"], true,out status);
-                    // The role is assigned only when the account was created.
-                    if (status != MembershipCreateStatus.Success) throw new MembershipCreateUserException(status);
-                    Roles.AddUserToRole("Admin", "Administrators");
-                }
-                if (Membership.GetUser("Site_Designer") == null)
-                {
-                    Membership.CreateUser("Site_Designer", WebConfigurationManager.AppSettings["DesignerPassword"], "designer@portal.example", "name", WebConfigurationManager.AppSettings["DesignerAnswer"], true,out status);
-                    if (status != MembershipCreateStatus.Success) throw new MembershipCreateUserException(status);
-                    Roles.AddUserToRole("Site_Designer", "Administrators");
-                }
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            // Each account is checked on its own, so one that is missing is made on a later start.
+            Helpers.CreateMissingUser("Admin", WebConfigurationManager.AppSettings["AdminPassword"], "info@portal.example", "Web Site Designer Name?", WebConfigurationManager.AppSettings["AdminAnswer"], "Administrators");
+            Helpers.CreateMissingUser("Site_Designer", WebConfigurationManager.AppSettings["DesignerPassword"], "designer@portal.example", "name", WebConfigurationManager.AppSettings["DesignerAnswer"], "Administrators");
         }
 
         protected void Session_End(object sender, EventArgs e)

@@ -64,36 +64,17 @@ namespace PRIVOMEX.UI
         /// </summary>
         protected void Application_Start(object sender, EventArgs e)
         {
-            try
-            {
-                #region Create Roles
-                if (!Roles.RoleExists("Administrators"))
-                    Roles.CreateRole("Administrators");
-                if (!Roles.RoleExists("Engineers"))
-                    Roles.CreateRole("Engineers");
-                #endregion
+            #region Create Roles
+            if (!Roles.RoleExists("Administrators"))
+                Roles.CreateRole("Administrators");
+            if (!Roles.RoleExists("Engineers"))
+                Roles.CreateRole("Engineers");
+            #endregion
 
-                #region Create User
-                var user = Membership.GetUser("Admin");
-                System.Web.Security.MembershipCreateStatus createStatus;
-                if (user == null)
-                {
-                    Membership.CreateUser("Admin", WebConfigurationManager.AppSettings["AdminPassword"], "info@samplesite.example", "Web Site Designer Name?", WebConfigurationManager.AppSettings["AdminAnswer"], true, out createStatus);
-                    if (createStatus != MembershipCreateStatus.Success) throw new MembershipCreateUserException(createStatus);
-                    Roles.AddUserToRole("Admin", "Administrators");
-                }
-                if (Membership.GetUser("Site_Designer") == null)
-                {
-                    Membership.CreateUser("Site_Designer", WebConfigurationManager.AppSettings["DesignerPassword"], "designer@samplesite.example", "name", WebConfigurationManager.AppSettings["DesignerAnswer"], true, out createStatus);
-                    if (createStatus != MembershipCreateStatus.Success) throw new MembershipCreateUserException(createStatus);
-                    Roles.AddUserToRole("Site_Designer", "Administrators");
-                }
-                #endregion
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            #region Create User
+            Helpers.CreateMissingUser("Admin", WebConfigurationManager.AppSettings["AdminPassword"], "info@samplesite.example", "Web Site Designer Name?", WebConfigurationManager.AppSettings["AdminAnswer"], "Administrators");
+            Helpers.CreateMissingUser("Site_Designer", WebConfigurationManager.AppSettings["DesignerPassword"], "designer@samplesite.example", "name", WebConfigurationManager.AppSettings["DesignerAnswer"], "Administrators");
+            #endregion
         }
 
         protected void Session_End(object sender, EventArgs e)

@@ -40,32 +40,11 @@ namespace PRIVOMEX.UI
         /// </summary>
         protected void Application_Start(object sender, EventArgs e)
         {
-            try
-            {
-                if (!Roles.RoleExists("Administrators")) Roles.CreateRole("Administrators");
-                if (!Roles.RoleExists("Users")) Roles.CreateRole("Users");
+            if (!Roles.RoleExists("Administrators")) Roles.CreateRole("Administrators");
+            if (!Roles.RoleExists("Users")) Roles.CreateRole("Users");
 
-                System.Web.Security.MembershipUser user = System.Web.Security.Membership.GetUser("Admin");
-                MembershipCreateStatus createStatus;
-                if (user == null)
-                {
-
-                    // The role is assigned only when the account was created.
-                    System.Web.Security.Membership.CreateUser("Admin", WebConfigurationManager.AppSettings["AdminPassword"], "info@shop.example", "Web Site Designer Name?", WebConfigurationManager.AppSettings["AdminAnswer"], true, out createStatus);
-                    if (createStatus != MembershipCreateStatus.Success) throw new MembershipCreateUserException(createStatus);
-                    Roles.AddUserToRole("Admin", "Administrators");
-                }
-                if (System.Web.Security.Membership.GetUser("Shop_Manager") == null)
-                {
-                    System.Web.Security.Membership.CreateUser("Shop_Manager", WebConfigurationManager.AppSettings["ManagerPassword"], "shop_manager@mail.example", "name", WebConfigurationManager.AppSettings["ManagerAnswer"], true, out createStatus);
-                    if (createStatus != MembershipCreateStatus.Success) throw new MembershipCreateUserException(createStatus);
-                    Roles.AddUserToRole("Shop_Manager", "Administrators");
-                }
-            }
-            catch (Exception ex)
-            {
-                throw;
-            }
+            Helpers.CreateMissingUser("Admin", WebConfigurationManager.AppSettings["AdminPassword"], "info@shop.example", "Web Site Designer Name?", WebConfigurationManager.AppSettings["AdminAnswer"], "Administrators");
+            Helpers.CreateMissingUser("Shop_Manager", WebConfigurationManager.AppSettings["ManagerPassword"], "shop_manager@mail.example", "name", WebConfigurationManager.AppSettings["ManagerAnswer"], "Administrators");
         }
 
         /// <summary>

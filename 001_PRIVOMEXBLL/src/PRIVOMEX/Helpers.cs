@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
+using System.Web.Security;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -192,6 +193,20 @@ namespace PRIVOMEX
         public static bool IsValidEmailAddress(string email)
         {
             return email != null && System.Text.RegularExpressions.Regex.IsMatch(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+        }
+
+        /// <summary>
+        /// Makes the account, in the given role, when it is missing: a default administrator at a
+        /// site's start. A failure is thrown on, so that the start shows it; the role is given only
+        /// to an account that was made.
+        /// </summary>
+        public static void CreateMissingUser(string userName, string password, string email, string passwordQuestion, string passwordAnswer, string roleName)
+        {
+            if (Membership.GetUser(userName) != null) return;
+            MembershipCreateStatus status;
+            Membership.CreateUser(userName, password, email, passwordQuestion, passwordAnswer, true, out status);
+            if (status != MembershipCreateStatus.Success) throw new MembershipCreateUserException(status);
+            Roles.AddUserToRole(userName, roleName);
         }
 
         private static readonly Regex REGEX_BETWEEN_TAGS = new Regex(@"(<(pre|textarea|script)\b.*?</\2>)|>\s+(?=<)", RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
