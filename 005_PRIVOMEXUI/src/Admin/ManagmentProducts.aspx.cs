@@ -76,16 +76,7 @@ namespace PRIVOMEX.UI.Admin
                 return;
             }
             pr.CategoryId = int.Parse(DropDownList_Category.SelectedItem.Value);
-            // Price and discount must be numbers, the discount 0 to 255; otherwise nothing is saved.
-            decimal price;
-            byte discount;
-            if (!decimal.TryParse(TextBoxPrice.Text, out price) || !byte.TryParse(TextBoxDiscount.Text, out discount))
-            {
-                Label_Message.Text = "گزینه مورد نظر به دليل خطا، در نرم افزار ثبت نشد.";
-                return;
-            }
-            pr.Price = price;
-            pr.Discount = discount;
+            if (!ReadPriceAndDiscount(pr, "گزینه مورد نظر به دليل خطا، در نرم افزار ثبت نشد.")) return;
             if (FileUploadImage.HasFile) pr.ProductImage = FileUploadImage.FileBytes;
             else { Label_Message.Text = "برای محصول لطفا یک تصویر وارد نمایید"; return; }
             pr.Description = Editor.InnerHtml;
@@ -111,6 +102,23 @@ namespace PRIVOMEX.UI.Admin
             if (s == -1) { Label_Message.Text = "گزینه مورد نظر قبلا در نرم افزار ثبت شده است."; return; }
             Label_Message.Text = "گزینه مورد نظر به دليل خطا، در نرم افزار ثبت نشد.";
         }
+        /// <summary>
+        /// Price and discount must be numbers, the discount 0 to 255; otherwise the message is shown,
+        /// the product is left as it was and false comes back, so nothing is saved.
+        /// </summary>
+        private bool ReadPriceAndDiscount(Products product, string failureMessage)
+        {
+            decimal price;
+            byte discount;
+            if (!decimal.TryParse(TextBoxPrice.Text, out price) || !byte.TryParse(TextBoxDiscount.Text, out discount))
+            {
+                Label_Message.Text = failureMessage;
+                return false;
+            }
+            product.Price = price;
+            product.Discount = discount;
+            return true;
+        }
         protected void Button_Update_Click(object sender, EventArgs e)
         {
             // An empty ltr_Id means no row was selected in the grid, so the click does nothing.
@@ -125,15 +133,7 @@ namespace PRIVOMEX.UI.Admin
                     return;
                 }
                 product.CategoryId = int.Parse(DropDownList_Category.SelectedItem.Value);
-                decimal price;
-                byte discount;
-                if (!decimal.TryParse(TextBoxPrice.Text, out price) || !byte.TryParse(TextBoxDiscount.Text, out discount))
-                {
-                    Label_Message.Text = "گزينه مورد نظر به دليل خطا بروز رساني نشد";
-                    return;
-                }
-                product.Price = price;
-                product.Discount = discount;
+                if (!ReadPriceAndDiscount(product, "گزينه مورد نظر به دليل خطا بروز رساني نشد")) return;
                 product.Description = Editor.InnerHtml;
                 product.IsActive = CheckBoxIsActive.Checked;
 
